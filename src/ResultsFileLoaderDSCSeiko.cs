@@ -280,9 +280,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
                         false, 
                         false 
                     );
-                    // The last column is never checked here, so a variable that appears only in
-                    // the last column is not added, and setting its values later may fail.
-                    for (int gv = 0; gv < groupedVariables.Length - 1; gv++)
+                    // Every column is checked, so a variable in the last column is added too.
+                    for (int gv = 0; gv < groupedVariables.Length; gv++)
                     {
                         switch (groupedVariables[gv])
                         {

@@ -1,0 +1,171 @@
+// Stand-in for the host program's main window (CalroVex.Utils.MainApp): a plain window with a
+// document area that opens results files through the plug-in's loader factory, shows each one
+// (sample parameters, zones, columns and the first rows) and saves it through the saver factory.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using System.Windows.Forms;
+using CalroVex.CommonComponents.General.FastSerialization;
+using CalroVex.CommonComponents.ResultsHandler;
+using CalroVex.CommonComponents.Variables;
+
+namespace CalroVex.Utils
+{
+    /// <summary>The running host program.</summary>
+    public static class MainApp
+    {
+        public static HostWindow App { get; set; }
+    }
+
+    /// <summary>A results file opened in the host, as a document.</summary>
+    public class ResultsDocument : IResultsDoc, IAppDocMain
+    {
+        public ResultsDocument(string fileName, ResultsFile results)
+        {
+            FileName = fileName;
+            Results = results;
+            VariablePreferences = new VariablePreferenceTable();
+        }
+
+        public string FileName { get; }
+
+        public ResultsFile Results { get; }
+
+        public IVariablePreferences VariablePreferences { get; }
+
+        public string DisplayFileName()
+        {
+            return Path.GetFileName(FileName);
+        }
+
+        private class VariablePreferenceTable : IVariablePreferences
+        {
+            private readonly Dictionary<string, string> values = new Dictionary<string, string>();
+
+            public string this[string name]
+            {
+                get { string v; return values.TryGetValue(name, out v) ? v : null; }
+                set { values[name] = value; }
+            }
+        }
+    }
+
+    public class HostWindow : Form
+    {
+        private readonly TabControl documents = new TabControl { Dock = DockStyle.Fill };
+        private readonly MenuStrip menu = new MenuStrip();
+
+        public HostWindow()
+        {
+            Text = "Thermal analysis host (stand-in)";
+            Name = "MainForm";
+            Width = 1000;
+            Height = 700;
+            ToolStripMenuItem file = new ToolStripMenuItem("&File");
+            file.DropDownItems.Add("&Open results file...", null, (s, e) => OpenWithDialog());
+            file.DropDownItems.Add("&Save results as...", null, (s, e) => SaveWithDialog());
+            file.DropDownItems.Add("E&xit", null, (s, e) => Close());
+            menu.Items.Add(file);
+            Controls.Add(documents);
+            Controls.Add(menu);
+            MainMenuStrip = menu;
+            MainAppNotify.Notified += (s, e) => MessageBox.Show(this, e.Message, e.Level.ToString());
+        }
+
+        public IResultsFileLoaderFactory ResultsFileLoaderFactory { get; set; }
+
+        public IResultsFileSaverFactory ResultsFileSaverFactory { get; set; }
+
+        public FastSerializationLog Log { get; } = new FastSerializationLog();
+
+        public List<ResultsDocument> ResultsDocuments { get; } = new List<ResultsDocument>();
+
+        /// <summary>Opens a results file through the loader factory and shows it; null when it can't be read.</summary>
+        public ResultsDocument OpenResultsFile(string fileName)
+        {
+            IResultsFileLoader loader = ResultsFileLoaderFactory.CreateResultsFileLoader();
+            ResultsFile results = loader.LoadResultsFile(fileName, Log);
+            if (results == null)
+            {
+                MainAppNotify.NotifyDialog(PublicInterfaces.Utils.Enums.NotificationLevel.Error, 0, "Cannot open " + fileName);
+                return null;
+            }
+            ResultsDocument doc = new ResultsDocument(fileName, results);
+            ResultsDocuments.Add(doc);
+            TabPage page = new TabPage(doc.DisplayFileName()) { Tag = doc };
+            page.Controls.Add(new TextBox
+            {
+                Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false,
+                Dock = DockStyle.Fill, Font = new System.Drawing.Font("Monospace", 9), Text = Describe(results)
+            });
+            documents.TabPages.Add(page);
+            documents.SelectedTab = page;
+            return doc;
+        }
+
+        /// <summary>Header values, zones, columns and the first rows of a results file, as text.</summary>
+        public static string Describe(ResultsFile results)
+        {
+            StringBuilder text = new StringBuilder();
+            text.AppendLine("Instrument: " + results.InstrumentType);
+            List<string[]> parameters = results.GetListOfParameters(null);
+            if (parameters != null)
+            {
+                foreach (string[] pair in parameters)
+                {
+                    text.AppendLine(pair[0] + ": " + pair[1]);
+                }
+            }
+            foreach (ResultsZone zone in results.Zones)
+            {
+                ResultsMatrix m = zone.Matrix;
+                text.AppendLine();
+                text.AppendLine(string.Format("Zone {0}, {1} points", zone.ProcedureType, m.PointCount));
+                foreach (Guid id in m.Variables)
+                {
+                    Variable v = VariablesManager.Instance.FindVariable(id);
+                    text.Append((v != null ? v.Name + " (" + v.Unit + ")" : id.ToString()).PadRight(26));
+                }
+                text.AppendLine();
+                for (int p = 0; p < Math.Min(10, m.PointCount); p++)
+                {
+                    foreach (Guid id in m.Variables)
+                    {
+                        text.Append(m.GetValue(id, p).ToString("G6", CultureInfo.InvariantCulture).PadRight(26));
+                    }
+                    text.AppendLine();
+                }
+            }
+            return text.ToString().Replace("\n", Environment.NewLine).Replace("\r\r", "\r");
+        }
+
+        private void OpenWithDialog()
+        {
+            using (OpenFileDialog dialog = new OpenFileDialog())
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    OpenResultsFile(dialog.FileName);
+                }
+            }
+        }
+
+        private void SaveWithDialog()
+        {
+            ResultsDocument doc = documents.SelectedTab?.Tag as ResultsDocument;
+            if (doc == null)
+            {
+                return;
+            }
+            using (SaveFileDialog dialog = new SaveFileDialog { Filter = "UA files|*.ua|TGA files|*.tga" })
+            {
+                if (dialog.ShowDialog(this) == DialogResult.OK)
+                {
+                    ResultsFileSaverFactory.CreateResultsFileSaver().SaveResultsFile(doc, dialog.FileName, Log);
+                }
+            }
+        }
+    }
+}

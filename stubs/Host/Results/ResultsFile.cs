@@ -1,0 +1,329 @@
+// Stand-in for the host program's results framework (CalroVex.CommonComponents.ResultsHandler):
+// results files made of zones, each zone a matrix of variables by points, with a sample, saved and
+// read through the fast binary serialization.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using CalroVex.CommonComponents.General.FastSerialization;
+using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
+using CalroVex.Utils;
+
+namespace CalroVex.CommonComponents.ResultsHandler
+{
+    public enum ProcedureType { Physical, MeasureQuasistatic, ThermalConditioning, Calibration }
+
+    public enum FromExperiment { No, Yes }
+
+    /// <summary>The values of a zone: one column of doubles for each variable, all of one length.</summary>
+    public class ResultsMatrix
+    {
+        private readonly Dictionary<Guid, List<double>> columns = new Dictionary<Guid, List<double>>();
+
+        public List<Guid> Variables { get; } = new List<Guid>();
+
+        public int PointCount { get; private set; }
+
+        public bool HasVariable(Guid id)
+        {
+            return columns.ContainsKey(id);
+        }
+
+        public void AddVariable(Guid id)
+        {
+            if (!columns.ContainsKey(id))
+            {
+                Variables.Add(id);
+                List<double> column = new List<double>();
+                for (int i = 0; i < PointCount; i++)
+                {
+                    column.Add(double.NaN);
+                }
+                columns[id] = column;
+            }
+        }
+
+        /// <summary>Adds <paramref name="count"/> points, each value NaN until it is set.</summary>
+        public void AddPoint(int count)
+        {
+            foreach (List<double> column in columns.Values)
+            {
+                for (int i = 0; i < count; i++)
+                {
+                    column.Add(double.NaN);
+                }
+            }
+            PointCount += count;
+        }
+
+        public void SetValue(Guid id, int point, double value, FromExperiment fromExperiment)
+        {
+            columns[id][point] = value;
+        }
+
+        public double GetValue(Guid id, int point)
+        {
+            return columns[id][point];
+        }
+
+        internal void Write(BinaryWriter writer)
+        {
+            writer.Write(Variables.Count);
+            writer.Write(PointCount);
+            foreach (Guid id in Variables)
+            {
+                writer.Write(id.ToByteArray());
+                foreach (double v in columns[id])
+                {
+                    writer.Write(v);
+                }
+            }
+        }
+
+        internal void Read(BinaryReader reader)
+        {
+            int variableCount = reader.ReadInt32();
+            int pointCount = reader.ReadInt32();
+            AddPoint(pointCount);
+            for (int i = 0; i < variableCount; i++)
+            {
+                Guid id = new Guid(reader.ReadBytes(16));
+                AddVariable(id);
+                for (int p = 0; p < pointCount; p++)
+                {
+                    columns[id][p] = reader.ReadDouble();
+                }
+            }
+        }
+    }
+
+    public class ResultsMatrixCalculator
+    {
+        public ResultsMatrixCalculator(ResultsMatrix matrix)
+        {
+            Matrix = matrix;
+        }
+
+        public ResultsMatrix Matrix { get; }
+    }
+
+    public class ResultsZone
+    {
+        public ResultsZone(ProcedureType procedureType)
+        {
+            ProcedureType = procedureType;
+        }
+
+        public ProcedureType ProcedureType { get; set; }
+
+        public int RampType { get; set; }
+
+        public ResultsMatrix Matrix { get; } = new ResultsMatrix();
+    }
+
+    /// <summary>The sample of a results file; kinds of sample add their own fields.</summary>
+    public class Sample
+    {
+        public virtual short ObjectTypeId => 12367;
+
+        public virtual bool FastRead(BinaryReader reader, IFastSerializationLog log, object o)
+        {
+            return true;
+        }
+
+        public virtual void FastWrite(BinaryWriter writer, object o)
+        {
+        }
+    }
+
+    public abstract class ResultsFile : ICloneable
+    {
+        public enum AddDefaultVariables { None, Current }
+
+        public object Key { get; } = new object();
+
+        public InstrumentType InstrumentType { get; set; }
+
+        public virtual InstrumentRange InstrumentRange => InstrumentRange.ThermalAnalysis;
+
+        public Sample Sample { get; set; }
+
+        public List<ResultsZone> Zones { get; } = new List<ResultsZone>();
+
+        /// <summary>Whether the results can be written in the UA format: only thermal results can.</summary>
+        public virtual bool CanSaveAsUA => false;
+
+        public virtual void CreateDefaultSample()
+        {
+            Sample = GetDefaultSample();
+        }
+
+        public virtual Sample GetDefaultSample()
+        {
+            return new Sample();
+        }
+
+        public virtual void SetDefaults()
+        {
+            Zones.Clear();
+            Sample = null;
+            InstrumentType = InstrumentType.Unknown;
+        }
+
+        public virtual bool ShouldAddView(ResultsZone zone)
+        {
+            return true;
+        }
+
+        public virtual List<string[]> GetListOfParameters(IAppDoc doc)
+        {
+            return null;
+        }
+
+        public virtual ResultsMatrixCalculator CreateCalculator(ResultsMatrix matrix)
+        {
+            return new ResultsMatrixCalculator(matrix);
+        }
+
+        public ResultsZone AddZone(ProcedureType procedureType, AddDefaultVariables addDefaultVariables, bool isCalibration, bool isReference)
+        {
+            ResultsZone zone = new ResultsZone(procedureType);
+            Zones.Add(zone);
+            return zone;
+        }
+
+        /// <summary>Reads what <see cref="FastWrite"/> wrote: instrument type, sample, zones.</summary>
+        public virtual bool FastRead(BinaryReader reader, IFastSerializationLog log, object o)
+        {
+            ReadContent(reader, log);
+            return true;
+        }
+
+        public virtual void FastWrite(BinaryWriter writer, object o)
+        {
+            WriteContent(writer);
+        }
+
+        internal void ReadContent(BinaryReader reader, IFastSerializationLog log)
+        {
+            object o = null;
+            SetDefaults();
+            InstrumentType = (InstrumentType)reader.ReadInt32();
+            if (reader.ReadBoolean())
+            {
+                Sample = LoadSample(reader.ReadInt16(), reader, log, o);
+            }
+            int zoneCount = reader.ReadInt32();
+            for (int z = 0; z < zoneCount; z++)
+            {
+                ResultsZone zone = new ResultsZone((ProcedureType)reader.ReadInt32());
+                zone.RampType = reader.ReadInt32();
+                zone.Matrix.Read(reader);
+                Zones.Add(zone);
+            }
+        }
+
+        internal void WriteContent(BinaryWriter writer)
+        {
+            object o = null;
+            writer.Write((int)InstrumentType);
+            writer.Write(Sample != null);
+            if (Sample != null)
+            {
+                writer.Write(Sample.ObjectTypeId);
+                Sample.FastWrite(writer, o);
+            }
+            writer.Write(Zones.Count);
+            foreach (ResultsZone zone in Zones)
+            {
+                writer.Write((int)zone.ProcedureType);
+                writer.Write(zone.RampType);
+                zone.Matrix.Write(writer);
+            }
+        }
+
+        protected virtual Sample LoadSample(short objectTypeId, BinaryReader reader, IFastSerializationLog log, object o)
+        {
+            Sample sample = GetDefaultSample();
+            sample.FastRead(reader, log, o);
+            return sample;
+        }
+
+        /// <summary>Copies the other file's content through its serialized form.</summary>
+        public virtual void CopyFrom(ResultsFile other)
+        {
+            using (MemoryStream stream = new MemoryStream())
+            {
+                other.FastWrite(new BinaryWriter(stream), null);
+                stream.Position = 0;
+                FastRead(new BinaryReader(stream), null, null);
+            }
+        }
+
+        public abstract object Clone();
+    }
+
+    /// <summary>Results made by importing data from a text file.</summary>
+    public class ResultsFileDataImport : ResultsFile
+    {
+        private readonly InstrumentRange range;
+
+        public ResultsFileDataImport(InstrumentRange range, InstrumentType instrumentType, short objectTypeId)
+        {
+            this.range = range;
+            InstrumentType = instrumentType;
+            ObjectTypeId = objectTypeId;
+        }
+
+        public short ObjectTypeId { get; }
+
+        public override InstrumentRange InstrumentRange => range;
+
+        public override object Clone()
+        {
+            ResultsFileDataImport rf = new ResultsFileDataImport(range, InstrumentType, ObjectTypeId);
+            rf.CopyFrom(this);
+            return rf;
+        }
+    }
+
+    /// <summary>A document that holds a results file.</summary>
+    public interface IResultsDoc
+    {
+        ResultsFile Results { get; }
+        IVariablePreferences VariablePreferences { get; }
+        string DisplayFileName();
+    }
+
+    public interface IResultsFileLoader
+    {
+        ResultsFile LoadResultsFile(string filename, IFastSerializationLog log);
+        event EventHandler<ProgressChangeEventArgs> LoadProgressChanged;
+    }
+
+    public interface IResultsFileLoaderFactory
+    {
+        IResultsFileLoader CreateResultsFileLoader();
+    }
+
+    public interface IResultsFileSaver
+    {
+        bool SaveResultsFile(IResultsDoc document, string filename, IFastSerializationLog log);
+    }
+
+    public interface IResultsFileSaverFactory
+    {
+        IResultsFileSaver CreateResultsFileSaver();
+    }
+
+    public interface IResultsFileFactory
+    {
+        ResultsFile CreateResultsFile(short objectTypeId, out bool requiresInstrumentForResultsLoad, out InstrumentType instrumentType);
+    }
+}
+
+namespace CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral
+{
+    public enum InstrumentType { Unknown, ThermalNG_DSC, DSCSeiko }
+
+    public enum InstrumentRange { ThermalAnalysis, Micro, Q }
+}
