@@ -1,13 +1,16 @@
 using System;
 using System.Windows.Forms;
+using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
 using CalroVex.Instruments;
 using CalroVex.Utils;
 
 namespace NGDSC.Example
 {
     /// <summary>
-    /// Does the host program's part with the plug-in: creates the host window, hands it the
-    /// plug-in's results-file factories and opens the results file named on the command line.
+    /// Does the host program's part with the plug-in: creates the host window, creates the DSC
+    /// instrument through the plug-in's factory (online, against the simulated instrument), hands the
+    /// window the instrument and the results-file factories, and opens the results file named on the
+    /// command line.
     /// </summary>
     internal static class Program
     {
@@ -21,11 +24,28 @@ namespace NGDSC.Example
                 ResultsFileSaverFactory = new ResultsFileSaverFactory()
             };
             MainApp.App = window;
+            INST_ACCESS access = new INST_ACCESS
+            {
+                type = "ThermalNG_DSC",
+                offline = false,
+                connected = true,
+                beMaster = true,
+                name = "DSC",
+                dotIP = Environment.GetEnvironmentVariable("CALROVEX_INSTRUMENT_HOST") ?? "localhost",
+                portNo = 8080,
+                instSerialNo = "DSC1-0001",
+                instVersion = "1.0",
+                userLevel = (int)UserLevel.Advanced,
+                language = "en-US"
+            };
+            IInstrument instrument = new InstrumentFactory().CreateInstrument(access);
+            window.SetInstrument(instrument);
             if (args.Length > 0)
             {
                 window.OpenResultsFile(args[0]);
             }
             Application.Run(window);
+            instrument.CloseConnection();
         }
     }
 }

@@ -23,7 +23,6 @@ using CalroVex.Utils;
 using CalroVex.UIComponents;
 using CalroVex.XmlRpc;
 using CalroVex.XmlRpc.BaseInterface;
-using CalroVex.XmlRpc.BaseInterface.Helpers;
 
 namespace CalroVex.ThermalInstruments.NGDSC
 {

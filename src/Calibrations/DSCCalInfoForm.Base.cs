@@ -191,7 +191,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
                     // The list is queried again with the new filter, and the dots are rebuilt
                     // around the current selection.
-                    calGuids = GetTypedCalibrationGuids(calType);
+                    calGuids = GetTypedCalibrationGuids(calType, tzeroCalGuid);
                     fillDotPanel(calGuids, selectedCalGuid, pnlNavIndex);
                 }
             }
@@ -446,7 +446,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         /// <param name="e"></param>
         private void chkUseLatest_CheckedChanged(object sender, EventArgs e)
         {
-            if (calGuids.GetLength(0) == 0)
+            if (calGuids == null || calGuids.GetLength(0) == 0)
             {
                 UpdateApplyCancelButtons();
                 return;
@@ -693,7 +693,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             SaveAdditionalFilter("DSC.ModulatedTypes.RevHeatCapacity", selectionString);
 
             //2)get the latest calibration list from db, and refresh the panel
-            calGuids = GetTypedCalibrationGuids(calibrationType);
+            calGuids = GetTypedCalibrationGuids(calibrationType, tzeroCalGuid);
             // After the list is reloaded, a deleted selection is no longer found, so fillDotPanel
             // clears it.
             fillDotPanel(calGuids, selectedCalGuid, pnlNavIndex);

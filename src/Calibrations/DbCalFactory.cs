@@ -189,11 +189,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 						usedCnt++;
 						// sum into matching kcell
 						for (int i = 0; i < 3; i++) {
-							// After the loop, type holds the last heat flow tried, which is
-							// (TempCalType)3 whenever any item was used; it stays Previous only
-							// when no item had UseKCell set.
-							type = (TempCalType)(i + 1);
-							double kCell = tci.GetKCell(type);
+							// After the loop, type holds the heat flow of the last used item; it
+							// stays Previous only when no item had UseKCell set.
+							type = tci.MyHf;
+							double kCell = tci.GetKCell((TempCalType)(i + 1));
 							if (!Double.IsNaN(kCell)) {
 								sums[i] += kCell;
 								hits[i]++;

@@ -707,6 +707,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         /// </summary>
         private void DisposeForm()
         {
+            tzeroView = tempView = stdHCView = revHCView = kcellView = null;
         }
 
         #region Main Menu handler, tool bar handlers         

@@ -14,6 +14,7 @@ using CalroVex.ThermalGeneral;
 using CalroVex.ThermalGeneral.ExperimentHistory;
 using CalroVex.ThermalResources.Properties;
 using CalroVex.Utils;
+using HCCalData = CalroVex.ThermalInstruments.NGDSC.Calibrations;
 
 namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 {

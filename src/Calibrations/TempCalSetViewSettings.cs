@@ -21,7 +21,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         public TempCalSetViewSettings()
             : base( AppViewType.TempKCellCalibrationResultsView )
         {
-            objTypeId = (uint)ThermalScalarIds.ThermalAutoCalibration;
+            objTypeId = (short)ThermalScalarIds.ThermalAutoCalibration;
             ShowAvg = true;
             FromFile = false;
             MyHf = TempCalType.Average;

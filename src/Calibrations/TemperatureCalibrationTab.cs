@@ -277,10 +277,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 								{
 									double measured,correct;
 
-									// TryParse uses the current culture, while the grid was filled
+									// TryParse uses the invariant culture, as the grid was filled
 									// with invariant strings. A parse failure aborts before
 									// anything is sent.
-									if(Double.TryParse(row.Cells[0].Value.ToString(), out measured) && Double.TryParse(row.Cells[1].Value.ToString(), out correct))
+									if(Double.TryParse(row.Cells[0].Value.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out measured) && Double.TryParse(row.Cells[1].Value.ToString(), NumberStyles.Float, CultureInfo.InvariantCulture, out correct))
 									{
 										_tempTable.Measured[ii] = new TADoubleSet(measured);
 										// ii only advances on success and matches the count from

@@ -46,7 +46,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
                 // Row count follows the temperature list; the heat-capacity list must be at least
                 // as long.
                 int counter = cpi.TmpTable.Count;
-                standardsGrid.RowCount = counter;
+                standardsGrid.RowCount = counter + (standardsGrid.NewRowIndex >= 0 ? 1 : 0);
                 for (int i = 0; i < counter; i++)
                 {
                     standardsGrid[iTemp, i].Value = formatTemp(cpi.TmpTable[i]);

@@ -28,6 +28,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
         {
             checkRenameKey();
 
+            DSC.HeatCapacityStandards.Dirty = true;
             DSC.HeatCapacityStandards.FlushToFile();
 
             foreach ( HeatCapacityItem item in  DSC.HeatCapacityStandardsItems.Values )

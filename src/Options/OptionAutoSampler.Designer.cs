@@ -48,6 +48,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             this.chkHaltResumeOnError.Name = "chkHaltResumeOnError";
             this.InstPreferencesDataLink.SetRpcFieldName(this.chkHaltResumeOnError, "Instrument.Preferences.HaltOnError [TABoolSet]");
             this.chkHaltResumeOnError.UseVisualStyleBackColor = true;
+            this.chkHaltResumeOnError.CheckedChanged += new System.EventHandler(this.OnChecked);
             //
             // chkCoolerEventOff
             //

@@ -59,9 +59,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 
 		public Panel OptionForm {
 			get {
-				// Sample standards are loaded only on the first request. The combo is refilled on
+				// Heat capacity standards are loaded only on the first request. The combo is refilled on
 				// every request, and the first entry is selected.
-				if (!isLoaded) dsc.Standards.LoadSampleStandards();
+				if (!isLoaded) dsc.HeatCapacityStandards.LoadSampleStandards();
 				isLoaded = true;
 				fillStandards(null);
 				return mainPanel;

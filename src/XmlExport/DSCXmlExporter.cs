@@ -178,10 +178,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
         /// <returns> Object of Dataset_Type</returns>
         protected override object CreateTaDataset()
         {
-            var taDataset = new ThermalTaDataset();
+            var taDataset = new ThermalTaDataset { Type = IupacDatasetType };
 
-            // If either is missing, an empty dataset is returned with only the default Type, and
-            // no sections are filled.
+            // If either is missing, an empty dataset is returned with only its Type, and no
+            // sections are filled.
             if (Results != null && ZonesToExport != null)
             {
                 taDataset.Source = CreateTaSource();

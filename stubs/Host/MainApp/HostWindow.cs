@@ -26,12 +26,35 @@ namespace CalroVex.Utils
         {
             FileName = fileName;
             Results = results;
+            if (results != null)
+            {
+                results.Doc = this;
+            }
             VariablePreferences = new VariablePreferenceTable();
         }
 
-        public string FileName { get; }
+        public string FileName { get; set; }
+
+        public Guid Id { get; } = Guid.NewGuid();
 
         public ResultsFile Results { get; }
+
+        public bool Valid => Results != null;
+
+        /// <summary>Saves the results as a data file (the NG format) at <see cref="FileName"/>.</summary>
+        public bool Save(object options)
+        {
+            try
+            {
+                Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(FileName)));
+                CalroVex.ThermalGeneral.NGDataFileInfo.WriteDataFile(FileName, Results);
+                return true;
+            }
+            catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+            {
+                return false;
+            }
+        }
 
         public IVariablePreferences VariablePreferences { get; }
 
@@ -52,7 +75,7 @@ namespace CalroVex.Utils
         }
     }
 
-    public class HostWindow : Form
+    public partial class HostWindow : Form
     {
         private readonly TabControl documents = new TabControl { Dock = DockStyle.Fill };
         private readonly MenuStrip menu = new MenuStrip();
@@ -68,6 +91,13 @@ namespace CalroVex.Utils
             file.DropDownItems.Add("&Save results as...", null, (s, e) => SaveWithDialog());
             file.DropDownItems.Add("E&xit", null, (s, e) => Close());
             menu.Items.Add(file);
+            documents.SelectedIndexChanged += (s, e) =>
+            {
+                if (documents.SelectedTab?.Tag is IAppDoc doc)
+                {
+                    activeDoc = doc;
+                }
+            };
             Controls.Add(documents);
             Controls.Add(menu);
             MainMenuStrip = menu;
@@ -101,7 +131,7 @@ namespace CalroVex.Utils
                 Dock = DockStyle.Fill, Font = new System.Drawing.Font("Monospace", 9), Text = Describe(results)
             });
             documents.TabPages.Add(page);
-            documents.SelectedTab = page;
+            ShowDocument(doc, page);
             return doc;
         }
 

@@ -4,14 +4,13 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using CalroVex.CommonComponents.General;
 using CalroVex.CommonComponents.General.FastSerialization;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
 using CalroVex.Utils;
 
 namespace CalroVex.CommonComponents.ResultsHandler
 {
-    public enum ProcedureType { Physical, MeasureQuasistatic, ThermalConditioning, Calibration }
-
     public enum FromExperiment { No, Yes }
 
     /// <summary>The values of a zone: one column of doubles for each variable, all of one length.</summary>
@@ -21,7 +20,48 @@ namespace CalroVex.CommonComponents.ResultsHandler
 
         public List<Guid> Variables { get; } = new List<Guid>();
 
-        public int PointCount { get; private set; }
+        public int PointCount
+        {
+            get { return pointCount; }
+            set
+            {
+                if (value > pointCount)
+                {
+                    AddPoint(value - pointCount);
+                }
+                else
+                {
+                    foreach (List<double> column in columns.Values)
+                    {
+                        column.RemoveRange(value, column.Count - value);
+                    }
+                    pointCount = value;
+                }
+            }
+        }
+
+        private int pointCount;
+
+        public bool ContainsVariable(Guid id)
+        {
+            return columns.ContainsKey(id);
+        }
+
+        /// <summary>The column index of the variable, -1 when the matrix has none.</summary>
+        public int GetVariableIndex(Guid id)
+        {
+            return Variables.IndexOf(id);
+        }
+
+        public double GetDouble(int column, int point)
+        {
+            return columns[Variables[column]][point];
+        }
+
+        public double GetDouble(Guid id, int point)
+        {
+            return columns[id][point];
+        }
 
         public bool HasVariable(Guid id)
         {
@@ -52,7 +92,7 @@ namespace CalroVex.CommonComponents.ResultsHandler
                     column.Add(double.NaN);
                 }
             }
-            PointCount += count;
+            pointCount += count;
         }
 
         public void SetValue(Guid id, int point, double value, FromExperiment fromExperiment)
@@ -117,12 +157,21 @@ namespace CalroVex.CommonComponents.ResultsHandler
 
         public int RampType { get; set; }
 
+        /// <summary>The zone's id.</summary>
+        public Guid Id { get; } = Guid.NewGuid();
+
+        /// <summary>The results file the zone belongs to.</summary>
+        public ResultsFile File { get; internal set; }
+
         public ResultsMatrix Matrix { get; } = new ResultsMatrix();
     }
 
     /// <summary>The sample of a results file; kinds of sample add their own fields.</summary>
     public class Sample
     {
+        /// <summary>The sample's scalar values.</summary>
+        public ScalarPool ScalarPool { get; } = new ScalarPool();
+
         public virtual short ObjectTypeId => 12367;
 
         public virtual bool FastRead(BinaryReader reader, IFastSerializationLog log, object o)
@@ -148,6 +197,19 @@ namespace CalroVex.CommonComponents.ResultsHandler
         public Sample Sample { get; set; }
 
         public List<ResultsZone> Zones { get; } = new List<ResultsZone>();
+
+        /// <summary>The results' name (the run's name).</summary>
+        public string Name { get; set; } = "";
+
+        public int Count => Zones.Count;
+
+        public ResultsZone this[int index] => Zones[index];
+
+        /// <summary>The results' scalar values (calibration values, run settings, ...).</summary>
+        public ScalarPool ScalarPool { get; } = new ScalarPool();
+
+        /// <summary>The document that holds the results, or null.</summary>
+        public IResultsDoc Doc { get; set; }
 
         /// <summary>Whether the results can be written in the UA format: only thermal results can.</summary>
         public virtual bool CanSaveAsUA => false;
@@ -186,7 +248,7 @@ namespace CalroVex.CommonComponents.ResultsHandler
 
         public ResultsZone AddZone(ProcedureType procedureType, AddDefaultVariables addDefaultVariables, bool isCalibration, bool isReference)
         {
-            ResultsZone zone = new ResultsZone(procedureType);
+            ResultsZone zone = new ResultsZone(procedureType) { File = this };
             Zones.Add(zone);
             return zone;
         }
@@ -215,7 +277,7 @@ namespace CalroVex.CommonComponents.ResultsHandler
             int zoneCount = reader.ReadInt32();
             for (int z = 0; z < zoneCount; z++)
             {
-                ResultsZone zone = new ResultsZone((ProcedureType)reader.ReadInt32());
+                ResultsZone zone = new ResultsZone((ProcedureType)reader.ReadInt32()) { File = this };
                 zone.RampType = reader.ReadInt32();
                 zone.Matrix.Read(reader);
                 Zones.Add(zone);
@@ -289,6 +351,15 @@ namespace CalroVex.CommonComponents.ResultsHandler
     /// <summary>A document that holds a results file.</summary>
     public interface IResultsDoc
     {
+        /// <summary>The file the document is saved to.</summary>
+        string FileName { get; set; }
+
+        /// <summary>Whether the document holds results.</summary>
+        bool Valid { get; }
+
+        /// <summary>Saves the document to its file; true when it was saved.</summary>
+        bool Save(object options);
+
         ResultsFile Results { get; }
         IVariablePreferences VariablePreferences { get; }
         string DisplayFileName();
@@ -323,7 +394,42 @@ namespace CalroVex.CommonComponents.ResultsHandler
 
 namespace CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral
 {
-    public enum InstrumentType { Unknown, ThermalNG_DSC, DSCSeiko }
+    /// <summary>
+    /// The kinds of instrument. ThermalNG_DSC is the access type of the NG DSC family; DSC is the
+    /// instrument type of its DSC, known under three names.
+    /// </summary>
+    public enum InstrumentType { Unknown, ThermalNG_DSC, DSCSeiko, DSC, DISC = DSC, DiscoveryDSC = DSC }
+
+    /// <summary>The product ids of the instruments.</summary>
+    public enum ProductEnum : short { Unknown = 0, DiscoveryDSC = 2 }
+
+    public enum ProcedureType { Physical, MeasureQuasistatic, ThermalConditioning, Calibration, EditVariables }
 
     public enum InstrumentRange { ThermalAnalysis, Micro, Q }
+}
+
+namespace CalroVex.CommonComponents.General
+{
+    /// <summary>Scalar values by id; setting one raises <see cref="ScalarChanged"/>.</summary>
+    public class ScalarPool
+    {
+        private readonly System.Collections.Generic.Dictionary<System.Guid, double> values = new System.Collections.Generic.Dictionary<System.Guid, double>();
+
+        public event System.EventHandler ScalarChanged;
+
+        /// <summary>The scalars of the results' main bucket.</summary>
+        public ScalarBucket MainBucket { get; } = new ScalarBucket();
+
+        public void SetValue(System.Guid id, double value)
+        {
+            values[id] = value;
+            ScalarChanged?.Invoke(this, System.EventArgs.Empty);
+        }
+
+        public double GetValue(System.Guid id)
+        {
+            double v;
+            return values.TryGetValue(id, out v) ? v : double.NaN;
+        }
+    }
 }

@@ -20,11 +20,14 @@ namespace CalroVex.ThermalCommon
 {
     public static class ThermalVariableConstants
     {
+        public static readonly Guid HeatCapacityCalFactor = new Guid("5e1f0c02-0000-4000-8000-000000000006");
         public static readonly Guid SampleTemperatureV = new Guid("5e1f0c02-0000-4000-8000-000000000001");
         public static readonly Guid Weight = new Guid("5e1f0c02-0000-4000-8000-000000000002");
         public static readonly Guid NormalizedHeatFlow = new Guid("5e1f0c02-0000-4000-8000-000000000003");
         public static readonly Guid DirectHeatCapacity = new Guid("5e1f0c02-0000-4000-8000-000000000004");
         public static readonly Guid NormalizedDirectHeatCapacity = new Guid("5e1f0c02-0000-4000-8000-000000000005");
+        public static readonly Guid HeatCapacitySapphire = new Guid("5e1f0c02-0000-4000-8000-000000000006");
+        public static readonly Guid HeatCapacityPolystyrene = new Guid("5e1f0c02-0000-4000-8000-000000000007");
     }
 
     /// <summary>Registers the thermal variables with the variable registry, once.</summary>
@@ -46,10 +49,20 @@ namespace CalroVex.ThermalCommon
                 m.Register(new Variable(ThermalVariableConstants.SampleTemperatureV, "Sample Temperature", "µV"));
                 m.Register(new Variable(ThermalVariableConstants.Weight, "Weight", "mg"));
                 m.Register(new Variable(ThermalVariableConstants.NormalizedHeatFlow, "Normalized Heat Flow", "W/g"));
+                m.FindVariable(VariableConstants.HeatFlow).AddRelatedVariable(Variable.HeatFlowRelationship, ThermalVariableConstants.NormalizedHeatFlow);
                 m.Register(new Variable(ThermalVariableConstants.DirectHeatCapacity, "Heat Capacity", "J/°C"));
                 m.Register(new Variable(ThermalVariableConstants.NormalizedDirectHeatCapacity, "Normalized Heat Capacity", "J/(g·°C)"));
                 loaded = true;
             }
+        }
+
+        /// <summary>The instrument types whose results-manager transformations are registered.</summary>
+        public System.Collections.Generic.HashSet<InstrumentType> TransformationsRegistered { get; } = new System.Collections.Generic.HashSet<InstrumentType>();
+
+        /// <summary>Registers the calibration transformations of an instrument type with the results manager.</summary>
+        public void RegisterTransformations(InstrumentType instrumentType)
+        {
+            TransformationsRegistered.Add(instrumentType);
         }
     }
 
@@ -62,6 +75,11 @@ namespace CalroVex.ThermalCommon
 
         public string Name { get; set; } = "";
         public string Notes { get; set; } = "";
+        public int SamplePanNumber { get; set; }
+        public int ReferencePanNumber { get; set; }
+        public string Operator { get; set; } = "";
+        public string Project { get; set; } = "";
+        public string FileName { get; set; } = "";
         public string PanType { get; set; } = "";
         public double SampleSize { get; set; }
         public double ReferenceSize { get; set; }
@@ -79,6 +97,11 @@ namespace CalroVex.ThermalCommon
         {
             Name = reader.ReadString();
             Notes = reader.ReadString();
+            SamplePanNumber = reader.ReadInt32();
+            ReferencePanNumber = reader.ReadInt32();
+            Operator = reader.ReadString();
+            Project = reader.ReadString();
+            FileName = reader.ReadString();
             PanType = reader.ReadString();
             SampleSize = reader.ReadDouble();
             ReferenceSize = reader.ReadDouble();
@@ -97,6 +120,11 @@ namespace CalroVex.ThermalCommon
         {
             writer.Write(Name ?? "");
             writer.Write(Notes ?? "");
+            writer.Write(SamplePanNumber);
+            writer.Write(ReferencePanNumber);
+            writer.Write(Operator ?? "");
+            writer.Write(Project ?? "");
+            writer.Write(FileName ?? "");
             writer.Write(PanType ?? "");
             writer.Write(SampleSize);
             writer.Write(ReferenceSize);
@@ -197,12 +225,32 @@ namespace CalroVex.ThermalGeneral
     using CalroVex.ThermalCommon;
 
     /// <summary>Results of an NG instrument's data file.</summary>
-    public class ResultsFileThermalNG : ResultsFile
+    public class ResultsFileThermalNG : ResultsFile, IResultsFile
     {
         public ResultsFileThermalNG(InstrumentType instrumentType)
         {
             ThermalVariablesLoader.Instance.EnsureLoaded();
             InstrumentType = instrumentType;
+        }
+
+        /// <summary>What the data file says of its procedure, test and segments; null for a file without one.</summary>
+        public NGDataFileInfo DatafileInfo { get; set; }
+
+        /// <summary>The procedure the data file was run with (the data file information's).</summary>
+        public object Procedure => DatafileInfo?.Procedure;
+
+        /// <summary>The name the instrument type shows: its enum name with a space before the model letters.</summary>
+        public string InstrumentTypeName => System.Text.RegularExpressions.Regex.Replace(
+            InstrumentType == InstrumentType.DSC ? nameof(InstrumentType.DiscoveryDSC) : InstrumentType.ToString(), "([a-z])([A-Z])", "$1 $2");
+
+        /// <summary>The file the results were loaded from.</summary>
+        public string OriginalFileName { get; set; }
+
+        /// <summary>Makes the default sample and data file information of a new experiment.</summary>
+        public void CreateDefaultObjects()
+        {
+            CreateDefaultSample();
+            DatafileInfo = new NGDataFileInfo();
         }
 
         public override bool CanSaveAsUA => true;
@@ -235,10 +283,55 @@ namespace CalroVex.ThermalGeneral
         }
     }
 
+    /// <summary>A segment of a procedure's method: its kind and its values.</summary>
+    public class SegmentInfo
+    {
+        public string Name { get; set; }
+        public List<double> Values { get; } = new List<double>();
+    }
+
     /// <summary>Information from an NG data file's header.</summary>
     public class NGDataFileInfo
     {
         internal const string Magic = "CVXNG";
+
+        /// <summary>The thread that receives live data, and its receiver; none while no data is received.</summary>
+        public static System.Threading.Thread LvThread { get; set; }
+
+        public static DataReceiverInfo DataReceiver { get; set; }
+
+        public class DataReceiverInfo
+        {
+            public bool StopThread { get; set; }
+        }
+
+        /// <summary>The test information object of the procedure.</summary>
+        public object TestInfo { get; set; }
+
+        public object Procedure { get; set; }
+
+        public string MethodName { get; set; }
+
+        public List<SegmentInfo> MethodSegments { get; } = new List<SegmentInfo>();
+
+        /// <summary>The instrument preferences in force when the file was run, by name.</summary>
+        public Dictionary<string, object> Preferences { get; } = new Dictionary<string, object>();
+
+        public SegmentInfo GetMethodSegmentInfo(int index)
+        {
+            return MethodSegments[index];
+        }
+
+        /// <summary>A segment as one line: its name followed by its values.</summary>
+        public static string GetSegmentDisplayString(SegmentInfo segment)
+        {
+            List<string> parts = new List<string> { segment.Name };
+            foreach (double v in segment.Values)
+            {
+                parts.Add(v.ToString(CultureInfo.InvariantCulture));
+            }
+            return string.Join(" ", parts);
+        }
 
         /// <summary>The instrument type in the file's NG header, or Unknown for a file without one.</summary>
         public InstrumentType GetFileInstrumentType(string filename, out int productLine, out bool productUsesFirmware)

@@ -14,6 +14,11 @@ namespace CalroVex.CommonComponents.Variables
 
     public class Variable
     {
+        /// <summary>The relationship of the variables derived from a heat flow (normalized and the like).</summary>
+        public const string HeatFlowRelationship = "HeatFlow";
+
+        private readonly Dictionary<string, List<Guid>> related = new Dictionary<string, List<Guid>>();
+
         public Variable(Guid id, string name, string unit)
         {
             Id = id;
@@ -24,6 +29,24 @@ namespace CalroVex.CommonComponents.Variables
         public Guid Id { get; }
         public string Name { get; }
         public string Unit { get; }
+
+        /// <summary>Records that another variable stands to this one in the relationship.</summary>
+        public void AddRelatedVariable(string relationship, Guid id)
+        {
+            List<Guid> ids;
+            if (!related.TryGetValue(relationship, out ids))
+            {
+                related[relationship] = ids = new List<Guid>();
+            }
+            ids.Add(id);
+        }
+
+        /// <summary>The variables that stand to this one in the relationship.</summary>
+        public List<Guid> GetRelatedVariables(string relationship)
+        {
+            List<Guid> ids;
+            return related.TryGetValue(relationship, out ids) ? new List<Guid>(ids) : new List<Guid>();
+        }
     }
 
     public class VariablesManager

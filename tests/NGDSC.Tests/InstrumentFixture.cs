@@ -1,0 +1,48 @@
+using System;
+using System.IO;
+using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
+using CalroVex.Instruments;
+using CalroVex.ThermalInstruments.NGDSC;
+using CalroVex.Utils;
+using Xunit;
+
+namespace NGDSC.Tests
+{
+    /// <summary>
+    /// The host's part, once per test run: a host window, and the DSC instrument made through the
+    /// plug-in's factory (online, against the simulated instrument) and handed to the window.
+    /// </summary>
+    public class InstrumentFixture : IDisposable
+    {
+        public InstrumentFixture()
+        {
+            DataRoot = Path.Combine(Path.GetTempPath(), "ngdsc-host-" + Guid.NewGuid().ToString("N"));
+            Environment.SetEnvironmentVariable("CALROVEX_HOST_DATA", DataRoot);
+            Window = new HostWindow();
+            MainApp.App = Window;
+            Instrument = (DSCInstrument)new InstrumentFactory().CreateInstrument(Access("ThermalNG_DSC"));
+            Window.SetInstrument(Instrument);
+        }
+
+        public string DataRoot { get; }
+
+        public HostWindow Window { get; }
+
+        public DSCInstrument Instrument { get; }
+
+        public static INST_ACCESS Access(string type)
+        {
+            return new INST_ACCESS { type = type, connected = true, name = "DSC", dotIP = "localhost", portNo = 8080, instSerialNo = "T-1", instVersion = "1.0", userLevel = 3 };
+        }
+
+        public void Dispose()
+        {
+            Window.Dispose();
+        }
+    }
+
+    [CollectionDefinition("Instrument")]
+    public class InstrumentCollection : ICollectionFixture<InstrumentFixture>
+    {
+    }
+}

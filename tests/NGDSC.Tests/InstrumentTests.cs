@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using CalroVex.Instrument;
+using CalroVex.Instruments;
+using CalroVex.ThermalGeneral;
+using CalroVex.ThermalGeneral.ExperimentHistory;
+using CalroVex.Utils;
+using Xunit;
+
+namespace NGDSC.Tests
+{
+    [Collection("Instrument")]
+    public class InstrumentTests
+    {
+        private readonly InstrumentFixture host;
+        private readonly SimulatedInstrument device = SimulatedInstrument.Current;
+
+        public InstrumentTests(InstrumentFixture host)
+        {
+            this.host = host;
+            TAMessageBox.Answer = (caption, text) => DialogResult.Yes;
+        }
+
+        private bool Status(string name)
+        {
+            return Convert.ToBoolean(iiAccessor.GetActualStatusValue(name));
+        }
+
+        private MenuItemWrapper Tweaked(string command)
+        {
+            MenuItemWrapper mi = new MenuItemWrapper(command) { Enabled = true, Visible = true };
+            host.Instrument.TweakMenuItem(mi);
+            return mi;
+        }
+
+        [Fact]
+        public void FactoryConnectsTheDscAndWritesDefaultStandards()
+        {
+            Assert.NotNull(host.Instrument.Accessor);
+            Assert.True(host.Instrument.Accessor.IsInstAccessor());
+            Assert.True(File.Exists(Path.Combine(iiAccessor.LocalMiscPath, "DscStandards_T-1.std")));
+            Assert.True(File.Exists(Path.Combine(iiAccessor.LocalMiscPath, "DscHeatCapacityStandards_T-1.std")));
+            Assert.Equal("localhost:8080", host.Instrument.ConnectionPoint);
+            Assert.Null(new InstrumentFactory().CreateInstrument(InstrumentFixture.Access("ThermalNG_TGA")));
+        }
+
+        [Fact]
+        public void RibbonCommandsChangeTheInstrument()
+        {
+            bool lid = Status("LidOpen"), eventOne = Status("Event1State"), pump = Status("LN2PumpState");
+            object gas = iiAccessor.GetActualStatusValue("CurrentGas");
+
+            foreach (string command in new[] { "LidAction", "DSCEvent", "DSCToggleLNPPump", "DSCGas" })
+            {
+                host.Window.HandleCmd(new MenuItemWrapper(command));
+            }
+
+            Assert.NotEqual(lid, Status("LidOpen"));
+            Assert.NotEqual(eventOne, Status("Event1State"));
+            Assert.NotEqual(pump, Status("LN2PumpState"));
+            Assert.NotEqual(gas, iiAccessor.GetActualStatusValue("CurrentGas"));
+        }
+
+        [Fact]
+        public void LidOpensOnlyAfterConfirmationWhenTheCellIsCold()
+        {
+            if (Status("LidOpen"))
+            {
+                host.Window.HandleCmd(new MenuItemWrapper("LidAction"));
+            }
+            double before = device.Signals["Signal.DSC.T0CFilt"].value;
+            device.Signals["Signal.DSC.T0CFilt"].value = 5;
+            try
+            {
+                TAMessageBox.Answer = (caption, text) => DialogResult.No;
+                host.Window.HandleCmd(new MenuItemWrapper("LidAction"));
+                Assert.False(Status("LidOpen"));
+
+                TAMessageBox.Answer = (caption, text) => DialogResult.Yes;
+                host.Window.HandleCmd(new MenuItemWrapper("LidAction"));
+                Assert.True(Status("LidOpen"));
+            }
+            finally
+            {
+                device.Signals["Signal.DSC.T0CFilt"].value = before;
+            }
+        }
+
+        [Fact]
+        public void TweakMenuItemFollowsTheConnection()
+        {
+            Assert.False(Tweaked("FileNewExperiment").Enabled);
+            Assert.True(Tweaked("InstrumentReset").Enabled);
+            Assert.True(Tweaked("LidAction").Enabled);
+            Assert.False(Tweaked("TouchScreenInterface").Visible);
+            Assert.False(Tweaked("GeometryChunk").Visible);
+        }
+
+        [Fact]
+        public void StatusBarPanelsFollowStatusValues()
+        {
+            StatusStrip bar = host.Window.Controls.OfType<StatusStrip>().Single();
+            device.SetStatus("SamplePanNumber", 17);
+            Assert.Contains(bar.Items.Cast<ToolStripItem>(), item => item.Text.EndsWith(": 17"));
+        }
+
+        [Fact]
+        public void PanesInstrumentObjectsAndToolWindowsOpen()
+        {
+            Assert.Contains(host.Instrument.GetPanes(), pane => pane.Key.Contains("DSCGeneral"));
+            Type type;
+            Assert.IsType<TASequenceViewForm>(host.Instrument.CreateInstrumentObject(new Panel(), "SequenceView", out type, null));
+            Assert.IsType<HistoryNaviForm>(host.Instrument.CreateInstrumentObject(new Panel(), "HistoryView", out type, null));
+            Assert.True(host.Instrument.HandlesToolWindow("HistoryTableProperties"));
+            Assert.IsType<HistoryInfoToolWindow>(host.Instrument.CreateToolWindow("HistoryTableProperties"));
+            Assert.True(host.Instrument.ShouldRestoreToolWindow("TableViewProperties"));
+        }
+    }
+}
