@@ -59,7 +59,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         {
             iiAccessor accessor = iiAccessor.GetInstAccessor();
             bool online = accessor != null && !accessor.Startup.InstOffline;
-            labelPumpState.Text = online ? iiAccessor.GetStatusValue(PumpStateStatus) : string.Empty;
+            labelPumpState.Text = online ? PumpStateStatus + ": " + iiAccessor.GetStatusValue(PumpStateStatus) : string.Empty;
             buttonPump.Enabled = buttonFill.Enabled = online;
         }
 

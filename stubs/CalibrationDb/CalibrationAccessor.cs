@@ -45,7 +45,8 @@ namespace CalroVex.ThermalGeneral.ExperimentHistory
         /// <summary>The ADO.NET provider factory of the Npgsql package.</summary>
         private const string ProviderFactoryType = "Npgsql.NpgsqlFactory, Npgsql";
 
-        private static bool tableReady;
+        /// <summary>The connection string of the database whose table is known to exist.</summary>
+        private static string tableReadyFor;
 
         private static DbProviderFactory provider;
 
@@ -330,7 +331,7 @@ namespace CalroVex.ThermalGeneral.ExperimentHistory
                 connection = Connect(builder.ConnectionString);
                 connection.Open();
             }
-            if (!tableReady)
+            if (tableReadyFor != builder.ConnectionString)
             {
                 using (DbCommand command = Command(connection,
                     "create table if not exists dsccalibration (calibrationguid text primary key, serialnumber text not null, " +
@@ -339,7 +340,7 @@ namespace CalroVex.ThermalGeneral.ExperimentHistory
                 {
                     command.ExecuteNonQuery();
                 }
-                tableReady = true;
+                tableReadyFor = builder.ConnectionString;
             }
             return connection;
         }

@@ -8,11 +8,5 @@ namespace CalroVex.Misc.CustomControls
     {
         /// <summary>Raised when the expander opens or closes.</summary>
         public event EventHandler ExpandedStateChanged;
-
-        /// <summary>Raises <see cref="ExpandedStateChanged"/>.</summary>
-        protected void OnExpandedStateChanged()
-        {
-            ExpandedStateChanged?.Invoke(this, EventArgs.Empty);
-        }
     }
 }

@@ -6,6 +6,9 @@ using CalroVex.ThermalInstruments.NGDSC;
 using CalroVex.Utils;
 using Xunit;
 
+// The tests share the host window, the instrument and the simulated device, so they run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
 namespace NGDSC.Tests
 {
     /// <summary>
@@ -18,6 +21,7 @@ namespace NGDSC.Tests
         {
             DataRoot = Path.Combine(Path.GetTempPath(), "ngdsc-host-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("CALROVEX_HOST_DATA", DataRoot);
+            TAMessageBox.Answer = (caption, text) => System.Windows.Forms.DialogResult.OK;
             Window = new HostWindow();
             MainApp.App = Window;
             Instrument = (DSCInstrument)new InstrumentFactory().CreateInstrument(Access("ThermalNG_DSC"));

@@ -128,6 +128,12 @@ namespace CalroVex.ThermalGeneral
             }
         }
 
+        /// <summary>The host's automation interface: loads a sequence file into the instrument and runs it.</summary>
+        public void AutomationLoadAndRun(string fileName)
+        {
+            AutomationLoadAndRunSequence(fileName);
+        }
+
         /// <summary>Resumes a paused run.</summary>
         protected void ResumeTest()
         {

@@ -89,6 +89,8 @@ namespace CalroVex.Utils
             ToolStripMenuItem file = new ToolStripMenuItem("&File");
             file.DropDownItems.Add("&Open results file...", null, (s, e) => OpenWithDialog());
             file.DropDownItems.Add("&Save results as...", null, (s, e) => SaveWithDialog());
+            file.DropDownItems.Add("&Import data file...", null, (s, e) => ImportWithDialog());
+            file.DropDownItems.Add("&Export results as XML...", null, (s, e) => ExportWithDialog());
             file.DropDownItems.Add("E&xit", null, (s, e) => Close());
             menu.Items.Add(file);
             documents.SelectedIndexChanged += (s, e) =>
@@ -101,7 +103,7 @@ namespace CalroVex.Utils
             Controls.Add(documents);
             Controls.Add(menu);
             MainMenuStrip = menu;
-            MainAppNotify.Notified += (s, e) => MessageBox.Show(this, e.Message, e.Level.ToString());
+            MainAppNotify.Notified += (s, e) => TAMessageBox.Show(this, e.Level.ToString(), e.Message);
         }
 
         public IResultsFileLoaderFactory ResultsFileLoaderFactory { get; set; }
@@ -122,6 +124,12 @@ namespace CalroVex.Utils
                 MainAppNotify.NotifyDialog(PublicInterfaces.Utils.Enums.NotificationLevel.Error, 0, "Cannot open " + fileName);
                 return null;
             }
+            return ShowResults(fileName, results);
+        }
+
+        /// <summary>Shows results as a document of its own.</summary>
+        private ResultsDocument ShowResults(string fileName, ResultsFile results)
+        {
             ResultsDocument doc = new ResultsDocument(fileName, results);
             ResultsDocuments.Add(doc);
             TabPage page = new TabPage(doc.DisplayFileName()) { Tag = doc };

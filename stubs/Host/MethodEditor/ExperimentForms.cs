@@ -43,6 +43,7 @@ namespace CalroVex.ThermalGeneral
                 TopLevel = false;
                 Dock = DockStyle.Fill;
                 parent.Controls.Add(this);
+                Visible = true;
             }
             if (sampleInfoFormType != null)
             {

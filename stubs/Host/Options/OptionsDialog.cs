@@ -157,12 +157,19 @@ namespace CalroVex.Utils
                 return;
             }
             IOptionSubForm page = pages[index];
+            // The page left is hidden before it is taken away: taken away while visible, its
+            // panel would see itself shown again (a control without a parent counts as visible).
+            foreach (Control shown in content.Controls)
+            {
+                shown.Visible = false;
+            }
             content.Controls.Clear();
             Panel panel = Open(page);
             CurrentPage = page;
             header.Text = page.LabelHeader;
             picture.Image = page.PictureHeader;
             panel.Dock = DockStyle.Fill;
+            panel.Visible = true;
             content.Controls.Add(panel);
         }
 

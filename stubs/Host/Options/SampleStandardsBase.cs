@@ -7,6 +7,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using System.Xml.Serialization;
+using CalroVex.ThermalResources.Properties;
 using CalroVex.Utils;
 
 namespace CalroVex.ThermalGeneral
@@ -49,7 +50,10 @@ namespace CalroVex.ThermalGeneral
             }
         }
 
-        /// <summary>Fills a combo box with the display names of the standards, in key order.</summary>
+        /// <summary>
+        /// Fills a combo box with the display names of the standards, in key order, and the entry
+        /// that opens the standards options page (<see cref="Resources.SetupStandards"/>) last.
+        /// </summary>
         public void FillStandardsComboBox(ComboBox box)
         {
             box.Items.Clear();
@@ -57,6 +61,7 @@ namespace CalroVex.ThermalGeneral
             {
                 box.Items.Add(iiAccessor.GetInstString(key, null));
             }
+            box.Items.Add(Resources.SetupStandards);
         }
 
         /// <summary>Reads the standards from <see cref="StandardsFilePath"/>; false when it is missing or can't be read.</summary>

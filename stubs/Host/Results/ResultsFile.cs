@@ -1,5 +1,5 @@
 // Stand-in for the host program's results framework (CalroVex.CommonComponents.ResultsHandler):
-// results files made of zones, each zone a matrix of variables by points, with a sample, saved and
+// results files made of zones, each zone a matrix of variables by points, with a sample, a name and scalars, saved and
 // read through the fast binary serialization.
 using System;
 using System.Collections.Generic;
@@ -184,7 +184,7 @@ namespace CalroVex.CommonComponents.ResultsHandler
         }
     }
 
-    public abstract class ResultsFile : ICloneable
+    public abstract class ResultsFile : ICloneable, IResultsFile
     {
         public enum AddDefaultVariables { None, Current }
 
@@ -282,6 +282,13 @@ namespace CalroVex.CommonComponents.ResultsHandler
                 zone.Matrix.Read(reader);
                 Zones.Add(zone);
             }
+            Name = reader.ReadString();
+            int scalarCount = reader.ReadInt32();
+            for (int i = 0; i < scalarCount; i++)
+            {
+                Guid id = new Guid(reader.ReadBytes(16));
+                ScalarPool.MainBucket.Set(id, reader.ReadBoolean() ? (object)reader.ReadString() : reader.ReadDouble());
+            }
         }
 
         internal void WriteContent(BinaryWriter writer)
@@ -300,6 +307,22 @@ namespace CalroVex.CommonComponents.ResultsHandler
                 writer.Write((int)zone.ProcedureType);
                 writer.Write(zone.RampType);
                 zone.Matrix.Write(writer);
+            }
+            // the run's name and its scalars (a text, or else a number)
+            writer.Write(Name ?? string.Empty);
+            writer.Write(ScalarPool.MainBucket.Count);
+            foreach (Scalar scalar in ScalarPool.MainBucket)
+            {
+                writer.Write(scalar.Id.ToByteArray());
+                writer.Write(scalar.Value is string);
+                if (scalar.Value is string)
+                {
+                    writer.Write((string)scalar.Value);
+                }
+                else
+                {
+                    writer.Write(scalar.GetNumericValue());
+                }
             }
         }
 

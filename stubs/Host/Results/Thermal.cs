@@ -225,7 +225,7 @@ namespace CalroVex.ThermalGeneral
     using CalroVex.ThermalCommon;
 
     /// <summary>Results of an NG instrument's data file.</summary>
-    public class ResultsFileThermalNG : ResultsFile, IResultsFile
+    public class ResultsFileThermalNG : ResultsFile
     {
         public ResultsFileThermalNG(InstrumentType instrumentType)
         {

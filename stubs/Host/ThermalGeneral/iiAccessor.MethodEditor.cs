@@ -157,10 +157,7 @@ namespace CalroVex.ThermalGeneral
         /// <summary>Starts the running queue at the scheduled procedure: the instrument runs it.</summary>
         public bool StartRunSequence(InstStartupInfo startup)
         {
-            TAStringSet scheduled = SimulatedInstrument.Current.GetValue("Instrument.Sequences.ScheduledProcedure", typeof(TAStringSet)) as TAStringSet;
-            SimulatedInstrument.Current.SetValue("Instrument.Sequences.RunningProcedure", new TAStringSet(scheduled?.value));
-            SimulatedInstrument.Current.ProcedureState = ProcedureState.Running;
-            return true;
+            return SimulatedInstrument.Current.Start();
         }
 
         /// <summary>Whether the form shows read-only values: a data file, no procedure selected, or the running procedure.</summary>
