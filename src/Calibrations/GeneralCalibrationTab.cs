@@ -349,16 +349,15 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             else             
                 tzeroView.UpdateView(objTZero);
             
-            // The baseline view is forced to "use latest" while the other four are cleared,
-            // whatever useLatest holds.
-            tzeroView.chkUseLatest.Checked = true;
+            // Each view's "use latest" flag follows the instrument's set (useLatest, in slot order).
+            tzeroView.chkUseLatest.Checked = useLatest[0];
             dbKCellCalData kcell = getTypedObject(instCalSet, typeof(dbKCellCalData)) as dbKCellCalData ?? new dbKCellCalData("Common.Strings.CalGuidNone");
             if (kcellView == null)
                 kcellView = new DSCCalInfoForm(kcell, accessor, pnlLayout);
             else
                 kcellView.UpdateView(kcell);
 
-            kcellView.chkUseLatest.Checked = false;
+            kcellView.chkUseLatest.Checked = useLatest[4];
 
             dbTempCalData obj = getTypedObject(instCalSet, typeof(dbTempCalData)) as dbTempCalData ?? new dbTempCalData("Common.Strings.CalGuidNone");
             if (tempView == null)
@@ -366,7 +365,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             else
                 tempView.UpdateView(obj);
 
-            tempView.chkUseLatest.Checked = false;
+            tempView.chkUseLatest.Checked = useLatest[1];
 
             dbStdHCCalData std = getTypedObject(instCalSet, typeof(dbStdHCCalData)) as dbStdHCCalData ?? new dbStdHCCalData("Common.Strings.CalGuidNone");
             if (stdHCView == null)
@@ -374,7 +373,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             else
                 stdHCView.UpdateView(std);
 
-            stdHCView.chkUseLatest.Checked = false;
+            stdHCView.chkUseLatest.Checked = useLatest[2];
 
             dbRevHCCalData rev = getTypedObject(instCalSet, typeof(dbRevHCCalData)) as dbRevHCCalData ?? new dbRevHCCalData("Common.Strings.CalGuidNone");
             if (revHCView == null)
@@ -382,7 +381,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             else
                 revHCView.UpdateView(rev);
 
-            revHCView.chkUseLatest.Checked = false;
+            revHCView.chkUseLatest.Checked = useLatest[3];
 
             // The header checkbox is synced only when the first view's parentCtrl sits directly on
             // a GeneralCalibrationTab.

@@ -54,9 +54,6 @@ namespace CalroVex.ThermalGeneral.Calibrations
         private readonly Dictionary<ThermalCalibrationDocumentType, ThermalCalibrationBaseDoc> openDocuments =
             new Dictionary<ThermalCalibrationDocumentType, ThermalCalibrationBaseDoc>();
 
-        /// <summary>A document was opened (its view made).</summary>
-        public event EventHandler<CalibrationDocumentEventArgs> DocumentOpened;
-
         /// <summary>The entries of the list, in the order they were added.</summary>
         public IList<CalibrationDocumentSettings> DocumentSettings => settings.AsReadOnly();
 
@@ -96,19 +93,8 @@ namespace CalroVex.ThermalGeneral.Calibrations
             {
                 host.ActiveDoc = doc;
             }
-            DocumentOpened?.Invoke(this, new CalibrationDocumentEventArgs(doc));
             return doc;
         }
-    }
-
-    public class CalibrationDocumentEventArgs : EventArgs
-    {
-        public CalibrationDocumentEventArgs(ThermalCalibrationBaseDoc document)
-        {
-            Document = document;
-        }
-
-        public ThermalCalibrationBaseDoc Document { get; }
     }
 
     public abstract partial class ThermalCalibrationBaseDoc

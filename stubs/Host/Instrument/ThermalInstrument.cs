@@ -81,12 +81,17 @@ namespace CalroVex.ThermalGeneral
         public HistoryInfoToolWindow HistoryToolWindow { get; set; }
 
         /// <summary>
-        /// Hooks the status value of that name: a change calls the instrument's public
+        /// Hooks the status value (or real-time signal) of that name: a change calls the instrument's public
         /// OnInstrumentStatusValueChanged overload for the value's type where it has one, else SetStatusValue.
         /// </summary>
         protected void HookupStatusValueChangedEvent(string name)
         {
             object set = iiAccessor.GetStatusObject(name);
+            TADataSet<double> signal;
+            if (set == null && Instrument.SimulatedInstrument.Current.Signals.TryGetValue(name, out signal))
+            {
+                set = signal;
+            }
             EventInfo valueChanged = set?.GetType().GetEvent("ValueChanged");
             if (valueChanged == null)
             {
@@ -99,6 +104,8 @@ namespace CalroVex.ThermalGeneral
                 : Delegate.CreateDelegate(valueChanged.EventHandlerType, new StatusForwarder(this, name), typeof(StatusForwarder).GetMethod("Forward").MakeGenericMethod(argsType));
             valueChanged.RemoveEventHandler(set, handler);
             valueChanged.AddEventHandler(set, handler);
+            // The value the instrument has now is shown at once.
+            SetStatusValue(name);
         }
 
         private class StatusForwarder

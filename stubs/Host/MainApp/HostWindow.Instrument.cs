@@ -241,9 +241,10 @@ namespace CalroVex.Utils
                 set { label.Text = value; }
             }
 
+            /// <summary>Shows the label; the status strip lays its items out from the left whatever the position.</summary>
             public void Add(StatusBarPosition position)
             {
-                label.Alignment = position == StatusBarPosition.Right ? ToolStripItemAlignment.Right : ToolStripItemAlignment.Left;
+                label.BorderSides = ToolStripStatusLabelBorderSides.Left;
                 strip.Items.Add(label);
             }
         }
@@ -260,7 +261,9 @@ namespace CalroVex.Utils
 
             public void Add(StatusBarPosition position)
             {
-                strip.Items.Add(new ToolStripProgressBar { Alignment = ToolStripItemAlignment.Right, Visible = BaseUIItem.Visible });
+                ToolStripProgressBar bar = new ToolStripProgressBar();
+                strip.Items.Add(bar);
+                strip.HandleCreated += (s, e) => bar.Visible = BaseUIItem.Visible;
             }
         }
 

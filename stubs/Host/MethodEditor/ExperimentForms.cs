@@ -37,7 +37,15 @@ namespace CalroVex.ThermalGeneral
             Controls.Add(SampleInfoPanel);
             Controls.Add(MethodForm);
             Controls.Add(lblNamespace);
-            MethodForm.Visible = true;
+            // The procedure form is shown once this form is: on Mono a child form made visible before
+            // its parent is laid out in an endless loop.
+            VisibleChanged += (s, e) =>
+            {
+                if (Visible && !MethodForm.Visible)
+                {
+                    BeginInvoke((Action)(() => MethodForm.Visible = true));
+                }
+            };
             if (parent != null)
             {
                 TopLevel = false;
