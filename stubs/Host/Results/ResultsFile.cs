@@ -1,6 +1,6 @@
 // Stand-in for the host program's results framework (CalroVex.CommonComponents.ResultsHandler):
-// results files made of zones, each zone a matrix of variables by points, with a sample, a name and scalars, saved and
-// read through the fast binary serialization.
+// results files made of zones, each zone a matrix of variables by points, with a sample, a name and
+// scalars, saved and read through the fast binary serialization.
 using System;
 using System.Collections.Generic;
 using System.IO;
