@@ -202,6 +202,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			ret = ret.Replace("<NAME>", name);
 			ret = ret.Replace("<DESC>", description);
 			ret = ret.Replace("<CELLSERIAL>", cellSerialNumber);
+			ret = ret.Replace("<PGAS>", purgeGas);
+			ret = ret.Replace("<PANTYPE>", panType);
 			ret = ret.Replace("<HRATE>", string.Format("{0:0.00}", heatingRate));
 			// The nested table text is inserted as a whole. Any placeholder text inside it that
 			// matches a later token, such as <NAME>, is not replaced, because <NAME> was already
@@ -337,6 +339,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			ret = ret.Replace("<NAME>", name);
 			ret = ret.Replace("<DESC>", description);
 			ret = ret.Replace("<CELLSERIAL>", cellSerialNumber);
+			ret = ret.Replace("<PGAS>", purgeGas);
+			ret = ret.Replace("<PANTYPE>", panType);
 			ret = ret.Replace("<HRATE>", string.Format("{0:0.00}", heatingRate));
 
 			// The cell constant array starts as null and needs at least three entries before this
@@ -469,6 +473,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			ret = ret.Replace("<NAME>", name);
 			ret = ret.Replace("<DESC>", description);
 			ret = ret.Replace("<CELLSERIAL>", cellSerialNumber);
+			ret = ret.Replace("<PGAS>", purgeGas);
+			ret = ret.Replace("<PANTYPE>", panType);
 			ret = ret.Replace("<HRATE>", string.Format("{0:0.00}", heatingRate));
 
 			ret = ret.Replace("<MUSED>", material.Substring(material.LastIndexOf('.') + 1));
