@@ -637,39 +637,8 @@ namespace Divelements.SandRibbon
         }
     }
 
-    /// <summary>Widgets laid out in a row or a column inside a chunk.</summary>
-    public partial class StripLayout : WidgetBase
+    /// <summary>Widgets laid out in a row or a column inside a chunk, as a button group lays them out.</summary>
+    public partial class StripLayout : ButtonGroup
     {
-        private LayoutDirection layoutDirection;
-
-        public StripLayout()
-        {
-            Items = new WidgetCollection(RefreshView);
-        }
-
-        public WidgetCollection Items { get; }
-
-        public LayoutDirection LayoutDirection
-        {
-            get { return layoutDirection; }
-            set { layoutDirection = value; RefreshView(); }
-        }
-
-        internal override IEnumerable<WidgetBase> ChildWidgets
-        {
-            get { return Items; }
-        }
-
-        protected override WinForms.Control CreateView()
-        {
-            return CreateItemsPanel();
-        }
-
-        protected override void UpdateView(WinForms.Control view)
-        {
-            base.UpdateView(view);
-            ((WinForms.FlowLayoutPanel)view).FlowDirection = layoutDirection == LayoutDirection.Vertical ? WinForms.FlowDirection.TopDown : WinForms.FlowDirection.LeftToRight;
-            ShowWidgets(view, Items);
-        }
     }
 }
