@@ -2316,6 +2316,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					return procedures;
 				}
+				panType = Helpers.CloneObject(panType) as TAListSet<string>;
 				panType.selections = new[] {iiAccessor.GetIndexFromStringArray(panType.items, "DSC.PanType.None")};
 				
 				iiAccessor.SetObjectField("PanType", tzeroSampleInfo1, new object[] { panType });

@@ -337,6 +337,7 @@ namespace NGDSC.Tests
         /// </summary>
         private static void AnswerFileDialog(string path)
         {
+            InstrumentFixture.KeepFileDialogsInTempFolder();
             int ticks = 0;
             Form answered = null;
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
@@ -348,6 +349,7 @@ namespace NGDSC.Tests
                     answered = dialog;
                     All(dialog).OfType<ComboBox>().Single(c => c.GetType() == typeof(ComboBox) && c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
                     ((Button)dialog.AcceptButton).PerformClick();
+                    InstrumentFixture.KeepFileDialogsInTempFolder();
                 }
                 else if (answered != null || ++ticks > 50)
                 {

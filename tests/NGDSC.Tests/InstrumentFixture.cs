@@ -22,6 +22,7 @@ namespace NGDSC.Tests
             DataRoot = Path.Combine(Path.GetTempPath(), "ngdsc-host-" + Guid.NewGuid().ToString("N"));
             Environment.SetEnvironmentVariable("CALROVEX_HOST_DATA", DataRoot);
             TAMessageBox.Answer = (caption, text) => System.Windows.Forms.DialogResult.OK;
+            KeepFileDialogsInTempFolder();
             Window = new HostWindow();
             MainApp.App = Window;
             Instrument = (DSCInstrument)new InstrumentFactory().CreateInstrument(Access("ThermalNG_DSC"));
@@ -33,6 +34,17 @@ namespace NGDSC.Tests
         public HostWindow Window { get; }
 
         public DSCInstrument Instrument { get; }
+
+        /// <summary>
+        /// Mono's file dialog opens in the folder it last used and spins when that folder is gone (tests
+        /// delete theirs): every test that meets a file dialog points it at the temporary folder first.
+        /// </summary>
+        public static void KeepFileDialogsInTempFolder()
+        {
+            typeof(System.Windows.Forms.Form).Assembly.GetType("System.Windows.Forms.MWFConfig")?
+                .GetMethod("SetValue", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic)?
+                .Invoke(null, new object[] { "FileDialog", "LastFolder", Path.GetTempPath() });
+        }
 
         public static INST_ACCESS Access(string type)
         {
