@@ -522,48 +522,6 @@ namespace Divelements.SandRibbon
         }
     }
 
-    /// <summary>A list of menu items; in a dropdown its items follow a separator.</summary>
-    public partial class Menu : WidgetBase
-    {
-        public Menu()
-        {
-            Items = new WidgetCollection(RefreshView);
-        }
-
-        public WidgetCollection Items { get; }
-
-        internal override IEnumerable<WidgetBase> ChildWidgets
-        {
-            get { return Items; }
-        }
-
-        internal override void AddToMenu(WinForms.ToolStripItemCollection menu)
-        {
-            if (!Visible)
-            {
-                return;
-            }
-            AddSeparator(menu);
-            foreach (WidgetBase widget in Items)
-            {
-                widget.AddToMenu(menu);
-            }
-        }
-
-        protected override WinForms.Control CreateView()
-        {
-            WinForms.FlowLayoutPanel panel = CreateItemsPanel();
-            panel.FlowDirection = WinForms.FlowDirection.TopDown;
-            return panel;
-        }
-
-        protected override void UpdateView(WinForms.Control view)
-        {
-            base.UpdateView(view);
-            ShowWidgets(view, Items);
-        }
-    }
-
     /// <summary>What a button's arrow opens: menus and other widgets, in order.</summary>
     public partial class Popup : WidgetBase
     {
@@ -598,6 +556,20 @@ namespace Divelements.SandRibbon
         {
             base.UpdateView(view);
             ShowWidgets(view, Items);
+        }
+    }
+
+    /// <summary>A list of menu items; in a dropdown its items follow a separator.</summary>
+    public partial class Menu : Popup
+    {
+        internal override void AddToMenu(WinForms.ToolStripItemCollection menu)
+        {
+            if (!Visible)
+            {
+                return;
+            }
+            AddSeparator(menu);
+            base.AddToMenu(menu);
         }
     }
 
