@@ -350,19 +350,10 @@ namespace Divelements.SandRibbon
         }
     }
 
-    /// <summary>
-    /// A ribbon button: its face raises Activate; with a popup widget and DividedPopup it also has
-    /// an arrow that opens the popup's items as a dropdown menu.
-    /// </summary>
-    public partial class Button : WidgetBase
+    /// <summary>A widget that runs a command: it shows a text and an image and raises Activate; in a dropdown it is a menu item.</summary>
+    public abstract class CommandWidget : WidgetBase
     {
         private Image image;
-        private TextContentRelation textContentRelation;
-        private DropDownStyle dropDownStyle;
-        private WidgetBase popupWidget;
-        private WinForms.Button face;
-        private WinForms.Button arrow;
-        private WinForms.ContextMenuStrip dropDown;
 
         public event EventHandler Activate;
 
@@ -371,6 +362,38 @@ namespace Divelements.SandRibbon
             get { return image; }
             set { image = value; RefreshView(); }
         }
+
+        protected virtual void OnActivate(EventArgs e)
+        {
+            Activate?.Invoke(this, e);
+        }
+
+        internal override void AddToMenu(WinForms.ToolStripItemCollection menu)
+        {
+            WinForms.ToolStripMenuItem item = new WinForms.ToolStripMenuItem(Text, FitImage(image, 16))
+            {
+                Enabled = Enabled,
+                Visible = Visible,
+                ToolTipText = ToolTip?.ToString()
+            };
+            item.Click += (s, e) => OnActivate(EventArgs.Empty);
+            menu.Add(item);
+        }
+    }
+
+    /// <summary>
+    /// A ribbon button: its face raises Activate; with a popup widget and DividedPopup it also has
+    /// an arrow that opens the popup's items as a dropdown menu.
+    /// </summary>
+    public partial class Button : CommandWidget
+    {
+        private TextContentRelation textContentRelation;
+        private DropDownStyle dropDownStyle;
+        private WidgetBase popupWidget;
+        private WinForms.Button face;
+        private WinForms.Button arrow;
+        private WinForms.ContextMenuStrip dropDown;
+
 
         public TextContentRelation TextContentRelation
         {
@@ -394,23 +417,6 @@ namespace Divelements.SandRibbon
         internal override IEnumerable<WidgetBase> ChildWidgets
         {
             get { return popupWidget != null ? new[] { popupWidget } : Enumerable.Empty<WidgetBase>(); }
-        }
-
-        protected virtual void OnActivate(EventArgs e)
-        {
-            Activate?.Invoke(this, e);
-        }
-
-        internal override void AddToMenu(WinForms.ToolStripItemCollection menu)
-        {
-            WinForms.ToolStripMenuItem item = new WinForms.ToolStripMenuItem(Text, FitImage(image, 16))
-            {
-                Enabled = Enabled,
-                Visible = Visible,
-                ToolTipText = ToolTip?.ToString()
-            };
-            item.Click += (s, e) => OnActivate(EventArgs.Empty);
-            menu.Add(item);
         }
 
         protected override WinForms.Control CreateView()
@@ -437,7 +443,7 @@ namespace Divelements.SandRibbon
         {
             base.UpdateView(view);
             bool imageAboveText = textContentRelation == TextContentRelation.ImageAboveText;
-            SetFace(face, Text, image, imageAboveText);
+            SetFace(face, Text, Image, imageAboveText);
             ((WinForms.FlowLayoutPanel)view).FlowDirection = imageAboveText ? WinForms.FlowDirection.TopDown : WinForms.FlowDirection.LeftToRight;
             arrow.Size = imageAboveText ? new Size(16, 10) : new Size(12, 16);
             arrow.Anchor = imageAboveText ? WinForms.AnchorStyles.Left | WinForms.AnchorStyles.Right : WinForms.AnchorStyles.Top | WinForms.AnchorStyles.Bottom;
@@ -479,34 +485,9 @@ namespace Divelements.SandRibbon
     }
 
     /// <summary>A menu entry: in a dropdown it is a menu item, placed on its own it is a flat button; both raise Activate.</summary>
-    public partial class MenuItem : WidgetBase
+    public partial class MenuItem : CommandWidget
     {
-        private Image image;
 
-        public event EventHandler Activate;
-
-        public Image Image
-        {
-            get { return image; }
-            set { image = value; RefreshView(); }
-        }
-
-        protected virtual void OnActivate(EventArgs e)
-        {
-            Activate?.Invoke(this, e);
-        }
-
-        internal override void AddToMenu(WinForms.ToolStripItemCollection menu)
-        {
-            WinForms.ToolStripMenuItem item = new WinForms.ToolStripMenuItem(Text, FitImage(image, 16))
-            {
-                Enabled = Enabled,
-                Visible = Visible,
-                ToolTipText = ToolTip?.ToString()
-            };
-            item.Click += (s, e) => OnActivate(EventArgs.Empty);
-            menu.Add(item);
-        }
 
         protected override WinForms.Control CreateView()
         {
@@ -518,7 +499,7 @@ namespace Divelements.SandRibbon
         protected override void UpdateView(WinForms.Control view)
         {
             base.UpdateView(view);
-            SetFace((WinForms.Button)view, Text, image, false);
+            SetFace((WinForms.Button)view, Text, Image, false);
         }
     }
 
