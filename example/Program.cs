@@ -2,6 +2,7 @@ using System;
 using System.Windows.Forms;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
 using CalroVex.Instruments;
+using CalroVex.ThermalGeneral;
 using CalroVex.Utils;
 
 namespace NGDSC.Example
@@ -10,7 +11,7 @@ namespace NGDSC.Example
     /// Does the host program's part with the plug-in: creates the host window, creates the DSC
     /// instrument through the plug-in's factory (online, against the simulated instrument), hands the
     /// window the instrument and the results-file factories, and opens the results file named on the
-    /// command line.
+    /// command line, or with --run loads a sequence file into the instrument and runs it.
     /// </summary>
     internal static class Program
     {
@@ -18,6 +19,9 @@ namespace NGDSC.Example
         private static void Main(string[] args)
         {
             Application.EnableVisualStyles();
+            // As the host does: an exception in a handler is shown, and the program goes on.
+            Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
+            Application.ThreadException += (s, e) => TAMessageBox.Show(MainApp.App, e.Exception.GetType().Name, e.Exception.Message);
             HostWindow window = new HostWindow
             {
                 ResultsFileLoaderFactory = new ResultsFileLoaderFactory(),
@@ -33,14 +37,19 @@ namespace NGDSC.Example
                 name = "DSC",
                 dotIP = Environment.GetEnvironmentVariable("CALROVEX_INSTRUMENT_HOST") ?? "localhost",
                 portNo = 8080,
-                instSerialNo = "DSC1-0001",
+                instSerialNo = CalroVex.Instrument.SimulatedInstrument.Serial,
                 instVersion = "1.0",
                 userLevel = (int)UserLevel.Advanced,
                 language = "en-US"
             };
             IInstrument instrument = new InstrumentFactory().CreateInstrument(access);
             window.SetInstrument(instrument);
-            if (args.Length > 0)
+            if (args.Length > 1 && args[0] == "--run")
+            {
+                // Automation: the instrument loads the sequence file and runs it.
+                ((ThermalInstrument)instrument).AutomationLoadAndRun(args[1]);
+            }
+            else if (args.Length > 0)
             {
                 window.OpenResultsFile(args[0]);
             }

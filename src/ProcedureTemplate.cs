@@ -128,10 +128,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			}
 			set
 			{
-				// Both grid row indices take the same value; the selected grid's name decides
-				// which of them is read.
-				_grid1RowSelectedIndex = value;
-				_grid2RowSelectedIndex = value;
+				// Only the selected grid's row index takes the value; while no grid is selected,
+				// both do.
+				if (_selectedDataGridName != "C_DataGrid2") _grid1RowSelectedIndex = value;
+				if (_selectedDataGridName != "C_DataGrid") _grid2RowSelectedIndex = value;
 
 				// IndexOfKey returns -1 for an unknown, empty or null name, and then only the
 				// indices change.

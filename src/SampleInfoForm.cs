@@ -242,7 +242,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 SampleInfoRpcDataLink.GetAllDataFromAccessor(accessor, accessor.CurrentSampleInfo, true);
             }
             // With no procedures, all fields are cleared.
-            if (accessor.procedureGUIDs.Length == 0) SampleInfoRpcDataLink.ClearAllData();
+            if (accessor.procedureGUIDs.Length == 0) { SampleInfoRpcDataLink.ClearAllData(); TestInfoRpcDataLink.ClearAllData(); }
 
             setControlValues();
 
@@ -290,6 +290,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             if (String.IsNullOrEmpty(e.currentGuid))
             {
                 SampleInfoRpcDataLink.ClearAllData();
+                TestInfoRpcDataLink.ClearAllData();
                 SetFormControlsReadOnly();
             }
             else
@@ -561,6 +562,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
         }
         private void SampleInfoRpcDataLink_GetServerDataCompleted(object sender, EventArgs e)
         {
+            // The material box shows the same procedure's TestInfo.Name.
+            TestInfoRpcDataLink.GetAllDataFromAccessor(accessor, accessor.CurrentTestInfo, true);
             UpdateFileNameTextBoxes();
             // The path box is disabled while its text is replaced from server data and then put
             // back to its earlier Enabled state.

@@ -101,15 +101,20 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
         {
             Trace.WriteLine("OnRowAdd: " + e.Row?.ToString() + " Total: " + standardsGrid.Rows.Count.ToString());
 
-            // A NaN pair is appended only when the grid has more rows than the list, keeping grid
-            // rows and list entries in step.
-            if (standardsGrid.Rows.Count > Cpi.TmpTable.Count)
+            // A pair is appended only when the grid has more rows above the new row (e.Row) than the
+            // list, keeping grid rows and list entries in step; it takes what the added row already
+            // holds (NaN when nothing), and the new row shows NaN. Mono raises this event also at the
+            // first keystroke, with e.Row the row being edited and no row added yet: nothing is
+            // appended then, and the typed value stays.
+            if (standardsGrid.Rows.Count - 1 > Cpi.TmpTable.Count)
             {
-                Cpi.TmpTable.Add(float.NaN);
-                Cpi.HtcTable.Add(float.NaN);
+                int row = Cpi.TmpTable.Count;
+                float temp, cp;
+                Cpi.TmpTable.Add(float.TryParse(standardsGrid[iTemp, row].Value as string, out temp) ? temp : float.NaN);
+                Cpi.HtcTable.Add(float.TryParse(standardsGrid[iCp, row].Value as string, out cp) ? cp : float.NaN);
+                e.Row.Cells[iTemp].Value = formatTemp(float.NaN);
+                e.Row.Cells[iCp].Value = formatCp(float.NaN);
             }
-            e.Row.Cells[iTemp].Value = formatTemp(Cpi.TmpTable.Last());
-            e.Row.Cells[iCp].Value = formatCp(Cpi.HtcTable.Last());
             setDirty();
         }
         void onRowDelete(object sender, DataGridViewRowCancelEventArgs e)

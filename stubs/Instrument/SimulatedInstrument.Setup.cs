@@ -30,6 +30,9 @@ namespace CalroVex.Instrument
         public const string TransducerSerialNumberName = "Instrument.Hub.USBSetting.TransducerSerialNumber";
         public const string ErrorsAndWarningsName = "Instrument.StatusBlock.ErrorsAndWarnings";
 
+        /// <summary>The instrument's serial number, as its hub answers it and as the host connects to it.</summary>
+        public const string Serial = "DSC1-0001";
+
         /// <summary>The parts of the cell with a user bias ("Instrument.Cell.USBSetting.X.Bias") and a factory bias ("Instrument.Cell.FactorySetting.X.Bias").</summary>
         public static readonly string[] BiasParts = { "DeltaT", "DeltaT0", "Flange", "Heater", "T0" };
 
@@ -120,7 +123,7 @@ namespace CalroVex.Instrument
             TADoubleArraySet table = new TADoubleArraySet { Name = TemperatureTableName };
             table.Points.max = 10;
             Values[TemperatureTableName] = table;
-            AddText(TransducerSerialNumberName, "DSC0001");
+            AddText(TransducerSerialNumberName, Serial);
             Values[ErrorsAndWarningsName] = new TAListSet<string> { Name = ErrorsAndWarningsName };
 
             Watch(StandbyTempName, () =>

@@ -51,7 +51,7 @@ namespace CalroVex.Instrument
 
         private TADoubleSet AddSignal(string name, double value, string units)
         {
-            TADoubleSet signal = new TADoubleSet(value) { Name = name, units = units };
+            TADoubleSet signal = new TADoubleSet(value) { Name = name, units = units, Streamed = true };
             Signals[name] = signal;
             return signal;
         }

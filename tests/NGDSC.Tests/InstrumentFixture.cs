@@ -48,7 +48,7 @@ namespace NGDSC.Tests
 
         public static INST_ACCESS Access(string type)
         {
-            return new INST_ACCESS { type = type, connected = true, name = "DSC", dotIP = "localhost", portNo = 8080, instSerialNo = "T-1", instVersion = "1.0", userLevel = 3 };
+            return new INST_ACCESS { type = type, connected = true, name = "DSC", dotIP = "localhost", portNo = 8080, instSerialNo = CalroVex.Instrument.SimulatedInstrument.Serial, instVersion = "1.0", userLevel = 3 };
         }
 
         public void Dispose()

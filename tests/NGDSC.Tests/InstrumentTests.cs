@@ -40,8 +40,8 @@ namespace NGDSC.Tests
         {
             Assert.NotNull(host.Instrument.Accessor);
             Assert.True(host.Instrument.Accessor.IsInstAccessor());
-            Assert.True(File.Exists(Path.Combine(iiAccessor.LocalMiscPath, "DscStandards_T-1.std")));
-            Assert.True(File.Exists(Path.Combine(iiAccessor.LocalMiscPath, "DscHeatCapacityStandards_T-1.std")));
+            Assert.True(File.Exists(Path.Combine(iiAccessor.LocalMiscPath, "DscStandards_" + SimulatedInstrument.Serial + ".std")));
+            Assert.True(File.Exists(Path.Combine(iiAccessor.LocalMiscPath, "DscHeatCapacityStandards_" + SimulatedInstrument.Serial + ".std")));
             Assert.Equal("localhost:8080", host.Instrument.ConnectionPoint);
             Assert.Null(new InstrumentFactory().CreateInstrument(InstrumentFixture.Access("ThermalNG_TGA")));
         }

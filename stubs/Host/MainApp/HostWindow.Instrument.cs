@@ -89,6 +89,7 @@ namespace CalroVex.Utils
                 }
             }
             documents.BringToFront();
+            AddHostMenus();
             TweakRibbon();
             // The simulated instrument's time passes on the UI thread, where its events are handled.
             Timer clock = new Timer { Interval = 1000 };
@@ -112,10 +113,10 @@ namespace CalroVex.Utils
 
         #region ICmdConsumer
 
-        /// <summary>Hands a command to the instrument; the host's own commands run when it does not take it.</summary>
+        /// <summary>Hands a command to the instrument, then to the active view; the host's own commands run when neither takes it.</summary>
         public bool HandleCmd(MenuItemWrapper mi)
         {
-            bool handled = Instrument != null && Instrument.HandleCmd(mi);
+            bool handled = (Instrument != null && Instrument.HandleCmd(mi)) || (ActiveView?.HandleCmd(mi) ?? false);
             if (!handled)
             {
                 handled = HandleHostCmd(mi);
@@ -131,6 +132,8 @@ namespace CalroVex.Utils
                 case "Exit":
                     Close();
                     return true;
+                case "ControlStop":
+                    return StopRun();
                 default:
                     return HandleOptionsCmd(mi);
             }
@@ -209,6 +212,7 @@ namespace CalroVex.Utils
             docPages[doc] = page;
             activeDoc = doc;
             documents.SelectedTab = page;
+            TweakRibbon();
         }
 
         public List<IAppDoc> GetSelectedDocuments()

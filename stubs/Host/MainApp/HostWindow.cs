@@ -31,6 +31,8 @@ namespace CalroVex.Utils
                 results.Doc = this;
             }
             VariablePreferences = new VariablePreferenceTable();
+            // The instrument gives its preferred units (time in minutes for the DSC).
+            (MainApp.App?.Instrument as CalroVex.ThermalGeneral.ThermalInstrument)?.SetInstrumentVariablePreferences(VariablePreferences);
         }
 
         public string FileName { get; set; }
@@ -99,6 +101,7 @@ namespace CalroVex.Utils
                 {
                     activeDoc = doc;
                 }
+                TweakRibbon();
             };
             Controls.Add(documents);
             Controls.Add(menu);
@@ -132,15 +135,24 @@ namespace CalroVex.Utils
         {
             ResultsDocument doc = new ResultsDocument(fileName, results);
             ResultsDocuments.Add(doc);
-            TabPage page = new TabPage(doc.DisplayFileName()) { Tag = doc };
+            TabPage page = ShowText(doc.DisplayFileName(), Describe(results));
+            page.Tag = doc;
+            ShowDocument(doc, page);
+            return doc;
+        }
+
+        /// <summary>Shows a text in a tab of its own.</summary>
+        private TabPage ShowText(string title, string text)
+        {
+            TabPage page = new TabPage(title);
             page.Controls.Add(new TextBox
             {
                 Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, WordWrap = false,
-                Dock = DockStyle.Fill, Font = new System.Drawing.Font("Monospace", 9), Text = Describe(results)
+                Dock = DockStyle.Fill, Font = new System.Drawing.Font("Monospace", 9), Text = text
             });
             documents.TabPages.Add(page);
-            ShowDocument(doc, page);
-            return doc;
+            documents.SelectedTab = page;
+            return page;
         }
 
         /// <summary>Header values, zones, columns and the first rows of a results file, as text.</summary>

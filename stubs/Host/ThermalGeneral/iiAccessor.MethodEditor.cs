@@ -181,7 +181,7 @@ namespace CalroVex.ThermalGeneral
         }
 
         /// <summary>
-        /// Puts procedures (each given a new GUID) into the instrument's running queue, at its end or
+        /// Puts copies of procedures (each given a new GUID) into the instrument's running queue, at its end or
         /// (with <paramref name="append"/> false) at its front, and selects the queue; false when no
         /// instrument is connected or there is nothing to send.
         /// </summary>
@@ -196,8 +196,9 @@ namespace CalroVex.ThermalGeneral
             List<object> added = new List<object>();
             foreach (Procedure proc in procedures.OfType<Procedure>())
             {
-                proc.ProcedureGuid = Guid.NewGuid().ToString();
-                added.Add(proc);
+                // The instrument keeps what it was sent: a copy, which later changes to the sender's object leave alone.
+                Procedure copy = new Procedure(true, proc) { ProcedureGuid = Guid.NewGuid().ToString() };
+                added.Add(copy);
             }
             // Added at the front, they still come after a procedure that is running (the queue's head).
             int at = append ? queue.Procedures.Count : SimulatedInstrument.Current.RunningProcedure != null ? 1 : 0;

@@ -38,6 +38,15 @@ namespace CalroVex.Utils
             Tag = tag;
         }
 
+        /// <summary>A command whose tag is a value of its own, as a segment number is for ThermalGotoSegmentNumber.</summary>
+        public MenuItemWrapper(string command, object tag)
+        {
+            this.command = command;
+            Tag = tag;
+        }
+
+        private readonly string command;
+
         /// <summary>The item's tag: the command, optionally followed by the separator and a parameter.</summary>
         public virtual object Tag { get; set; }
 
@@ -48,7 +57,7 @@ namespace CalroVex.Utils
             {
                 string tag = Convert.ToString(Tag);
                 int separator = tag.IndexOf(ParameterSeperator, StringComparison.Ordinal);
-                return separator >= 0 ? tag.Substring(0, separator) : tag;
+                return command ?? (separator >= 0 ? tag.Substring(0, separator) : tag);
             }
         }
 

@@ -43,7 +43,11 @@ namespace CalroVex.XmlRpc.BaseInterface
 
         public event DataSetValueChangedHandler ValueChanged;
 
-        /// <summary>The value; setting a different one raises <see cref="ValueChanged"/>.</summary>
+        /// <summary>True for a real-time signal: the device reports each value it sets, changed or not.</summary>
+        [System.Xml.Serialization.XmlIgnore]
+        public bool Streamed { get; set; }
+
+        /// <summary>The value; setting a different one (any one, when <see cref="Streamed"/>) raises <see cref="ValueChanged"/>.</summary>
         public T value
         {
             get { return _value; }
@@ -51,7 +55,7 @@ namespace CalroVex.XmlRpc.BaseInterface
             {
                 T old = _value;
                 _value = value;
-                if (!EqualityComparer<T>.Default.Equals(old, value))
+                if (Streamed || !EqualityComparer<T>.Default.Equals(old, value))
                 {
                     OnValueChanged(changTypes.all, value, old);
                 }
