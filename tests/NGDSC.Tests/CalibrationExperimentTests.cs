@@ -294,6 +294,14 @@ namespace NGDSC.Tests
             Assert.Equal(1, grid.Rows.Count);
             Assert.False(test.Controls["C_RemoveExperiment"].Visible);
 
+            // A ramp rate goes to every material, whichever row header was clicked last.
+            ((Button)test.Controls["C_AddExperiment"]).PerformClick();
+            ((Button)test.Controls["C_AddExperiment"]).PerformClick();
+            typeof(ProcedureTemplate).GetMethod("C_DataGrid_RowHeaderMouseClick", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(template, new object[] { grid, new DataGridViewCellMouseEventArgs(-1, 2, 0, 0, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0)) });
+            Type(test.Controls["C_3_0"], "20");
+            Assert.All(template.tempCalLimits, limit => Assert.Equal(20f, limit.RampRate));
+
             // The window is the melting point less 5 and plus 3 ramp rates, on a multiple of 5 (above
             // 0.5 °C/min), inside what the cooler and the lid allow.
             CalLimit indium = template.tempCalLimits[0];

@@ -377,17 +377,20 @@ namespace NGDSC.Tests
         {
             SampleInfoForm info = Shown<SampleInfoForm>();
             Procedure procedure;
-            using (Selected(out procedure, p => { p.SampleInfo.Name.value = "Polymer A"; p.SampleInfo.Operator.value = "Ann"; p.SampleInfo.SampleSize.value = 5.5; }))
+            using (Selected(out procedure, p => { p.SampleInfo.Name.value = "Polymer A"; p.SampleInfo.Operator.value = "Ann"; p.SampleInfo.SampleSize.value = 5.5; p.TestInfo.Name.value = "Tin"; }))
             {
                 Assert.Equal("Polymer A", Named<TextBox>(info, "C_SampleInfo_Name").Text);
                 Assert.Equal("Ann", Named<TextBox>(info, "txOperator").Text);
                 Assert.Equal(5.5, double.Parse(Named<TextBox>(info, "txSamleSize").Text));
+                Assert.Equal("Tin", Named<TextBox>(info, "txMaterialName").Text);
 
                 Enter(info, "txOperator", "Bob");
                 Enter(info, "txSamleSize", "7.25");
+                Enter(info, "txMaterialName", "Lead");
                 info.ValidateChildren();
                 Assert.Equal("Bob", procedure.SampleInfo.Operator.value);
                 Assert.Equal(7.25, procedure.SampleInfo.SampleSize.value);
+                Assert.Equal("Lead", procedure.TestInfo.Name.value);
             }
         }
 
