@@ -1,6 +1,7 @@
 // Stand-in for the host program's main window, its instrument part (CalroVex.Utils.MainApp): it holds
 // the instrument, shows its ribbon, status-bar panels, panes, documents and calibration list, routes
-// a clicked ribbon item to the instrument's HandleCmd and tweaks the ribbon's items after each command.
+// a clicked ribbon item to the instrument's HandleCmd (then to the active view) and tweaks the ribbon's
+// items after each command and whenever another document becomes the active one.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
