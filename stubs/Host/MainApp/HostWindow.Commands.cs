@@ -16,7 +16,7 @@ namespace CalroVex.Utils
     public partial class HostWindow
     {
         /// <summary>The view of the active document, when it has one that takes commands.</summary>
-        private DocTabBase ActiveView => activeDoc?.GetType().GetProperty("ActivePhysicalView")?.GetValue(activeDoc) as DocTabBase;
+        private DocTabBase ActiveView => iiAccessor.DocumentView(activeDoc) as DocTabBase;
 
         /// <summary>Adds the host's Control and Tools menus, and Print to the File menu.</summary>
         private void AddHostMenus()

@@ -194,7 +194,7 @@ namespace CalroVex.Utils
                 if (!docPages.TryGetValue(value, out page))
                 {
                     page = new TabPage((value as IAppDocMain)?.FileName ?? value.ToString()) { Tag = value };
-                    object view = value.GetType().GetProperty("ActivePhysicalView")?.GetValue(value);
+                    object view = iiAccessor.DocumentView(value);
                     if (view is Control control)
                     {
                         control.Dock = DockStyle.Fill;

@@ -155,8 +155,13 @@ namespace CalroVex.ThermalGeneral
         /// <summary>The window that shows a document in the host, or null.</summary>
         public static object FindDocumentWindow(IAppDoc doc)
         {
-            object view = doc?.GetType().GetProperty("ActivePhysicalView")?.GetValue(doc);
-            return view is Control control ? control.FindForm() : null;
+            return DocumentView(doc) is Control control ? control.FindForm() : null;
+        }
+
+        /// <summary>The view a document shows (its ActivePhysicalView), or null.</summary>
+        internal static object DocumentView(IAppDoc doc)
+        {
+            return doc?.GetType().GetProperty("ActivePhysicalView")?.GetValue(doc);
         }
 
         /// <summary>The navigation context of the host the user is taken to.</summary>
