@@ -879,8 +879,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						tempCalLimits[i].RampRate = value;
 				}
 				dataGridView.Refresh();
-				SetLowerLimit(_grid1RowSelectedIndex, dataGridView);
-				SetUpperLimit(_grid1RowSelectedIndex, dataGridView);
+				if (_selectedDataGridName != "C_DataGrid2")
+				{
+					SetLowerLimit(_grid1RowSelectedIndex, dataGridView);
+					SetUpperLimit(_grid1RowSelectedIndex, dataGridView);
+				}
 			}
 
 			// Handling grid 2
@@ -897,8 +900,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						tempCalLimits2[i].RampRate = value;
 				}
 				dataGridView2.Refresh();
-				SetLowerLimit(_grid2RowSelectedIndex, dataGridView2);
-				SetUpperLimit(_grid2RowSelectedIndex, dataGridView2);
+				if (_selectedDataGridName == "C_DataGrid2")
+				{
+					SetLowerLimit(_grid2RowSelectedIndex, dataGridView2);
+					SetUpperLimit(_grid2RowSelectedIndex, dataGridView2);
+				}
 			}
 		}
 
@@ -2605,19 +2611,18 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					int lL = dataGridViewColumn.Index;
 					int[] limit = CalLimit.GetLimits();
-					// Same clamping as SetUpperLimit, except that the clamped value is written
-					// back as a string.
+					// Same clamping as SetUpperLimit.
 					if (Convert.ToInt32((dgv.Rows[rowIndex].Cells[lL].Value)) >= limit[0] && Convert.ToInt32((dgv.Rows[rowIndex].Cells[lL].Value)) <= limit[1])
 						lowerLimit.Text = Convert.ToString((dgv.Rows[rowIndex].Cells[lL].Value));
 					else if (Convert.ToInt32((dgv.Rows[rowIndex].Cells[lL].Value)) > limit[1])
 					{
 						lowerLimit.Text = Convert.ToString(limit[1]);
-						dgv.Rows[rowIndex].Cells[lL].Value = Convert.ToString(limit[1]);
+						dgv.Rows[rowIndex].Cells[lL].Value = limit[1];
 					}
 					else
 					{
 						lowerLimit.Text = Convert.ToString(limit[0]);
-						dgv.Rows[rowIndex].Cells[lL].Value = Convert.ToString(limit[0]);
+						dgv.Rows[rowIndex].Cells[lL].Value = limit[0];
 					}
 				}
 				lowerLimit.Focus();

@@ -302,6 +302,15 @@ namespace NGDSC.Tests
             Type(test.Controls["C_3_0"], "20");
             Assert.All(template.tempCalLimits, limit => Assert.Equal(20f, limit.RampRate));
 
+            // At 2.5 °C/min Zinc's window starts at 405, past the 400 that the instrument allows: the grid
+            // takes 400, and the limit boxes show the clicked row of the grid on show.
+            ComboBox standards = F<ComboBox>(template, "cmbStandards");
+            standards.SelectedItem = "Zinc";
+            Raise(standards, "OnSelectionChangeCommitted", EventArgs.Empty);
+            Type(test.Controls["C_3_0"], "2.5");
+            Assert.Equal(400f, template.tempCalLimits[2].LowerLimit);
+            Assert.Equal(new[] { "400", "400" }, new[] { test.Controls["C_1_0"].Text, test.Controls["C_3_1"].Text });
+
             // The window is the melting point less 5 and plus 3 ramp rates, on a multiple of 5 (above
             // 0.5 °C/min), inside what the cooler and the lid allow.
             CalLimit indium = template.tempCalLimits[0];
