@@ -1,5 +1,7 @@
 // Stand-in for the host program's table view of a sequence (CalroVex.ThermalGeneral.TAMethodEditor.TATableViewForm),
-// the part the instrument uses: the accessor it shows, its rows and whether they hold errors.
+// the part the instrument uses: the accessor it shows, its rows (one a procedure of the shown sequence, kept
+// in step as procedures are sent, run and removed) and whether they hold errors; the chosen row is the
+// accessor's selected procedure.
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -8,13 +10,24 @@ namespace CalroVex.ThermalGeneral.TAMethodEditor
 {
     public partial class TATableViewForm
     {
-        private readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false };
+        private readonly DataGridView grid = new DataGridView { Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, SelectionMode = DataGridViewSelectionMode.FullRowSelect, MultiSelect = false };
 
         public TATableViewForm()
         {
             GridTable.Columns.Add("Procedure");
+            GridTable.Columns.Add("Sample");
             grid.DataSource = GridTable;
+            grid.SelectionChanged += (s, e) =>
+            {
+                if (Accessor != null && grid.CurrentRow?.DataBoundItem is DataRowView row)
+                {
+                    Accessor.SelectedProcedureGuid = (string)row[0];
+                }
+            };
             Controls.Add(grid);
+            Timer follow = new Timer { Interval = 1000 };
+            follow.Tick += (s, e) => FollowSequence();
+            follow.Start();
         }
 
         /// <summary>The accessor whose sequence the table shows.</summary>
@@ -23,13 +36,24 @@ namespace CalroVex.ThermalGeneral.TAMethodEditor
         /// <summary>The rows of the table, one per procedure.</summary>
         public DataTable GridTable { get; } = new DataTable("Procedures");
 
-        /// <summary>Loads one row per procedure guid into the grid.</summary>
+        /// <summary>Loads one row per procedure guid (with its sample name as shown) into the grid.</summary>
         public void UpdateDataRows(object grid, string[] procedureGuids)
         {
             GridTable.Rows.Clear();
             foreach (string guid in procedureGuids ?? new string[0])
             {
-                GridTable.Rows.Add(guid);
+                GridTable.Rows.Add(guid, iiAccessor.GetInstString(Accessor?.Sequences.Find(SequenceGuid)?.Find(guid)?.SampleInfo?.Name.value, null));
+            }
+        }
+
+        /// <summary>Reloads the rows when the shown sequence's procedures are no longer those of the rows.</summary>
+        public void FollowSequence()
+        {
+            Sequence sequence = SequenceGuid == null ? null : Accessor?.Sequences.Find(SequenceGuid);
+            string[] guids = sequence?.Procedures.OfType<Procedure>().Select(p => p.ProcedureGuid).ToArray();
+            if (guids != null && !guids.SequenceEqual(GridTable.Rows.Cast<DataRow>().Select(r => (string)r[0])))
+            {
+                UpdateDataRows(grid, guids);
             }
         }
     }

@@ -40,6 +40,9 @@ namespace CalroVex.Instrument
         /// <summary>The procedures sent to run, in order (Procedure objects, or any object as a one-segment run); the head is the one running while a run is on.</summary>
         public List<object> RunningQueue { get; } = new List<object>();
 
+        /// <summary>The procedures whose run was stopped before it completed, oldest first.</summary>
+        public List<object> IncompleteRuns { get; } = new List<object>();
+
         /// <summary>The name of the value that holds the GUID of the procedure the queue runs.</summary>
         public const string ScheduledProcGuidName = "Instrument.Sequences.ExperimentQueue.ScheduledProcGuid";
 
@@ -126,13 +129,18 @@ namespace CalroVex.Instrument
         }
 
         /// <summary>
-        /// Ends the run at the head of the queue: it leaves the queue; the next one starts when
+        /// Ends the run at the head of the queue: it leaves the queue (for the incomplete runs when it
+        /// did not complete); the next one starts when
         /// <paramref name="continueQueue"/> and there is one, otherwise the instrument goes idle.
         /// An emptied queue ends the sequence: the cooler is switched off and the pans unloaded
         /// when the preferences say so.
         /// </summary>
         private void EndRun(string how, bool continueQueue)
         {
+            if (how != "completed")
+            {
+                IncompleteRuns.Add(RunningQueue[0]);
+            }
             RunningQueue.RemoveAt(0);
             Notify(Information, "Run " + how);
             if (continueQueue && RunningQueue.Count > 0)

@@ -185,9 +185,10 @@ namespace NGDSC.Tests
             Raise(button, "OnClick", EventArgs.Empty);
         }
 
-        private static string Print(PrintableDocTabFromStringBase view)
+        /// <summary>File > Print in the host, with the view shown in the selected tab.</summary>
+        private string Print(PrintableDocTabFromStringBase view)
         {
-            Assert.True(view.HandleCmd(new MenuItemWrapper("FilePrint")));
+            Assert.True(host.Window.HandleCmd(new MenuItemWrapper("FilePrint")));
             return view.LastPrinted;
         }
 

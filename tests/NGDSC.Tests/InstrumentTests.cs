@@ -1,4 +1,6 @@
 using System;
+using System.Collections.Generic;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -6,6 +8,7 @@ using CalroVex.Instrument;
 using CalroVex.Instruments;
 using CalroVex.ThermalGeneral;
 using CalroVex.ThermalGeneral.ExperimentHistory;
+using CalroVex.ThermalGeneral.TAMethodEditor;
 using CalroVex.Utils;
 using Xunit;
 
@@ -34,6 +37,10 @@ namespace NGDSC.Tests
             host.Instrument.TweakMenuItem(mi);
             return mi;
         }
+
+        /// <summary>The first control of that type inside the parent, at any depth.</summary>
+        private static T Find<T>(Control parent) where T : Control =>
+            parent.Controls.OfType<T>().Concat(parent.Controls.Cast<Control>().Select(Find<T>)).FirstOrDefault(c => c != null);
 
         [Fact]
         public void FactoryConnectsTheDscAndWritesDefaultStandards()
@@ -104,6 +111,10 @@ namespace NGDSC.Tests
             StatusStrip bar = host.Window.Controls.OfType<StatusStrip>().Single();
             device.SetStatus("SamplePanNumber", 17);
             Assert.Contains(bar.Items.Cast<ToolStripItem>(), item => item.Text.EndsWith(": 17"));
+            string mode = (string)iiAccessor.GetActualStatusValue("InstrumentMode");
+            device.SetStatus("InstrumentMode", "Off");
+            Assert.Contains(bar.Items.Cast<ToolStripItem>(), item => item.Text.EndsWith(": Off"));
+            device.SetStatus("InstrumentMode", mode);
         }
 
         [Fact]
@@ -112,6 +123,26 @@ namespace NGDSC.Tests
             Assert.Contains(host.Instrument.GetPanes(), pane => pane.Key.Contains("DSCGeneral"));
             Type type;
             Assert.IsType<TASequenceViewForm>(host.Instrument.CreateInstrumentObject(new Panel(), "SequenceView", out type, null));
+
+            // Choosing a sequence in the host's sequence view shows its table with a row for each procedure.
+            ListView sequences = Find<TASequenceViewForm>(host.Window).Controls.OfType<ListView>().Single();
+            IntPtr handle = sequences.Handle; // Mono's list view raises its selection events once it has a window.
+            iiAccessor inst = iiAccessor.GetInstAccessor(), design = iiAccessor.GetDesignAccessor(null);
+            try
+            {
+                iiAccessor.SendProceduresToRunningQueue(new List<object> { new Procedure(), new Procedure() });
+                sequences.Items["ExperimentQueue"].Selected = true;
+                Assert.Equal(inst.procedureGUIDs, inst.LinkedTableView.GridTable.Rows.Cast<DataRow>().Select(r => r[0]));
+                Assert.Equal(2, inst.procedureGUIDs.Length);
+                sequences.Items[design.SelectedSequenceGuid].Selected = true;
+                Assert.Equal(design.SelectedSequenceGuid, design.LinkedTableView.SequenceGuid);
+                Assert.Equal("Design Run", Find<ThermalRunTab>(host.Window).Parent.Text);
+            }
+            finally
+            {
+                device.RunningQueue.Clear();
+                sequences.Items["ExperimentQueue"].Selected = true;
+            }
             Assert.IsType<HistoryNaviForm>(host.Instrument.CreateInstrumentObject(new Panel(), "HistoryView", out type, null));
             Assert.True(host.Instrument.HandlesToolWindow("HistoryTableProperties"));
             Assert.IsType<HistoryInfoToolWindow>(host.Instrument.CreateToolWindow("HistoryTableProperties"));

@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using CalroVex.ThermalGeneral.ExperimentHistory;
 using CalroVex.ThermalGeneral.TAMethodEditor;
@@ -118,10 +119,15 @@ namespace CalroVex.ThermalGeneral
         }
     }
 
-    /// <summary>The sequence view: the sequences of an accessor and their procedures.</summary>
+    /// <summary>
+    /// The sequence view: a list of the instrument's sequences (running queue, incomplete runs) and the
+    /// design sequences; choosing one selects it.
+    /// </summary>
     public class TASequenceViewForm : Form
     {
         private readonly iiAccessor accessor;
+        private readonly ListView sequences = new ListView { Dock = DockStyle.Fill, View = View.List, MultiSelect = false, HideSelection = false };
+        private string selectedGuid;
 
         public static Dictionary<string, TAProcedureListForm> DicSequenceForms { get; } = new Dictionary<string, TAProcedureListForm>();
 
@@ -132,15 +138,37 @@ namespace CalroVex.ThermalGeneral
             TopLevel = false;
             FormBorderStyle = FormBorderStyle.None;
             Dock = DockStyle.Fill;
+            foreach (iiAccessor owner in Owners)
+            {
+                foreach (Sequence sequence in owner.Sequences.Sequences)
+                {
+                    sequences.Items.Add(new ListViewItem(sequence.Name) { Name = sequence.SequenceGuid });
+                }
+            }
+            sequences.SelectedIndexChanged += (s, e) =>
+            {
+                if (sequences.SelectedItems.Count > 0 && sequences.SelectedItems[0].Name != selectedGuid)
+                {
+                    SelectProcedureForm(selectedGuid, sequences.SelectedItems[0].Name);
+                }
+            };
+            Controls.Add(sequences);
             parent?.Controls.Add(this);
         }
+
+        /// <summary>The accessors whose sequences the view lists: the instrument's, then the design view's.</summary>
+        private IEnumerable<iiAccessor> Owners => new[] { accessor, iiAccessor.GetDesignAccessor(accessor?.Startup) }.Where(a => a != null);
 
         /// <summary>Raised with the accessor as sender when another procedure form is selected.</summary>
         public event EventHandler<GUIDChangedEventArgs> ProcFormChanged;
 
+        /// <summary>Selects the sequence on the accessor that holds it and raises <see cref="ProcFormChanged"/> with that accessor.</summary>
         public void SelectProcedureForm(string previousGuid, string currentGuid)
         {
-            ProcFormChanged?.Invoke(accessor, new GUIDChangedEventArgs(previousGuid, currentGuid));
+            iiAccessor owner = Owners.FirstOrDefault(a => a.Sequences.Find(currentGuid) != null) ?? accessor;
+            owner.SelectedSequenceGuid = currentGuid;
+            selectedGuid = currentGuid;
+            ProcFormChanged?.Invoke(owner, new GUIDChangedEventArgs(previousGuid, currentGuid));
         }
 
         public void UpdateButtonStates(Control procedureList)

@@ -82,7 +82,8 @@ namespace CalroVex.ThermalGeneral
 
         /// <summary>
         /// Hooks the status value (or real-time signal) of that name: a change calls the instrument's public
-        /// OnInstrumentStatusValueChanged overload for the value's type where it has one, else SetStatusValue.
+        /// OnInstrumentStatusValueChanged overload for the value's type where it has one, and SetStatusValue,
+        /// which refreshes the value's panel.
         /// </summary>
         protected void HookupStatusValueChangedEvent(string name)
         {
@@ -99,11 +100,12 @@ namespace CalroVex.ThermalGeneral
             }
             Type argsType = valueChanged.EventHandlerType.GetMethod("Invoke").GetParameters()[1].ParameterType;
             MethodInfo target = GetType().GetMethod("OnInstrumentStatusValueChanged", new[] { typeof(object), argsType });
-            Delegate handler = target != null
-                ? Delegate.CreateDelegate(valueChanged.EventHandlerType, this, target)
-                : Delegate.CreateDelegate(valueChanged.EventHandlerType, new StatusForwarder(this, name), typeof(StatusForwarder).GetMethod("Forward").MakeGenericMethod(argsType));
-            valueChanged.RemoveEventHandler(set, handler);
-            valueChanged.AddEventHandler(set, handler);
+            Delegate forward = Delegate.CreateDelegate(valueChanged.EventHandlerType, new StatusForwarder(this, name), typeof(StatusForwarder).GetMethod("Forward").MakeGenericMethod(argsType));
+            foreach (Delegate handler in target != null ? new[] { Delegate.CreateDelegate(valueChanged.EventHandlerType, this, target), forward } : new[] { forward })
+            {
+                valueChanged.RemoveEventHandler(set, handler);
+                valueChanged.AddEventHandler(set, handler);
+            }
             // The value the instrument has now is shown at once.
             SetStatusValue(name);
         }

@@ -15,8 +15,8 @@ namespace CalroVex.Utils
 {
     public partial class HostWindow
     {
-        /// <summary>The view of the active document, when it has one that takes commands.</summary>
-        private DocTabBase ActiveView => iiAccessor.DocumentView(activeDoc) as DocTabBase;
+        /// <summary>The view shown in the selected tab, when it is one that takes commands.</summary>
+        private DocTabBase ActiveView => documents.SelectedTab?.Controls.OfType<DocTabBase>().FirstOrDefault();
 
         /// <summary>Adds the host's Control and Tools menus, and Print to the File menu.</summary>
         private void AddHostMenus()

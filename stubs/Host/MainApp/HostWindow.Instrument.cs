@@ -56,7 +56,7 @@ namespace CalroVex.Utils
 
         /// <summary>
         /// Takes the instrument as the host does: its ribbon from GetUIRequest, its panes, its
-        /// calibration document list, and the rest of its UI requests.
+        /// calibration document list, its sequence view, and the rest of its UI requests.
         /// </summary>
         public void SetInstrument(IInstrument instrument)
         {
@@ -87,6 +87,11 @@ namespace CalroVex.Utils
                 if (calibrations != null)
                 {
                     AddPane("Calibration", calibrations);
+                }
+                Panel sequences = new Panel();
+                if (thermal.CreateInstrumentObject(sequences, "SequenceView", out Type _, null) != null)
+                {
+                    AddPane("Sequences", sequences);
                 }
             }
             documents.BringToFront();

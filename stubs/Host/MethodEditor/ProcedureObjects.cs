@@ -255,6 +255,9 @@ namespace CalroVex.ThermalGeneral.TAMethodEditor
         /// <summary>The GUID of the instrument's running queue.</summary>
         public const string RunningQueueGuid = "ExperimentQueue";
 
+        /// <summary>The GUID of the instrument's incomplete runs.</summary>
+        public const string IncompleteViewGuid = "IncompleteView";
+
         public List<Sequence> Sequences = new List<Sequence>();
 
         public Sequence Find(string guid)

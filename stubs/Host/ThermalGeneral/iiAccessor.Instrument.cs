@@ -152,10 +152,10 @@ namespace CalroVex.ThermalGeneral
         {
         }
 
-        /// <summary>The window that shows a document in the host, or null.</summary>
+        /// <summary>The window that shows a document in the host (the tab that holds its view), or null.</summary>
         public static object FindDocumentWindow(IAppDoc doc)
         {
-            return DocumentView(doc) is Control control ? control.FindForm() : null;
+            return DocumentView(doc) is Control control ? control.Parent : null;
         }
 
         /// <summary>The view a document shows (its ActivePhysicalView), or null.</summary>

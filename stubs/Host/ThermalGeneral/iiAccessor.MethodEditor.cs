@@ -64,7 +64,7 @@ namespace CalroVex.ThermalGeneral
 
         #region Sequences and procedures
 
-        /// <summary>The sequences: the simulated instrument's for the instrument accessor, the accessor's own for the design view.</summary>
+        /// <summary>The sequences: the simulated instrument's (its running queue and incomplete runs first) for the instrument accessor, the accessor's own for the design view.</summary>
         public SequenceList Sequences
         {
             get
@@ -75,6 +75,10 @@ namespace CalroVex.ThermalGeneral
                     if (list.Find(SequenceList.RunningQueueGuid) == null)
                     {
                         list.Sequences.Insert(0, new Sequence { SequenceGuid = SequenceList.RunningQueueGuid, Name = "Running queue", Procedures = SimulatedInstrument.Current.RunningQueue });
+                    }
+                    if (list.Find(SequenceList.IncompleteViewGuid) == null)
+                    {
+                        list.Sequences.Insert(1, new Sequence { SequenceGuid = SequenceList.IncompleteViewGuid, Name = "Incomplete runs", Procedures = SimulatedInstrument.Current.IncompleteRuns });
                     }
                     return list;
                 }
