@@ -7,6 +7,7 @@ using CalroVex.CommonComponents.ResultsHandler;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
 using CalroVex.CommonComponents.Variables;
 using CalroVex.Instrument;
+using CalroVex.Instruments;
 using CalroVex.ThermalCommon;
 using CalroVex.ThermalCommon.Analysis;
 using CalroVex.ThermalGeneral;
@@ -45,26 +46,32 @@ namespace NGDSC.Tests
         [Fact]
         public void ExperimentTokensListTheSampleAndProcedureOfAResultsFile()
         {
-            ResultsFileThermalNG rf = new ResultsFileThermalNG(InstrumentType.DSC);
-            rf.CreateDefaultObjects();
-            SampleThermal sample = (SampleThermal)rf.Sample;
+            ResultsFileThermalNG written = new ResultsFileThermalNG(InstrumentType.DSC);
+            written.CreateDefaultObjects();
+            SampleThermal sample = (SampleThermal)written.Sample;
             sample.Name = "Indium";
             sample.SampleSize = 12.5e-6;
-            TestInfo testInfo = new TestInfo { _TestType = "DSC.CalibrationTypes.TZero" };
-            rf.DatafileInfo.TestInfo = testInfo;
-            rf.DatafileInfo.MethodName = "TZero run";
-            rf.DatafileInfo.MethodSegments.Add(new SegmentInfo { Name = "Ramp", Values = { 10, 200 } });
+            Procedure run = new Procedure();
+            run.TestInfo._TestType = "DSC.CalibrationTypes.TZero";
+            run.TestInfo.Name.value = "TZero run";
+            run.Test.Segments.List.Add(new Segment("DSC.Segment.Ramp", 10, 200));
+            written.DatafileInfo.Procedure = run;
+            string file = Path.Combine(dir, "run.tri");
+            NGDataFileInfo.WriteDataFile(file, written);
+            ResultsFile rf = new ResultsFileLoaderFactory().CreateResultsFileLoader().LoadResultsFile(file, null);
 
             IExperimentTokensHelper tokens = host.Instrument.GetExperimentTokensHelper(rf);
 
             Assert.True(tokens.HasSample);
             Assert.Contains(tokens.SampleParameters, p => p.Value == "Indium");
             Assert.Contains(tokens.SampleParameters, p => p.Value.StartsWith("12.5 "));
+            Assert.Equal(file, tokens.SampleParameters.Last().Value);
             List<IParameterInformation> procedure = tokens.ProcedureParameters;
+            Assert.Contains(procedure, p => p.Value == "DSC.InstrumentMode.Standard");
             Assert.Contains(procedure, p => p.Value == "DSC.CalibrationTypes.TZero");
             Assert.Contains(procedure, p => p.Value == "TZero run");
             Assert.Single(procedure, p => p.IsSection);
-            Assert.Equal("Ramp 10 200", procedure.Last().Value);
+            Assert.Equal("DSC.Segment.Ramp 10 200", procedure.Last().Value);
 
             IExperimentTokensHelper none = host.Instrument.GetExperimentTokensHelper(new ResultsFileThermalQS());
             Assert.False(none.HasSample);

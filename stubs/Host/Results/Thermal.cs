@@ -3,13 +3,18 @@
 // results files, the UA saver and the loaders of UA/QS, NG and plain text files.
 //
 // File layouts of the stand-in: a UA (QS) file is "CVXUA", a flag for the event table and the
-// results content; an NG data file is "CVXNG", the instrument type and the results content; a text
-// file is a header line of variable names separated by tabs, commas or semicolons, then rows of numbers.
+// results content; an NG data file is "CVXNG", the instrument type, the results content and, after a
+// flag, the data file information (the procedure as the XML of a sequence file holding it, the start
+// time and the preferences, binary serialized); a text file is a header line of variable names
+// separated by tabs, commas or semicolons, then rows of numbers.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
+using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
+using System.Xml.Serialization;
 using CalroVex.CommonComponents.General.FastSerialization;
 using CalroVex.CommonComponents.ResultsHandler;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
@@ -197,9 +202,15 @@ namespace CalroVex.ThermalCommon
                 ResultsFile rf = CreateResultsFile(reader);
                 ReportProgress(10);
                 rf.ReadContent(reader, log);
+                ReadAfterContent(rf, reader, filename);
                 ReportProgress(100);
                 return rf;
             }
+        }
+
+        /// <summary>Reads what the file holds after the results content; the results know the file they came from.</summary>
+        protected virtual void ReadAfterContent(ResultsFile rf, BinaryReader reader, string filename)
+        {
         }
 
         protected void ReportProgress(int percentage)
@@ -223,9 +234,11 @@ namespace CalroVex.ThermalCommon
 namespace CalroVex.ThermalGeneral
 {
     using CalroVex.ThermalCommon;
+    using CalroVex.ThermalGeneral.TAMethodEditor;
+    using CalroVex.ThermalGeneral.XmlExport;
 
     /// <summary>Results of an NG instrument's data file.</summary>
-    public class ResultsFileThermalNG : ResultsFile
+    public class ResultsFileThermalNG : ResultsFile, IThermalResultsFile
     {
         public ResultsFileThermalNG(InstrumentType instrumentType)
         {
@@ -250,7 +263,12 @@ namespace CalroVex.ThermalGeneral
         public void CreateDefaultObjects()
         {
             CreateDefaultSample();
-            DatafileInfo = new NGDataFileInfo();
+            DatafileInfo = new NGDataFileInfo { ExperimentStartTime = DateTime.Now };
+        }
+
+        /// <summary>The sample is the one the file was written with; the stand-in does not refresh it from the procedure.</summary>
+        public void UpdateSample()
+        {
         }
 
         public override bool CanSaveAsUA => true;
@@ -281,16 +299,24 @@ namespace CalroVex.ThermalGeneral
         {
             return new ResultsFileThermalNG((InstrumentType)reader.ReadInt32());
         }
+
+        /// <summary>Keeps the file's name and reads its data file information, when it holds one.</summary>
+        protected override void ReadAfterContent(ResultsFile rf, BinaryReader reader, string filename)
+        {
+            ResultsFileThermalNG results = (ResultsFileThermalNG)rf;
+            results.OriginalFileName = filename;
+            results.DatafileInfo = reader.ReadBoolean() ? NGDataFileInfo.Read(reader) : null;
+        }
     }
 
     /// <summary>A segment of a procedure's method: its kind and its values.</summary>
     public class SegmentInfo
     {
         public string Name { get; set; }
-        public List<double> Values { get; } = new List<double>();
+        public List<double> Values { get; set; } = new List<double>();
     }
 
-    /// <summary>Information from an NG data file's header.</summary>
+    /// <summary>Information from an NG data file's header; a data-file accessor reads the file through it.</summary>
     public class NGDataFileInfo
     {
         internal const string Magic = "CVXNG";
@@ -305,17 +331,27 @@ namespace CalroVex.ThermalGeneral
             public bool StopThread { get; set; }
         }
 
-        /// <summary>The test information object of the procedure.</summary>
-        public object TestInfo { get; set; }
-
+        /// <summary>The procedure the file was run with, or null.</summary>
         public object Procedure { get; set; }
 
-        public string MethodName { get; set; }
+        /// <summary>The test information object of the procedure.</summary>
+        public object TestInfo => (Procedure as Procedure)?.TestInfo;
 
-        public List<SegmentInfo> MethodSegments { get; } = new List<SegmentInfo>();
+        /// <summary>The name of the procedure's test.</summary>
+        public string MethodName => (Procedure as Procedure)?.TestInfo.Name.value;
 
-        /// <summary>The instrument preferences in force when the file was run, by name.</summary>
-        public Dictionary<string, object> Preferences { get; } = new Dictionary<string, object>();
+        /// <summary>The segments of the procedure: each its type and its parameter values.</summary>
+        public List<SegmentInfo> MethodSegments => (Procedure as Procedure)?.Test.Segments.List
+            .Select(s => new SegmentInfo { Name = s.Type, Values = s.Parameters.Select(p => p.value).ToList() }).ToList() ?? new List<SegmentInfo>();
+
+        /// <summary>The instrument preferences in force when the file was run (an instrument preferences object).</summary>
+        public object Preferences { get; set; }
+
+        /// <summary>When the file's experiment started.</summary>
+        public DateTime ExperimentStartTime { get; set; }
+
+        /// <summary>Whether the file's experiment has ended: a file read back has.</summary>
+        public bool IsClosed { get; set; }
 
         public SegmentInfo GetMethodSegmentInfo(int index)
         {
@@ -357,7 +393,41 @@ namespace CalroVex.ThermalGeneral
                 writer.Write(Encoding.ASCII.GetBytes(Magic));
                 writer.Write((int)results.InstrumentType);
                 results.WriteContent(writer);
+                NGDataFileInfo info = (results as ResultsFileThermalNG)?.DatafileInfo;
+                writer.Write(info != null);
+                info?.Write(writer);
             }
+        }
+
+        /// <summary>How the file keeps its procedure: as a sequence file holds one.</summary>
+        private static XmlSerializer SequenceSerializer => new XmlSerializer(typeof(Sequence), new[] { typeof(Procedure) });
+
+        /// <summary>Writes the procedure (a sequence of it, or of none), the start time, and the preferences or else those in force.</summary>
+        private void Write(BinaryWriter writer)
+        {
+            Sequence sequence = new Sequence();
+            if (Procedure != null)
+            {
+                sequence.Procedures.Add(Procedure);
+            }
+            StringWriter xml = new StringWriter();
+            SequenceSerializer.Serialize(xml, sequence);
+            writer.Write(xml.ToString());
+            writer.Write(ExperimentStartTime.ToBinary());
+            new BinaryFormatter().Serialize(writer.BaseStream, Preferences ?? new InstrumentPreferencesObject(true, null));
+        }
+
+        /// <summary>Reads what <see cref="Write"/> wrote, as the information of a closed file.</summary>
+        internal static NGDataFileInfo Read(BinaryReader reader)
+        {
+            Sequence sequence = (Sequence)SequenceSerializer.Deserialize(new StringReader(reader.ReadString()));
+            return new NGDataFileInfo
+            {
+                Procedure = sequence.Procedures.FirstOrDefault(),
+                ExperimentStartTime = DateTime.FromBinary(reader.ReadInt64()),
+                Preferences = new BinaryFormatter().Deserialize(reader.BaseStream),
+                IsClosed = true
+            };
         }
     }
 }

@@ -54,7 +54,7 @@ namespace CalroVex.ThermalGeneral
         public TATableViewForm LinkedTableView { get; set; }
 
         /// <summary>The data file this accessor reads (data-file accessors only).</summary>
-        public DataFileInfo AttachedDataFileInfo { get; set; }
+        public NGDataFileInfo AttachedDataFileInfo { get; set; }
 
         /// <summary>Whether the instrument's autosampler is enabled (its "AutoSamplerDeviceEnable" status).</summary>
         public bool IsASEnabled => Convert.ToBoolean(GetActualStatusValue("AutoSamplerDeviceEnable") ?? false);
@@ -385,14 +385,5 @@ namespace CalroVex.ThermalGeneral
         }
 
         #endregion
-
-        /// <summary>The data file a data-file accessor reads.</summary>
-        public class DataFileInfo
-        {
-            public DateTime ExperimentStartTime { get; set; }
-
-            /// <summary>Whether the file's experiment has ended.</summary>
-            public bool IsClosed { get; set; }
-        }
     }
 }

@@ -14,16 +14,10 @@ using CalroVex.ThermalCommon;
 
 namespace CalroVex.ThermalGeneral.XmlExport
 {
-    /// <summary>The data-file information of a thermal results file: the instrument preferences it ran with.</summary>
-    public class ThermalDatafileInfo
-    {
-        public object Preferences { get; set; }
-    }
-
     /// <summary>A thermal results file that keeps its data-file information and can refresh its sample from it.</summary>
     public interface IThermalResultsFile
     {
-        ThermalDatafileInfo DatafileInfo { get; }
+        NGDataFileInfo DatafileInfo { get; }
 
         void UpdateSample();
     }
