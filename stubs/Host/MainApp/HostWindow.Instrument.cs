@@ -1,7 +1,8 @@
 // Stand-in for the host program's main window, its instrument part (CalroVex.Utils.MainApp): it holds
 // the instrument, shows its ribbon, status-bar panels, panes, documents and calibration list, routes
-// a clicked ribbon item to the instrument's HandleCmd (then to the active view) and tweaks the ribbon's
-// items after each command and whenever another document becomes the active one.
+// a clicked ribbon item to the instrument's HandleCmd (then to the active view), tweaks the ribbon's
+// items after each command and whenever another document becomes the active one, and shows the
+// experiment of an NG data file that holds a procedure.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -96,6 +97,29 @@ namespace CalroVex.Utils
             Timer clock = new Timer { Interval = 1000 };
             clock.Tick += (s, e) => CalroVex.Instrument.SimulatedInstrument.Current.Tick();
             clock.Start();
+        }
+
+        /// <summary>
+        /// Shows the experiment of an NG data file that holds a procedure in a tab of the document: the
+        /// instrument's experiment form of a data-file accessor that holds the file's procedure (selected)
+        /// and is attached to the file.
+        /// </summary>
+        private void ShowExperiment(ResultsDocument doc)
+        {
+            ResultsFileThermalNG results = doc.Results as ResultsFileThermalNG;
+            ThermalInstrument thermal = Instrument as ThermalInstrument;
+            if (results?.Procedure == null || thermal?.Accessor == null)
+            {
+                return;
+            }
+            iiAccessor accessor = new iiAccessor(iiAccessor.AccessorKind.DataFile, thermal.Accessor.Startup) { AttachedDataFileInfo = results.DatafileInfo };
+            accessor.AddProcedureUnderSequenceGuid(accessor.SelectedSequenceGuid, results.Procedure);
+            accessor.SelectedProcedureGuid = accessor.procedureGUIDs[0];
+            TabPage page = new TabPage("Experiment of " + doc.DisplayFileName()) { Tag = doc };
+            documents.TabPages.Add(page);
+            documents.SelectedTab = page;
+            Type type;
+            thermal.CreateInstrumentObject(page, "NGExperimentForm", out type, new object[] { accessor, results });
         }
 
         private void AddPane(string title, Control control)

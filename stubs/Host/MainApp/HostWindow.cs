@@ -1,6 +1,7 @@
 // Stand-in for the host program's main window (CalroVex.Utils.MainApp): a plain window with a
 // document area that opens results files through the plug-in's loader factory, shows each one
-// (sample parameters, zones, columns and the first rows) and saves it through the saver factory.
+// (sample parameters, zones, columns and the first rows; an NG data file's experiment too) and saves it
+// through the saver factory.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -138,6 +139,7 @@ namespace CalroVex.Utils
             TabPage page = ShowText(doc.DisplayFileName(), Describe(results));
             page.Tag = doc;
             ShowDocument(doc, page);
+            ShowExperiment(doc);
             return doc;
         }
 
