@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using CalroVex.CommonComponents.ResultsHandler;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
 using CalroVex.CommonComponents.Variables;
@@ -112,7 +111,7 @@ namespace NGDSC.Tests
             string file = Path.Combine(dir, "run.seq");
             using (FileStream stream = File.Create(file))
             {
-                new XmlSerializer(typeof(Sequence), new[] { typeof(Procedure) }).Serialize(stream, new Sequence { Procedures = { procedure } });
+                Sequence.FileSerializer.Serialize(stream, new Sequence { Procedures = { procedure } });
             }
             try
             {

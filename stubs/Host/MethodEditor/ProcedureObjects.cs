@@ -229,6 +229,9 @@ namespace CalroVex.ThermalGeneral.TAMethodEditor
     /// <summary>A sequence of procedures, run in order.</summary>
     public class Sequence
     {
+        /// <summary>Reads and writes a sequence file (a sequence with its Procedure objects).</summary>
+        public static XmlSerializer FileSerializer { get; } = new XmlSerializer(typeof(Sequence), new[] { typeof(Procedure) });
+
         public string SequenceGuid = Guid.NewGuid().ToString();
         public string Name = string.Empty;
 

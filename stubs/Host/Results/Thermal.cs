@@ -14,7 +14,6 @@ using System.IO;
 using System.Linq;
 using System.Runtime.Serialization.Formatters.Binary;
 using System.Text;
-using System.Xml.Serialization;
 using CalroVex.CommonComponents.General.FastSerialization;
 using CalroVex.CommonComponents.ResultsHandler;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
@@ -399,10 +398,7 @@ namespace CalroVex.ThermalGeneral
             }
         }
 
-        /// <summary>How the file keeps its procedure: as a sequence file holds one.</summary>
-        private static XmlSerializer SequenceSerializer => new XmlSerializer(typeof(Sequence), new[] { typeof(Procedure) });
-
-        /// <summary>Writes the procedure (a sequence of it, or of none), the start time, and the preferences or else those in force.</summary>
+        /// <summary>Writes the procedure (as a sequence file holds it: a sequence of it, or of none), the start time, and the preferences or else those in force.</summary>
         private void Write(BinaryWriter writer)
         {
             Sequence sequence = new Sequence();
@@ -411,7 +407,7 @@ namespace CalroVex.ThermalGeneral
                 sequence.Procedures.Add(Procedure);
             }
             StringWriter xml = new StringWriter();
-            SequenceSerializer.Serialize(xml, sequence);
+            Sequence.FileSerializer.Serialize(xml, sequence);
             writer.Write(xml.ToString());
             writer.Write(ExperimentStartTime.ToBinary());
             new BinaryFormatter().Serialize(writer.BaseStream, Preferences ?? new InstrumentPreferencesObject(true, null));
@@ -420,7 +416,7 @@ namespace CalroVex.ThermalGeneral
         /// <summary>Reads what <see cref="Write"/> wrote, as the information of a closed file.</summary>
         internal static NGDataFileInfo Read(BinaryReader reader)
         {
-            Sequence sequence = (Sequence)SequenceSerializer.Deserialize(new StringReader(reader.ReadString()));
+            Sequence sequence = (Sequence)Sequence.FileSerializer.Deserialize(new StringReader(reader.ReadString()));
             return new NGDataFileInfo
             {
                 Procedure = sequence.Procedures.FirstOrDefault(),

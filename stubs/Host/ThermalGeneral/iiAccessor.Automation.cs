@@ -3,7 +3,6 @@
 // sequence files (a Sequence written with XmlSerializer).
 using System.IO;
 using System.Linq;
-using System.Xml.Serialization;
 using CalroVex.ThermalGeneral.TAMethodEditor;
 using CalroVex.XmlRpc.BaseInterface;
 
@@ -48,7 +47,7 @@ namespace CalroVex.ThermalGeneral
             {
                 using (FileStream stream = File.OpenRead(fileName))
                 {
-                    loaded = (Sequence)new XmlSerializer(typeof(Sequence), new[] { typeof(Procedure) }).Deserialize(stream);
+                    loaded = (Sequence)Sequence.FileSerializer.Deserialize(stream);
                 }
             }
             catch (System.Exception e) when (e is IOException || e is System.InvalidOperationException)
