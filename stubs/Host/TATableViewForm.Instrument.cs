@@ -40,9 +40,10 @@ namespace CalroVex.ThermalGeneral.TAMethodEditor
         public void UpdateDataRows(object grid, string[] procedureGuids)
         {
             GridTable.Rows.Clear();
+            Sequence sequence = Accessor?.Sequences.Find(SequenceGuid);
             foreach (string guid in procedureGuids ?? new string[0])
             {
-                GridTable.Rows.Add(guid, iiAccessor.GetInstString(Accessor?.Sequences.Find(SequenceGuid)?.Find(guid)?.SampleInfo?.Name.value, null));
+                GridTable.Rows.Add(guid, iiAccessor.GetInstString(sequence?.Find(guid)?.SampleInfo?.Name.value, null));
             }
         }
 
