@@ -1,4 +1,5 @@
 using System;
+using System.Threading;
 using System.Windows.Forms;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
 using CalroVex.Instruments;
@@ -10,8 +11,8 @@ namespace NGDSC.Example
     /// <summary>
     /// Does the host program's part with the plug-in: creates the host window, creates the DSC
     /// instrument through the plug-in's factory (online, against the simulated instrument), hands the
-    /// window the instrument and the results-file factories, and opens the results file named on the
-    /// command line, or with --run loads a sequence file into the instrument and runs it.
+    /// window the instrument and the results-file factories, and, once the window is up, opens the results file
+    /// named on the command line, or with --run loads a sequence file into the instrument and runs it.
     /// </summary>
     internal static class Program
     {
@@ -21,7 +22,8 @@ namespace NGDSC.Example
             Application.EnableVisualStyles();
             // As the host does: an exception in a handler is shown, and the program goes on.
             Application.SetUnhandledExceptionMode(UnhandledExceptionMode.CatchException);
-            Application.ThreadException += (s, e) => TAMessageBox.Show(MainApp.App, e.Exception.GetType().Name, e.Exception.Message);
+            ThreadExceptionEventHandler report = (s, e) => TAMessageBox.Show(MainApp.App, e.Exception.GetType().Name, e.Exception.Message);
+            Application.ThreadException += report;
             HostWindow window = new HostWindow
             {
                 ResultsFileLoaderFactory = new ResultsFileLoaderFactory(),
@@ -51,7 +53,18 @@ namespace NGDSC.Example
             }
             else if (args.Length > 0)
             {
-                window.OpenResultsFile(args[0]);
+                // As a host opens the files it is started with: once its window is up, a failure shown as a handler's is.
+                window.Shown += (s, e) => window.BeginInvoke((Action)(() =>
+                {
+                    try
+                    {
+                        window.OpenResultsFile(args[0]);
+                    }
+                    catch (Exception ex)
+                    {
+                        report(window, new ThreadExceptionEventArgs(ex));
+                    }
+                }));
             }
             Application.Run(window);
             instrument.CloseConnection();

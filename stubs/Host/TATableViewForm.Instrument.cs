@@ -1,7 +1,8 @@
 // Stand-in for the host program's table view of a sequence (CalroVex.ThermalGeneral.TAMethodEditor.TATableViewForm),
 // the part the instrument uses: the accessor it shows, its rows (one a procedure of the shown sequence, kept
-// in step as procedures are sent, run and removed) and whether they hold errors; the chosen row is the
-// accessor's selected procedure.
+// in step as procedures are sent, run and removed, one of them current) and whether they hold errors; the
+// chosen row is the accessor's selected procedure.
+using System;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -36,14 +37,28 @@ namespace CalroVex.ThermalGeneral.TAMethodEditor
         /// <summary>The rows of the table, one per procedure.</summary>
         public DataTable GridTable { get; } = new DataTable("Procedures");
 
-        /// <summary>Loads one row per procedure guid (with its sample name as shown) into the grid.</summary>
+        /// <summary>
+        /// Loads one row per procedure guid (with its sample name as shown) into the grid. One of them is left
+        /// the accessor's selected procedure: the one selected already where it is among them, else the first.
+        /// </summary>
         public void UpdateDataRows(object grid, string[] procedureGuids)
         {
+            procedureGuids = procedureGuids ?? new string[0];
+            string selected = Accessor?.SelectedProcedureGuid;
             GridTable.Rows.Clear();
             Sequence sequence = Accessor?.Sequences.Find(SequenceGuid);
-            foreach (string guid in procedureGuids ?? new string[0])
+            foreach (string guid in procedureGuids)
             {
                 GridTable.Rows.Add(guid, iiAccessor.GetInstString(sequence?.Find(guid)?.SampleInfo?.Name.value, null));
+            }
+            int index = Math.Max(0, Array.IndexOf(procedureGuids, selected));
+            if (index < this.grid.Rows.Count)
+            {
+                this.grid.CurrentCell = this.grid.Rows[index].Cells[0];
+            }
+            if (Accessor != null && procedureGuids.Length > 0)
+            {
+                Accessor.SelectedProcedureGuid = procedureGuids[index];
             }
         }
 

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using CalroVex.CommonComponents.ResultsHandler;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
 using CalroVex.CommonComponents.Variables;
@@ -55,9 +56,26 @@ namespace NGDSC.Tests
             run.TestInfo.Name.value = "TZero run";
             run.Test.Segments.List.Add(new Segment("DSC.Segment.Ramp", 10, 200));
             written.DatafileInfo.Procedure = run;
+            InstrumentPreferencesObject preferences = new InstrumentPreferencesObject(true, null);
+            preferences.SelectHeatFlow.selections = new[] { Array.IndexOf(preferences.SelectHeatFlow.items, "Signal.DSC.HeatFlowT1") };
+            written.DatafileInfo.Preferences = preferences;
             string file = Path.Combine(dir, "run.tri");
             NGDataFileInfo.WriteDataFile(file, written);
-            ResultsFile rf = new ResultsFileLoaderFactory().CreateResultsFileLoader().LoadResultsFile(file, null);
+            host.Window.ResultsFileLoaderFactory = new ResultsFileLoaderFactory();
+            host.Window.Show();
+            Application.DoEvents();
+            ResultsDocument doc = host.Window.OpenResultsFile(file);
+            ResultsFile rf = doc.Results;
+            // The file's experiment tab follows the file's heat flow (T1): no pan masses.
+            List<TabPage> pages = host.Window.Controls.OfType<TabControl>().SelectMany(t => t.TabPages.Cast<TabPage>()).Where(p => p.Tag == doc).ToList();
+            Assert.False(((CheckBox)pages.Last().Controls.Find("ckPanMass", true).Single()).Checked);
+            foreach (TabPage page in pages)
+            {
+                page.Parent.Controls.Remove(page);
+                page.Dispose();
+            }
+            host.Window.ResultsDocuments.Remove(doc);
+            host.Window.ResultsFileLoaderFactory = null;
 
             IExperimentTokensHelper tokens = host.Instrument.GetExperimentTokensHelper(rf);
 

@@ -134,6 +134,7 @@ namespace NGDSC.Tests
                 sequences.Items["ExperimentQueue"].Selected = true;
                 Assert.Equal(inst.procedureGUIDs, inst.LinkedTableView.GridTable.Rows.Cast<DataRow>().Select(r => r[0]));
                 Assert.Equal(2, inst.procedureGUIDs.Length);
+                Assert.Equal(inst.procedureGUIDs[0], inst.SelectedProcedureGuid);
                 sequences.Items[design.SelectedSequenceGuid].Selected = true;
                 Assert.Equal(design.SelectedSequenceGuid, design.LinkedTableView.SequenceGuid);
                 Assert.Equal("Design Run", Find<ThermalRunTab>(host.Window).Parent.Text);

@@ -107,7 +107,7 @@ namespace CalroVex.Utils
         /// <summary>
         /// Shows the experiment of an NG data file that holds a procedure in a tab of the document: the
         /// instrument's experiment form of a data-file accessor that holds the file's procedure (selected)
-        /// and is attached to the file.
+        /// and preferences and is attached to the file.
         /// </summary>
         private void ShowExperiment(ResultsDocument doc)
         {
@@ -117,7 +117,7 @@ namespace CalroVex.Utils
             {
                 return;
             }
-            iiAccessor accessor = new iiAccessor(iiAccessor.AccessorKind.DataFile, thermal.Accessor.Startup) { AttachedDataFileInfo = results.DatafileInfo };
+            iiAccessor accessor = new iiAccessor(iiAccessor.AccessorKind.DataFile, thermal.Accessor.Startup) { AttachedDataFileInfo = results.DatafileInfo, InstrumentPreferences = results.DatafileInfo.Preferences };
             accessor.AddProcedureUnderSequenceGuid(accessor.SelectedSequenceGuid, results.Procedure);
             accessor.SelectedProcedureGuid = accessor.procedureGUIDs[0];
             TabPage page = new TabPage("Experiment of " + doc.DisplayFileName()) { Tag = doc };
