@@ -132,9 +132,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// <exception cref="System.ArgumentException">thrown when the
 		/// calibration types do not match</exception>
 		public dbTempCalData(dbTempCalData src)
+			: base("DSC.CalibrationTypes.Temperature")
 		{
-			// The copy is refused unless this object's type is the temperature type and also
-			// matches the source's type.
+			// The base constructor has just set the type to the temperature type, so this only throws
+			// when src is of another calibration type.
 			if (calibrationType != "DSC.CalibrationTypes.Temperature"
 				|| calibrationType != src.calibrationType)
 				throw new ArgumentException(Resources.dbTZeroCalData_dbTZeroCalData_Incorrect_calibration_data_type__Copy_failed_);
@@ -188,11 +189,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			ret = ret.Replace("<YEAR>", datetime.Year.ToString(CultureInfo.InvariantCulture));
 			int tmpHour = datetime.Hour;
 			// For hours 0 to 11, hour / 12 is 0, which selects AM; hours 12 to 23 select PM. The
-			// hour itself is printed on the 24-hour clock, so 15:00 shows as "15" with PM.
+			// hour itself is printed on the 12-hour clock, so 15:00 shows as "3" with PM.
 			string ampm = (((tmpHour / 12) < 1) ?
 								Resources.dbTZeroCalData_ToString_AM :
 								Resources.dbTZeroCalData_ToString_PM);
-			ret = ret.Replace("<HOUR>", datetime.Hour.ToString(CultureInfo.InvariantCulture));
+			ret = ret.Replace("<HOUR>", datetime.ToString("%h", CultureInfo.InvariantCulture));
 			ret = ret.Replace("<MINUTE>", datetime.Minute.ToString(CultureInfo.InvariantCulture));
 			ret = ret.Replace("<SECOND>", datetime.Second.ToString(CultureInfo.InvariantCulture));
 			ret = ret.Replace("<AMPM>", ampm);
@@ -271,9 +272,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// <exception cref="System.ArgumentException">thrown when the
 		/// calibration types do not match</exception>
 		public dbKCellCalData(dbKCellCalData src)
+			: base("DSC.CalibrationTypes.KCell")
 		{
-			// The copy is refused unless this object's type is the cell constant type and also
-			// matches the source's type.
+			// The base constructor has just set the type to the cell constant type, so this only throws
+			// when src is of another calibration type.
 			if (calibrationType != "DSC.CalibrationTypes.KCell"
 				|| calibrationType != src.calibrationType)
 				throw new ArgumentException(Resources.dbTZeroCalData_dbTZeroCalData_Incorrect_calibration_data_type__Copy_failed_);
@@ -327,11 +329,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			ret = ret.Replace("<YEAR>", datetime.Year.ToString(CultureInfo.InvariantCulture));
 			int tmpHour = datetime.Hour;
 			// Hours 0 to 11 give hour / 12 = 0 and select AM; hours 12 to 23 select PM. The
-			// printed hour is left on the 24-hour clock.
+			// printed hour is on the 12-hour clock.
 			string ampm = (((tmpHour / 12) < 1) ?
 								Resources.dbTZeroCalData_ToString_AM :
 								Resources.dbTZeroCalData_ToString_PM);
-			ret = ret.Replace("<HOUR>", datetime.Hour.ToString(CultureInfo.InvariantCulture));
+			ret = ret.Replace("<HOUR>", datetime.ToString("%h", CultureInfo.InvariantCulture));
 			ret = ret.Replace("<MINUTE>", datetime.Minute.ToString(CultureInfo.InvariantCulture));
 			ret = ret.Replace("<SECOND>", datetime.Second.ToString(CultureInfo.InvariantCulture));
 			ret = ret.Replace("<AMPM>", ampm);
@@ -407,9 +409,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// <exception cref="System.ArgumentException">thrown when the
 		/// calibration types do not match</exception>
 		public dbStdHCCalData(dbStdHCCalData src)
+			: base("DSC.CalibrationTypes.StdHeatCapacity")
 		{
-			// The copy is refused unless this object's type is the standard heat capacity type and
-			// also matches the source's type.
+			// The base constructor has just set the type to the standard heat capacity type, so this only throws
+			// when src is of another calibration type.
 			if (calibrationType != "DSC.CalibrationTypes.StdHeatCapacity"
 				|| calibrationType != src.calibrationType)
 				throw new ArgumentException(Resources.dbStdHCCalData_dbStdHCCalData_Incorrect_calibration_data_type_);
@@ -461,11 +464,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			ret = ret.Replace("<YEAR>", datetime.Year.ToString(CultureInfo.InvariantCulture));
 			int tmpHour = datetime.Hour;
 			// Hours 0 to 11 select AM and hours 12 to 23 select PM. The hour value is printed
-			// unchanged, on the 24-hour clock.
+			// on the 12-hour clock.
 			string ampm = (((tmpHour / 12) < 1) ?
 								Resources.dbTZeroCalData_ToString_AM :
 								Resources.dbTZeroCalData_ToString_PM);
-			ret = ret.Replace("<HOUR>", datetime.Hour.ToString(CultureInfo.InvariantCulture));
+			ret = ret.Replace("<HOUR>", datetime.ToString("%h", CultureInfo.InvariantCulture));
 			ret = ret.Replace("<MINUTE>", datetime.Minute.ToString(CultureInfo.InvariantCulture));
 			ret = ret.Replace("<SECOND>", datetime.Second.ToString(CultureInfo.InvariantCulture));
 			ret = ret.Replace("<AMPM>", ampm);
@@ -536,9 +539,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// <exception cref="System.ArgumentException">thrown when the
 		/// calibration types do not match</exception>
 		public dbRevHCCalData(dbRevHCCalData src)
+			: base("DSC.ModulatedTypes.RevHeatCapacity")
 		{
-			// The copy is refused unless this object's type is the reversing heat capacity type
-			// and also matches the source's type.
+			// The base constructor has just set the type to the reversing heat capacity type, so this only throws
+			// when src is of another calibration type.
 			if (calibrationType != "DSC.ModulatedTypes.RevHeatCapacity"
 				|| calibrationType != src.calibrationType)
 				throw new ArgumentException(Resources.dbTZeroCalData_dbTZeroCalData_Incorrect_calibration_data_type__Copy_failed_);
@@ -595,11 +599,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			ret = ret.Replace("<YEAR>", datetime.Year.ToString(CultureInfo.InvariantCulture));
 			int tmpHour = datetime.Hour;
 			// Hours 0 to 11 select AM and hours 12 to 23 select PM. The hour value is printed
-			// unchanged, on the 24-hour clock.
+			// on the 12-hour clock.
 			string ampm = (((tmpHour / 12) < 1) ?
 								Resources.dbTZeroCalData_ToString_AM :
 								Resources.dbTZeroCalData_ToString_PM);
-			ret = ret.Replace("<HOUR>", datetime.Hour.ToString(CultureInfo.InvariantCulture));
+			ret = ret.Replace("<HOUR>", datetime.ToString("%h", CultureInfo.InvariantCulture));
 			ret = ret.Replace("<MINUTE>", datetime.Minute.ToString(CultureInfo.InvariantCulture));
 			ret = ret.Replace("<SECOND>", datetime.Second.ToString(CultureInfo.InvariantCulture));
 			ret = ret.Replace("<AMPM>", ampm);
@@ -662,9 +666,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// <exception cref="System.ArgumentException">thrown when the
 		/// calibration types do not match</exception>
 		public dbT1CalData(dbT1CalData src)
+			: base("DSC.CalibrationTypes.T1")
 		{
-			// The copy is refused unless this object's type is the T1 type and also matches the
-			// source's type.
+			// The base constructor has just set the type to the T1 type, so this only throws
+			// when src is of another calibration type.
 			if (calibrationType != "DSC.CalibrationTypes.T1"
 				|| calibrationType != src.calibrationType)
 				throw new ArgumentException(Resources.dbTZeroCalData_dbTZeroCalData_Incorrect_calibration_data_type__Copy_failed_);

@@ -100,9 +100,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			calData.panType = PanType;
 			calData.purgeGas = GasType;
 			calData.heatingRate = (float)HeatingRate;
-			// The literal is written here rather than HeatFlowType, so a changed HeatFlowType
-			// never reaches the record.
-			calData.heatFlowType = "T4P";
+			calData.heatFlowType = HeatFlowType;
 
 			// default value for now
 			calData.mass = (float)0.0;

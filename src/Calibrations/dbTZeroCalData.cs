@@ -198,11 +198,6 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			this.mass          = src.mass;
 			this.material      = src.material;
 
-			// These two lines run after the copies above, so a copy always reports the Unknown
-			// cooler and serial "0001", never the values from src.
-			this.coolerType    = Resources.dbTZeroCalData_dbTZeroCalData_Unknown;
-			this.cellSerialNumber = "0001";
-
 			// A binary clone, so the copy does not share the csrs array with src.
 			this.csrs          = Helpers.CloneObjectBin(src.csrs) as float[,];
 		}
@@ -236,9 +231,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 				// Check for AM or PM
 				int iristmp = datetime.Hour;
 				// The hour is 0 to 23, so hour/12 is 0 before noon and 1 after. The hour itself is
-				// still printed in 24-hour form, e.g. 14 gives "14" and PM.
+				// printed in 12-hour form, e.g. 14 gives "2" and PM.
 				string iristAmPm = (iristmp / 12) < 1 ? Resources.dbTZeroCalData_ToString_AM : Resources.dbTZeroCalData_ToString_PM;
-				data = data.Replace("<HOUR>", this.datetime.Hour.ToString(CultureInfo.InvariantCulture));
+				data = data.Replace("<HOUR>", this.datetime.ToString("%h", CultureInfo.InvariantCulture));
 				data = data.Replace("<MINUTE>", this.datetime.Minute.ToString(CultureInfo.InvariantCulture));
 				data = data.Replace("<SECOND>", this.datetime.Second.ToString(CultureInfo.InvariantCulture));
 				data = data.Replace("<AMPM>", iristAmPm);

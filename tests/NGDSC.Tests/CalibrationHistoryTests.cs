@@ -219,8 +219,14 @@ namespace NGDSC.Tests
             Assert.Equal(156.9f, temp.temperatureTable.tempValues[0, 0, 1], 3);
             dbStdHCCalData cp = Assert.IsType<dbStdHCCalData>(CalibrationAccessor.GetCalibrationResultsFromHistory(Serial, set[2]));
             Assert.Equal(new float[,] { { 0, 2 }, { 50, 2.01f }, { 100, 2.02f } }, cp.directHeatCapacity);
-            Assert.IsType<dbRevHCCalData>(CalibrationAccessor.GetCalibrationResultsFromHistory(Serial, set[3]));
-            Assert.IsType<dbKCellCalData>(CalibrationAccessor.GetCalibrationResultsFromHistory(Serial, set[4]));
+            dbRevHCCalData rev = Assert.IsType<dbRevHCCalData>(CalibrationAccessor.GetCalibrationResultsFromHistory(Serial, set[3]));
+            dbKCellCalData kcell = Assert.IsType<dbKCellCalData>(CalibrationAccessor.GetCalibrationResultsFromHistory(Serial, set[4]));
+            Assert.Equal(new object[] { "CELL-7", temp.tzeroguid, cp.directHeatCapacity, rev.name, kcell.cellConstant, "T1" },
+                new object[] { new dbTZeroCalData(tz).cellSerialNumber, new dbTempCalData(temp).tzeroguid, new dbStdHCCalData(cp).directHeatCapacity,
+                    new dbRevHCCalData(rev).name, new dbKCellCalData(kcell).cellConstant, new dbT1CalData(new dbT1CalData { heatFlowType = "T1" }).heatFlowType });
+            ThermalViewSettingsBase settings = new ThermalViewSettingsBase(AppViewType.TZeroView) { HeatFlowType = "T1" };
+            settings.FillCalDetails(kcell);
+            Assert.Equal("T1", kcell.heatFlowType);
             foreach (string guid in set)
             {
                 string report = CalibrationAccessor.GetCalibrationResultsFromHistory(Serial, guid).ToString();
