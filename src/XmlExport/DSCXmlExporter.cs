@@ -76,8 +76,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
         public double SampleWeight {get;set;}
         public AtmosphereType Atmosphere {get;set;}
         /// <summary>
-        /// XmlSerializer writes Atmosphere only when this is true; nothing here sets it, so the
-        /// atmosphere is omitted unless a caller sets the flag.
+        /// XmlSerializer writes Atmosphere only when this is true; the TA export sets it with the
+        /// atmosphere.
         /// </summary>
         [XmlIgnore]
         public bool AtmosphereSpecified {get;set;}
@@ -224,6 +224,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
                     {
                         SampleWeight = sampleThermal.SampleSize * 1E6, // Export in µg, internally in g
                         Atmosphere = atmosphere,
+                        AtmosphereSpecified = true,
                         PanType = sampleThermal.PanType,                        
                     };
 

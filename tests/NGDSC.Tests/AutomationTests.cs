@@ -114,11 +114,14 @@ namespace NGDSC.Tests
             Assert.IsType<CalroVex.ThermalInstruments.NGDSC.XmlExport.DSCXmlExporter>(host.Instrument.GetResultsExporter());
             string xml = Path.Combine(dir, "run.xml");
 
-            host.Window.ExportXml(Import(), xml, "TA");
+            ResultsDocument imported = Import();
+            imported.Results.Sample = new SampleThermal { SampleSize = 5e-6 };
+            host.Window.ExportXml(imported, xml, "TA");
 
             string text = File.ReadAllText(xml);
             Assert.Contains("Type=\"DSC\"", text);
             Assert.Contains("<Point>60 35 3</Point>", text);
+            Assert.Contains("<Atmosphere>Other</Atmosphere>", text);
         }
 
         [Fact]
