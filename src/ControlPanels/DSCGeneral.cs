@@ -133,8 +133,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
                     TACommandType.Get, null);
             if (xmlRpcObj != null && xmlRpcObj is TADoubleSet)
             {
-                if ((xmlRpcObj as TADoubleSet).value.ToString(CultureInfo.InvariantCulture) != Link_FlowRate_E.Text)
-                    Link_FlowRate_E.Text = (xmlRpcObj as TADoubleSet).value.ToString(CultureInfo.InvariantCulture);
+                if ((xmlRpcObj as TADoubleSet).value.ToString(CultureInfo.CurrentCulture) != Link_FlowRate_E.Text)
+                    Link_FlowRate_E.Text = (xmlRpcObj as TADoubleSet).value.ToString(CultureInfo.CurrentCulture);
             }
             TAIntSet status = iiAccessor.GetStatusObject("PCAStatus") as TAIntSet;
             if (status != null)

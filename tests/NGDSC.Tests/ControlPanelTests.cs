@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using CalroVex.Instrument;
 using CalroVex.Misc.CustomControls;
@@ -203,6 +205,21 @@ namespace NGDSC.Tests
                 Enter(general, "Link_FlowRate_E", "75");
                 Click(general, "button1");
                 Assert.Equal(75, Value<TADoubleSet>(SimulatedInstrument.Flow2RateName).value);
+
+                // In a comma-decimal culture the flow the pane shows on loading is applied unchanged.
+                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                try
+                {
+                    Value<TADoubleSet>(SimulatedInstrument.Flow2RateName).value = 50.5;
+                    typeof(UserControl).GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(general, new object[] { EventArgs.Empty });
+                    Click(general, "button1");
+                    Assert.Equal(50.5, Value<TADoubleSet>(SimulatedInstrument.Flow2RateName).value);
+                }
+                finally
+                {
+                    Thread.CurrentThread.CurrentCulture = culture;
+                }
 
                 int other = 1 - selector.SelectedIndex;
                 try
