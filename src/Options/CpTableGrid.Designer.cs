@@ -68,6 +68,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             this.tmBox.DefaultCellStyle = dataGridViewCellStyle1;
             resources.ApplyResources(this.tmBox, "tmBox");
             this.tmBox.Name = "tmBox";
+            this.tmBox.SortMode = System.Windows.Forms.DataGridViewColumnSortMode.NotSortable;
             // 
             // hfBox
             // 

@@ -350,8 +350,12 @@ namespace NGDSC.Tests
                 F<Button>(page, "pasteBtn").PerformClick();
                 CpTableGrid cpGrid = F<CpTableGrid>(page, "cpGrid");
                 DataGridView grid = F<DataGridView>(cpGrid, "standardsGrid");
-                grid[1, 1].Value = "2.75";
-                Call(cpGrid, "onCellEndEdit", grid, new DataGridViewCellEventArgs(1, 1));
+                // Clicks on the temperature heading leave each row on its entry: the row of 100 is edited.
+                for (int click = 0; click < 2; click++)
+                    Call(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(0, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => float.Parse((string)r.Cells[0].Value) == 100).Index;
+                grid[1, row].Value = "2.75";
+                Call(cpGrid, "onCellEndEdit", grid, new DataGridViewCellEventArgs(1, row));
                 return DialogResult.OK;
             });
             item = new DSCHeatCapacityStandards(file).GetStandard("MyStd");
