@@ -129,7 +129,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
                 else
                 {
                     retVal = InstPreferencesDataLink.ValidateAndSaveAllControls();
-                    this.Modified = false;
+                    this.Modified = !retVal;
                 }
             }
 

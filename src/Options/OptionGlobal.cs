@@ -169,8 +169,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
                 succeed = InstPreferencesDataLink.ValidateAndSaveAllControls();
             }
 
-            // The flag is cleared in every branch, including a refused or failed save.
-            Modified = false;
+            // The flag is cleared in every branch but a failed save, a refused one included.
+            Modified = !succeed;
 
             return succeed;
         }
