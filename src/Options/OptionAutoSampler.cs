@@ -229,6 +229,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             {
                 components.Dispose();
             }
+            // The status nodes outlive the page, so its handlers are taken off them.
+            if(disposing && iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") is TABoolSet asNode)
+                asNode.ValueChanged -= asStatus_ValueChanged;
+            if(disposing && iiAccessor.GetStatusObject("PCAStatus") is TAIntSet pcaNode)
+                pcaNode.ValueChanged -= PCAStatus_ValueChanged;
             base.Dispose(disposing);
         }
 

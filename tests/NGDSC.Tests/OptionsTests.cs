@@ -169,6 +169,7 @@ namespace NGDSC.Tests
             string[] flags = { "AutoFillCooler", "LeaveCoolerOnBetweenRuns", "SecondaryPurgeEnabled", "HaltOnError", "LeaveCoolerOnAfterSequence", "AutoUnloadPansSequenceEnd" };
             bool[] before = flags.Select(Flag).ToArray();
             device.SetStatus("AutoSamplerDeviceEnable", false);
+            CheckBox lid = null;
             Options(OptionCooler.panelName, dlg =>
             {
                 Control cooler = Page(dlg, OptionCooler.panelName);
@@ -183,7 +184,7 @@ namespace NGDSC.Tests
                 F<CheckBox>(sampler, "chkCoolerEventOff").Checked = !before[4];
                 F<CheckBox>(sampler, "chkUnloadPans").Checked = !before[5];
                 // The lid box, open to a click while the autosampler's lid is disabled, enables it at once.
-                CheckBox lid = F<CheckBox>(sampler, "chkEnableAutosamplerLid");
+                lid = F<CheckBox>(sampler, "chkEnableAutosamplerLid");
                 Assert.True(lid.Enabled && !lid.Checked);
                 Call(lid, "OnClick", EventArgs.Empty);
                 Assert.True(device.GetStatus<bool>("AutoSamplerDeviceEnable"));
@@ -193,6 +194,9 @@ namespace NGDSC.Tests
             Assert.Equal(2, Selected("CoolerType"));
             Assert.Equal(before.Select(b => !b), flags.Select(Flag));
             Assert.Equal(42, Number("AutoFillPercent"));
+            // The closed page no longer follows the autosampler's status.
+            device.SetStatus("AutoSamplerDeviceEnable", false);
+            Assert.True(lid.IsDisposed && lid.Checked);
         }
 
         [Fact]
