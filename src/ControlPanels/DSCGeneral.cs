@@ -385,7 +385,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
             {
                 accessor.CustomDataObj = accessor.CreateTypedExperimentObject("CustomDataObjects",
                     new object[] { accessor.Startup.InstOffline,
-                                   Helpers.CloneObjectBin(accessor.CustomDataObj) });
+                                   accessor.Instance });
             }
             if (accessor.CustomDataObj != null)
             {

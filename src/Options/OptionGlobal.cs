@@ -96,7 +96,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             if (accessor.Startup.InstOffline && accessor.CustomDataObj == null)
             {
                 accessor.CustomDataObj = accessor.CreateTypedExperimentObject("CustomDataObjects", accessor.Startup.InstOffline,
-                      Helpers.CloneObjectBin(accessor.CustomDataObj));
+                      accessor.Instance);
             }
             // Only rdExoDown is bound to ExothermDown, so its unbound partner is set to the
             // opposite once the values are loaded.
