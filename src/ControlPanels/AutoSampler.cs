@@ -523,8 +523,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
             TAIntSet intSet = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.USBSetting.AutoSamplerCalMode", typeof(TAIntSet), accessor.Startup,
                                                                  TACommandType.TACommandType_Configuration,
                                                                  -1) as TAIntSet;
-            // Any nonzero value from the device counts as calibration mode.
-            bool calModeRes = Convert.ToBoolean(intSet.value);
+            // Any nonzero value from the device counts as calibration mode, and so does no answer.
+            bool calModeRes = intSet == null || Convert.ToBoolean(intSet.value);
             return (calModeRes);
         }
 
@@ -541,8 +541,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
                                                                    TACommandType.TACommandType_Configuration) as TAStringSet;
 
             // The check is a case-insensitive substring match, so any state text containing "idle"
-            // is accepted.
-            if (!state.value.ToLower().Contains("idle"))
+            // is accepted; no answer counts as not idle.
+            if (state == null || state.value == null || !state.value.ToLower().Contains("idle"))
             {
                 return (false);
             }
