@@ -136,7 +136,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
 
         private void UpdateSequenceCheckBoxe()
         {
-            chkEnableRunSequence.Enabled = false;
+            chkEnableRunSequence.Enabled = AsEnabled;
         }
 
         public bool SaveDataChanges(bool allPanelsBeforeSucceeded)
