@@ -196,6 +196,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
                 catch(CalroVex.XmlRpc.TAXmlRpcException)
                 {
                 }
+                // The reload raises the change handlers; the values shown are the instrument's.
+                this.Modified = false;
 
                 this.UpdateASCheckBoxe();
             }
