@@ -96,7 +96,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             if (accessor.Startup.InstOffline && accessor.CustomDataObj == null)
             {
                 accessor.CustomDataObj = accessor.CreateTypedExperimentObject("CustomDataObjects", accessor.Startup.InstOffline,
-                      Helpers.CloneObjectBin(accessor.CustomDataObj));
+                      accessor.Instance);
             }
             // Only rdExoDown is bound to ExothermDown, so its unbound partner is set to the
             // opposite once the values are loaded.
@@ -136,7 +136,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
 
         private void UpdateSequenceCheckBoxe()
         {
-            chkEnableRunSequence.Enabled = false;
+            chkEnableRunSequence.Enabled = AsEnabled;
         }
 
         public bool SaveDataChanges(bool allPanelsBeforeSucceeded)
@@ -169,8 +169,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
                 succeed = InstPreferencesDataLink.ValidateAndSaveAllControls();
             }
 
-            // The flag is cleared in every branch, including a refused or failed save.
-            Modified = false;
+            // The flag is cleared in every branch but a failed save, a refused one included.
+            Modified = !succeed;
 
             return succeed;
         }

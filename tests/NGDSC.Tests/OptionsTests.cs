@@ -169,6 +169,7 @@ namespace NGDSC.Tests
             string[] flags = { "AutoFillCooler", "LeaveCoolerOnBetweenRuns", "SecondaryPurgeEnabled", "HaltOnError", "LeaveCoolerOnAfterSequence", "AutoUnloadPansSequenceEnd" };
             bool[] before = flags.Select(Flag).ToArray();
             device.SetStatus("AutoSamplerDeviceEnable", false);
+            CheckBox lid = null;
             Options(OptionCooler.panelName, dlg =>
             {
                 Control cooler = Page(dlg, OptionCooler.panelName);
@@ -183,7 +184,7 @@ namespace NGDSC.Tests
                 F<CheckBox>(sampler, "chkCoolerEventOff").Checked = !before[4];
                 F<CheckBox>(sampler, "chkUnloadPans").Checked = !before[5];
                 // The lid box, open to a click while the autosampler's lid is disabled, enables it at once.
-                CheckBox lid = F<CheckBox>(sampler, "chkEnableAutosamplerLid");
+                lid = F<CheckBox>(sampler, "chkEnableAutosamplerLid");
                 Assert.True(lid.Enabled && !lid.Checked);
                 Call(lid, "OnClick", EventArgs.Empty);
                 Assert.True(device.GetStatus<bool>("AutoSamplerDeviceEnable"));
@@ -193,6 +194,9 @@ namespace NGDSC.Tests
             Assert.Equal(2, Selected("CoolerType"));
             Assert.Equal(before.Select(b => !b), flags.Select(Flag));
             Assert.Equal(42, Number("AutoFillPercent"));
+            // The closed page no longer follows the autosampler's status.
+            device.SetStatus("AutoSamplerDeviceEnable", false);
+            Assert.True(lid.IsDisposed && lid.Checked);
         }
 
         [Fact]
@@ -350,8 +354,12 @@ namespace NGDSC.Tests
                 F<Button>(page, "pasteBtn").PerformClick();
                 CpTableGrid cpGrid = F<CpTableGrid>(page, "cpGrid");
                 DataGridView grid = F<DataGridView>(cpGrid, "standardsGrid");
-                grid[1, 1].Value = "2.75";
-                Call(cpGrid, "onCellEndEdit", grid, new DataGridViewCellEventArgs(1, 1));
+                // Clicks on the temperature heading leave each row on its entry: the row of 100 is edited.
+                for (int click = 0; click < 2; click++)
+                    Call(grid, "OnColumnHeaderMouseClick", new DataGridViewCellMouseEventArgs(0, -1, 5, 5, new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0)));
+                int row = grid.Rows.Cast<DataGridViewRow>().First(r => float.Parse((string)r.Cells[0].Value) == 100).Index;
+                grid[1, row].Value = "2.75";
+                Call(cpGrid, "onCellEndEdit", grid, new DataGridViewCellEventArgs(1, row));
                 return DialogResult.OK;
             });
             item = new DSCHeatCapacityStandards(file).GetStandard("MyStd");
