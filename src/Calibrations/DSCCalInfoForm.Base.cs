@@ -279,7 +279,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 return;
 
             //Suspend instrument control panel host
-            parentCtrl.SuspendLayout();
+            parentCtrl?.SuspendLayout();
 
             //Hide all cal panel controls
             clpPanel.Visible = false;
@@ -294,7 +294,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             tmp.Show();
 
             //Resume instrument host original display
-            parentCtrl.ResumeLayout();
+            parentCtrl?.ResumeLayout();
         }
 
         /// <summary>
@@ -342,7 +342,15 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             //Now update the calibration guid on the instrument
             string[] guids = GeneralCalibrationTab.GetSelectedSetGuids();
             // Applies the selection set read from all calibration tabs, not only this form's.
-            GeneralCalibrationTab.SetClibrationSettoInstrument(accessor, guids, parentCtrl as Panel);
+            try
+            {
+                GeneralCalibrationTab.SetClibrationSettoInstrument(accessor, guids, parentCtrl as Panel);
+            }
+            catch (CalroVex.XmlRpc.TAXmlRpcException)
+            {
+                TAMessageBox.Show(this, ThermalResources.Properties.Resources.FailedToSetCalibrationTitle,
+                    ThermalResources.Properties.Resources.CalibrationNotSetCorrectly, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
             
             ResumeLayout();
             Cursor = Cursors.Default;
@@ -361,7 +369,15 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             SuspendLayout();
             //Now update the calibration guid on the instrument
-           GeneralCalibrationTab.SetClibrationSettoInstrument(accessor, GeneralCalibrationTab.InstCalSetGuids, parentCtrl as Panel);
+           try
+           {
+               GeneralCalibrationTab.SetClibrationSettoInstrument(accessor, GeneralCalibrationTab.InstCalSetGuids, parentCtrl as Panel);
+           }
+           catch (CalroVex.XmlRpc.TAXmlRpcException)
+           {
+               TAMessageBox.Show(this, ThermalResources.Properties.Resources.FailedToSetCalibrationTitle,
+                   ThermalResources.Properties.Resources.CalibrationNotSetCorrectly, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+           }
            
            ResumeLayout();
            Cursor = Cursors.Default;
@@ -453,7 +469,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             }
 
             // Row 0 of calGuids is taken as the latest record, both here and in UpdateView.
-            calDataObj = calGuids == null || string.IsNullOrEmpty(calGuids[0, 0]) ? null : (dbBaseCalData)CalibrationAccessor.GetCalibrationResultsFromHistory(accessor.Startup.InstSerial, calGuids[0, 0]);
+            calDataObj = calGuids == null || string.IsNullOrEmpty(calGuids[0, 0]) ? null : (dbBaseCalData)CalibrationAccessor.GetCalibrationResultsFromHistory(accessor.Startup.InstSerial, calGuids[0, 0])
+                ?? Activator.CreateInstance(calDataObj.GetType(), new object[] { "" }) as dbBaseCalData;
 
 
             if (chkUseLatest.Checked)
@@ -653,6 +670,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             //1) perform the deletion operation in database
             dbBaseTCalData dbCalData = calDataObj as dbBaseTCalData;
+            if (dbCalData == null)
+                return;
 
             string calibrationType = dbCalData.calibrationType;
             // The filter is read before deleting and saved again afterwards for this type and the
@@ -669,6 +688,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                     // throw NotSupportedException and are reported below.
                     string sqlString = GetDeletionSQLString(ex.ClickedItem.Tag as string, dbCalData);
                     CalibrationAccessor.DeleteCalibrationRecord(sqlString);
+
+                    TAMessageBox.Show(this, ThermalResources.Properties.Resources.DeleteCalibrationRecords,
+                        ThermalResources.Properties.Resources.CalibrationRecordDeleted,
+                        MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 catch(Exception ex1)
                 {
@@ -676,10 +699,6 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 }
                 finally
                 {
-                    TAMessageBox.Show(this, ThermalResources.Properties.Resources.DeleteCalibrationRecords,
-                        ThermalResources.Properties.Resources.CalibrationRecordDeleted,
-                        MessageBoxButtons.OK, MessageBoxIcon.Information);
-
                     this.Cursor = Cursors.Default;
                 }
             }
@@ -1104,7 +1123,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             fillDotPanel(calGuids, selectedCalGuid, pnlNavIndex);
             pnlNavIndex.SelectDotByGuid(selectedCalGuid);
 
-            calDataObj = CalibrationAccessor.GetCalibrationResultsFromHistory<dbBaseCalData>(accessor.Startup.InstSerial, selectedCalGuid);
+            // A record no longer in the history shows as an empty record of this form's type.
+            calDataObj = CalibrationAccessor.GetCalibrationResultsFromHistory<dbBaseCalData>(accessor.Startup.InstSerial, selectedCalGuid)
+                ?? Activator.CreateInstance(calDataObj.GetType(), new object[] { "" }) as dbBaseCalData;
             fillContent(calDataObj);
 
             //Set the previous/next page button status

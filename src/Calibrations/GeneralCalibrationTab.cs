@@ -628,9 +628,17 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 pnlLayout.SuspendLayout();
 
                 string errorLoc;
-                // A failed apply throws from here, which skips ResumeLayout and the cursor reset
-                // below.
-                string[] returnedguids = SetClibrationSettoInstrument(accessor, setGuids, pnlLayout);
+                string[] returnedguids;
+                // A failed apply throws from here; it is reported below as a set the instrument
+                // did not echo.
+                try
+                {
+                    returnedguids = SetClibrationSettoInstrument(accessor, setGuids, pnlLayout);
+                }
+                catch (TAXmlRpcException)
+                {
+                    returnedguids = null;
+                }
                 // The instrument's echoed guids must equal the requested ones. Any mismatch is
                 // reported both as a critical notification and as a dialog.
                 if (!CalroVex.XmlRpc.BaseInterface.Helpers.IfObjectValueEqual(setGuids, returnedguids, out errorLoc))
@@ -694,9 +702,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 // tab alive after disposal.
                 DisposeForm();
                 DisconnectEvents();
-                // This throws when the constructor was given settings that are not
-                // GeneralCalibrationViewSettings, because viewSettings is then null.
-                viewSettings.DisconnectView();
+                // viewSettings is null when the constructor was given settings that are not
+                // GeneralCalibrationViewSettings.
+                viewSettings?.DisconnectView();
             }
         }
 

@@ -319,6 +319,43 @@ namespace NGDSC.Tests
         }
 
         [Fact]
+        public void ARecordGoneFromTheHistoryShowsAsNotSelected()
+        {
+            string gone = SaveTZero("gone");
+            OpenGeneral();
+            DSCCalInfoForm tzero = View(TZero);
+            CalibrationAccessor.DeleteCalibrationRecord("delete from dsccalibration where calibrationguid = '" + gone + "'");
+
+            Raise(Dots(tzero).Single(d => d.Name == gone), "OnClick");
+
+            Assert.Equal("", tzero.SelectedCalGuid);
+            Assert.EndsWith("[" + CalroVex.ThermalResources.Properties.Resources.CalibrationNotSelected + "]", ((Label)F(tzero, "lblTitle")).Text);
+        }
+
+        [Fact]
+        public void ASetThatTheInstrumentCannotTakeIsReported()
+        {
+            OpenGeneral();
+            CheckBox all = (CheckBox)F(tab, "chkUseAllLatest");
+            DSCCalInfoForm tzero = View(TZero);
+            List<string> shown = new List<string>();
+            TAMessageBox.Answer = (caption, text) => { shown.Add(text); return DialogResult.OK; };
+            SimulatedInstrument.Current.Commands["system.InstrumentShutDown"](null);
+            try
+            {
+                all.Checked = !all.Checked;
+                Raise((Button)F(tzero, "butApply"), "OnClick");
+            }
+            finally
+            {
+                SimulatedInstrument.Current.PowerOn();
+            }
+            Assert.Equal(2, shown.Count(text => text == CalroVex.ThermalResources.Properties.Resources.CalibrationNotSetCorrectly));
+            Assert.Equal(Cursors.Default, tab.Cursor);
+            Assert.Equal(Cursors.Default, tzero.Cursor);
+        }
+
+        [Fact]
         public void FilterButtonStoresTheFilterAndNarrowsTheList()
         {
             string mark = Guid.NewGuid().ToString("N").Substring(0, 8);
