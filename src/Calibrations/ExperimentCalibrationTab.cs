@@ -573,7 +573,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             List<object> finalProcedures = new List<object>();
 
             // If the user declines the missing-weight warning, the list comes back empty and every
-            // caller stops there. scheduleButton_Click still passes that empty list on.
+            // caller stops there.
             if (!CheckFormWeight()) return finalProcedures;
 
             // Reversed values give the same order as the tabs were built, conditioning first. Only
@@ -583,7 +583,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 var alreadyExists = false;
 
                 var form1 = form;
-                foreach (var item in tabControl1.TabPages.Cast<TabPage>().Where(tab => form1.Text == tab.Text))
+                foreach (var item in tabControl1.TabPages.Cast<TabPage>().Where(tab => form1 != null && form1.Text == tab.Text))
                 {
                     alreadyExists = true;
                 }
@@ -660,7 +660,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 var alreadyExists = false;
 
                 var form1 = form;
-                foreach (var item in tabControl1.TabPages.Cast<TabPage>().Where(tab => form1.Text == tab.Text))
+                foreach (var item in tabControl1.TabPages.Cast<TabPage>().Where(tab => form1 != null && form1.Text == tab.Text))
                 {
                     alreadyExists = true;
                 }
@@ -757,6 +757,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         private void scheduleButton_Click(object sender, EventArgs e)
         {
             List<object> finalProcedures = GetAllProceduresList();
+            if (finalProcedures == null || finalProcedures.Count == 0) return;
 
             // Unlike run and queue, scheduling does not delete the last-used template files.
             ScheduleForm.ScheduleSequence(finalProcedures);

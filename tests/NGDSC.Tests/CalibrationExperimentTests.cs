@@ -211,7 +211,24 @@ namespace NGDSC.Tests
         [Fact]
         public void ScheduleHandsTheProceduresToTheSchedule()
         {
-            OpenExperimentList();
+            // The reversing heat capacity template is missing (none shipped either): its type can't be ticked.
+            const string Rev = "DSC.ModulatedTypes.RevHeatCapacity";
+            string shipped = iiAccessor.ShippedTemplatePath;
+            foreach (string file in Directory.GetFiles(shipped).Where(f => Path.GetFileName(f) != Rev + ".tmp"))
+            {
+                File.Copy(file, Path.Combine(dir, Path.GetFileName(file)));
+            }
+            File.Delete(Path.Combine(iiAccessor.LocalModTemplatePath, Rev + ".tmp"));
+            iiAccessor.ShippedTemplatePath = dir;
+            try
+            {
+                OpenExperimentList();
+            }
+            finally
+            {
+                iiAccessor.ShippedTemplatePath = shipped;
+            }
+            Assert.Null(tab.templateDictionary[Rev]);
             Box("condCheckBox").Checked = true;
 
             Click("scheduleButton");
