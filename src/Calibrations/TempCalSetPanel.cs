@@ -317,13 +317,15 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 
 
 	private void paintHidden(DataGridViewCellPaintingEventArgs e) {
-	 e.Graphics.FillRectangle(new SolidBrush(dataGridView1.BackgroundColor), e.CellBounds);
+	 using (SolidBrush brush = new SolidBrush(dataGridView1.BackgroundColor))
+	  e.Graphics.FillRectangle(brush, e.CellBounds);
 	 Rectangle r2 = e.CellBounds;
 	 // The width and height are shrunk by one pixel so the border is drawn inside the cell bounds.
 	 // Setting Handled skips the grid's own painting.
 	 r2.Width -= 1;
 	 r2.Height -= 1;
-	 e.Graphics.DrawRectangle(new Pen(dataGridView1.GridColor), r2);
+	 using (Pen pen = new Pen(dataGridView1.GridColor))
+	  e.Graphics.DrawRectangle(pen, r2);
 	 e.Handled = true;
 	}
 

@@ -103,7 +103,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         private bool checkCommit( ResultsFile rf, out string failMsg)
         {
             string zeroGuidStr = sb[ThermalCommon.ThermalScalarIds.TZereoCalId].GetString();
-            Guid tzeroCal = new Guid(zeroGuidStr);
+            Guid.TryParse(zeroGuidStr, out Guid tzeroCal);
             failMsg = "";
             if( vs.CalSet == null)
                 failMsg = Properties.Resources.TempCalSet_MissingRecords;
@@ -336,7 +336,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             }
 
             if (autoMode != ThermalCommon.Calibration.AutoCalAction.NONE &&
-                 !(reloadFromFile))
+                 !(reloadFromFile) && commitBtn.Enabled)
             {
                 commitApplyBtn.Enabled = false;
                 commitBtn.Enabled = false;

@@ -327,10 +327,16 @@ namespace NGDSC.Tests
         [Fact]
         public void TempCalSetWithoutTZeroCalibrationCannotBeCommitted()
         {
-            ResultsDocument doc = OpenIndiumRun("indium no tzero", Guid.Empty.ToString());
-            TempCalSetTab tab = Show<TempCalSetTab>(doc, TempCmd);
-            Assert.False(Find(tab, "commitBtn").Enabled || Find(tab, "commitApplyBtn").Enabled);
-            Assert.Equal(CalroVex.ThermalResources.Properties.Resources.TempCalSet_TZeroMismatch, Find(tab, "descriptionBox").Text);
+            // Neither by hand nor by an automatic calibration; an empty id is no TZero calibration either.
+            foreach (string tzero in new[] { Guid.Empty.ToString(), "" })
+            {
+                ResultsDocument doc = OpenIndiumRun("indium no tzero" + tzero.Length, tzero);
+                AutoCalThermalFactory.SetAnalysisMode(doc, AutoCalAction.SAVE_LOAD_VERIFY);
+                TempCalSetTab tab = Show<TempCalSetTab>(doc, TempCmd);
+                Assert.False(Find(tab, "commitBtn").Enabled || Find(tab, "commitApplyBtn").Enabled);
+                Assert.Equal(CalroVex.ThermalResources.Properties.Resources.TempCalSet_TZeroMismatch, Find(tab, "descriptionBox").Text);
+            }
+            Assert.Empty(Added(Temp));
         }
 
         [Fact]
