@@ -308,7 +308,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			}
 			catch(Exception ee)
 			{
-				msg = string.Format(Resources.HeatCapCal_CommitException, dsc.SerialNumber);
+				msg = string.Format(Resources.HeatCapCal_CommitException, dsc != null ? dsc.SerialNumber : Resources.DiscoveryDSC);
 				MainAppNotify.NotifyDialog( NotificationLevel.Severe, 0x2A38, msg, ee);
 			}
 			// The calibration file is written and the buttons are disabled only after a successful
@@ -350,7 +350,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			}
 			catch(Exception ee)
 			{
-				msg = string.Format(Resources.HeatCapCalRev_CommitException, dsc.SerialNumber);
+				msg = string.Format(Resources.HeatCapCalRev_CommitException, dsc != null ? dsc.SerialNumber : Resources.DiscoveryDSC);
 				MainAppNotify.NotifyDialog( NotificationLevel.Warning, 0x2A3B, msg, ee);
 			}
 			if(ret)
