@@ -366,7 +366,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             {
                 DisposeForm();
                 DisconnectEvents();
-                viewSettings.DisconnectView();
+                viewSettings?.DisconnectView();
             }
         }
 
@@ -416,10 +416,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         /// </summary>
         private void OnLoadECalValues(object sender, EventArgs e)
         {
-            OpenFileDialog dialog = new OpenFileDialog {
+            using (OpenFileDialog dialog = new OpenFileDialog {
                 DefaultExt = ".xml",
                 Filter = ThermalResources.Properties.Resources.XMLOpenDialogTemplateString
-            };
+            })
             {
 
                 if (dialog.ShowDialog() == DialogResult.OK)
@@ -454,10 +454,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                                         double val;
                                         // Each entry under a "table" element supplies its value in
                                         // the "Adjusted" attribute and its key in "Name". An entry
-                                        // whose Adjusted text does not parse is skipped.
-                                        if (valNode.Attributes != null && double.TryParse(valNode.Attributes.GetNamedItem("Adjusted").Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val))
+                                        // whose Adjusted text is missing or does not parse is skipped.
+                                        if (valNode.Attributes != null && double.TryParse(valNode.Attributes.GetNamedItem("Adjusted")?.Value, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out val))
                                         {
-                                            switch (valNode.Attributes.GetNamedItem("Name").Value)
+                                            switch (valNode.Attributes.GetNamedItem("Name")?.Value)
                                             {
                                                 case "DeltaT":
                                                     deltaT = val;
@@ -551,10 +551,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                         streamReader.Close();
                     }
 
-                    // The file is accepted only if at least one value is zero or positive. A file
-                    // whose only values are negative gets the invalid-file warning and sends
-                    // nothing.
-                    if ((deltaT >= 0) || (deltaT0 >= 0) || (flange >= 0) || (heater >= 0) || (t0 >= 0))
+                    // The file is accepted only if it holds at least one value. A file without any
+                    // gets the invalid-file warning and sends nothing.
+                    if ((deltaT != -999.99) || (deltaT0 != -999.99) || (flange != -999.99) || (heater != -999.99) || (t0 != -999.99))
                     {
                         IThermalInstrument iTherm = ((IHasInstrument)(MainApp.App)).Instrument as IThermalInstrument;
                         if (iTherm != null && !iTherm.Accessor.Startup.InstOffline)

@@ -39,7 +39,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			Title = Resources.CalibrationTabName;
 
 			// The settings must be connected before InitializeComponent and the table load. If the
-			// cast fails, viewSettings stays null and SpecialDispose later dereferences it.
+			// cast fails, viewSettings stays null and is not connected.
 			viewSettings = settings as TemperatureCalibrationViewSettings;
 			if (viewSettings != null)
                 viewSettings.ConnectView(this);
@@ -212,7 +212,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			{
 				DisposeForm();
 				DisconnectEvents();
-				viewSettings.DisconnectView();
+				viewSettings?.DisconnectView();
 			}
 		}
 

@@ -166,9 +166,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             {
                 DisposeForm();
                 DisconnectEvents();
-                // This throws if the tab was built with settings that were not
-                // VerificationViewSettings, because viewSettings is then null.
-                viewSettings.DisconnectView();
+                // viewSettings is null if the tab was built with settings that were not
+                // VerificationViewSettings.
+                viewSettings?.DisconnectView();
             }
         }
 

@@ -234,10 +234,10 @@ namespace NGDSC.Tests
         public void ServiceViewLoadsBiasValuesFromXmlOrCsvFiles()
         {
             ServiceCalibrationTab tab = Open<ServiceCalibrationTab>(ThermalCalibrationDocumentType.Service);
-            string xml = Path.Combine(dir, "ecal.xml"), csv = Path.Combine(dir, "ecal.csv"), negative = Path.Combine(dir, "negative.csv");
+            string xml = Path.Combine(dir, "ecal.xml"), csv = Path.Combine(dir, "ecal.csv"), none = Path.Combine(dir, "none.csv");
             File.WriteAllText(xml, "<root><ECAL><table><x Name=\"HeaterBias\" Adjusted=\"0.3\"/><x Name=\"DeltaTIntercept\" Adjusted=\"0.2\"/></table></ECAL></root>");
             File.WriteAllText(csv, "T0Bias,a,b,0.75\nFlangeBias,a,b,-1.5\nDeltaT0,short\n");
-            File.WriteAllText(negative, "T0Bias,a,b,-4\n");
+            File.WriteAllText(none, "T0Offset,a,b,-4\n");
 
             AnswerFileDialog(xml);
             Raise((Button)F(tab, "button5"), "OnClick");
@@ -249,7 +249,7 @@ namespace NGDSC.Tests
             Assert.Equal(new[] { 0.75, -1.5, 0.3 }, new[] { "T0", "Flange", "Heater" }.Select(p => Value(SimulatedInstrument.UserBiasName(p))));
             Assert.Equal("0.75", ((TextBox)F(tab, "editT0")).Text);
 
-            AnswerFileDialog(negative);
+            AnswerFileDialog(none);
             Raise((Button)F(tab, "button5"), "OnClick");
             Assert.Equal(0.75, Value(SimulatedInstrument.UserBiasName("T0")));
             Assert.Contains(CalroVex.ThermalResources.Properties.Resources.InvalidServiceCalibrationfile, messages);
