@@ -1366,9 +1366,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				bool enableCopy = true;
 				if(MainApp.App is IDocViewApp)
 				{
-					// This reads Guardian without a null check, unlike the ThermalGotoNextSegment
-					// case.
-					if (!MainApp.App.Guardian.CurrentUser.IsEnabled(SettingConstants.CopyProcedureFromDataFileSetting))
+					// With no Guardian, copying is allowed, as in the ThermalGotoNextSegment case.
+					if (MainApp.App.Guardian != null && !MainApp.App.Guardian.CurrentUser.IsEnabled(SettingConstants.CopyProcedureFromDataFileSetting))
 					{
 						enableCopy = false;
 
@@ -1443,7 +1442,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 case "ControlStart":
 				{
 					var rAccessor = iiAccessor.GetInstAccessor(null);
-					if (!MainApp.App.Guardian.CurrentUser.IsEnabled(SettingConstants.ExecuteExperimentsSetting))
+					if (MainApp.App.Guardian != null && !MainApp.App.Guardian.CurrentUser.IsEnabled(SettingConstants.ExecuteExperimentsSetting))
 						mi.Enabled = false; 
 					else
 						mi.Enabled = (rAccessor != null &&

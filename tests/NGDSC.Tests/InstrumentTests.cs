@@ -103,6 +103,20 @@ namespace NGDSC.Tests
             Assert.True(Tweaked("LidAction").Enabled);
             Assert.False(Tweaked("TouchScreenInterface").Visible);
             Assert.False(Tweaked("GeometryChunk").Visible);
+
+            // A host with no access-control service allows what its current user would.
+            bool copy = Tweaked("FileCopyExperiment").Enabled, start = Tweaked("ControlStart").Enabled;
+            CalroVex.PublicInterfaces.Guardian.Guardian guardian = host.Window.Guardian;
+            host.Window.Guardian = null;
+            try
+            {
+                Assert.Equal(copy, Tweaked("FileCopyExperiment").Enabled);
+                Assert.Equal(start, Tweaked("ControlStart").Enabled);
+            }
+            finally
+            {
+                host.Window.Guardian = guardian;
+            }
         }
 
         [Fact]
