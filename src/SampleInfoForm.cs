@@ -218,7 +218,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             Size = new Size(Width, controlExpander.ExpandedState ? panelFileTemplate.Location.Y + panelFileTemplate.Height : controlExpander.Location.Y + controlExpander.Height);
             controlExpander.ExpandedState = false;
             // don't allow the user to change filePath, if level is supervisor or lower or PCA now
-            if (((IGuardianOverrides)MainApp.App.Guardian).Active && (int)MainApp.App.UserLevel > 4)
+            if (MainApp.App.Guardian != null && ((IGuardianOverrides)MainApp.App.Guardian).Active && (int)MainApp.App.UserLevel > 4)
                 controlExpander.Enabled = false;
             if (accessor.IsDataFileAccessor() || string.IsNullOrEmpty(accessor.SelectedProcedureGuid)) SetFormControlsReadOnly();
         }
@@ -268,8 +268,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             Form tMethodForm = Application.OpenForms["TAMethodForm"];
             bool editing = tMethodForm != null && (bool)iiAccessor.GetObjectProperty("EditingMode", tMethodForm);
             // When the method form is in editing mode, changes from other accessors are ignored.
-            // The panel also does nothing when no method form is open.
-            if (tMethodForm == null || editing && accessor != (sender as iiAccessor))
+            if (editing && accessor != (sender as iiAccessor))
                 return;
 
             if (sender is iiAccessor && accessor != (sender as iiAccessor))
@@ -320,6 +319,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 }
                 catch (Exception ex)
                 {
+                    gettingAllData = false;
                     MainAppNotify.NotifyNoDialog(CalroVex.PublicInterfaces.Utils.Enums.NotificationLevel.NetworkOperationError, (ushort)Misc.TAError.NetworkOperationErrorCode.NetworkConnectTimeout,
                         ThermalResources.Properties.Resources.SampleInfoForm_OnSelectedProcedureChanged_OnSelectedProcedureChanged_function_threw_exception__ + ex.Message, ex);
                 }
@@ -679,6 +679,12 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 // The data link's reference to this form is cleared before the event handlers are
                 // removed.
                 SampleInfoRpcDataLink.ParentForm = null;
+                TAStringSet procedureStatus = iiAccessor.GetStatusObject("ProcedureStatus") as TAStringSet;
+                if (procedureStatus != null)
+                    procedureStatus.ValueChanged -= status_ValueChanged;
+                TABoolSet asStatus = iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") as TABoolSet;
+                if (asStatus != null)
+                    asStatus.ValueChanged -= asStatus_ValueChanged;
                 if (accessor != null && !accessor.IsDataFileAccessor())
                 {
                     TAListSet<string> curPanHeatFlow = accessor.InstrumentPreferences != null ? iiAccessor.GetObjectField("SelectHeatFlow", accessor.InstrumentPreferences) as TAListSet<string> : null;
@@ -1271,8 +1277,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
             {
                 components.Dispose();
             }
-            // DisposeMain removes the handlers added to long-lived accessors and to the parent
-            // form, so they no longer call into a disposed form.
+            // DisposeMain removes the handlers added to long-lived accessors, status objects and
+            // the parent form, so they no longer call into a disposed form.
             DisposeMain(disposing);
             base.Dispose(disposing);
         }

@@ -377,6 +377,20 @@ namespace NGDSC.Tests
         {
             SampleInfoForm info = Shown<SampleInfoForm>();
             Procedure procedure;
+            // With no procedure editor open, the panel still shows the procedure selected.
+            List<Form> editors = Application.OpenForms.Cast<Form>().Where(f => f.Name == "TAMethodForm").ToList();
+            editors.ForEach(f => f.Name = "Closed");
+            try
+            {
+                using (Selected(out procedure, p => p.SampleInfo.Name.value = "Polymer B"))
+                {
+                    Assert.Equal("Polymer B", Named<TextBox>(info, "C_SampleInfo_Name").Text);
+                }
+            }
+            finally
+            {
+                editors.ForEach(f => f.Name = "TAMethodForm");
+            }
             using (Selected(out procedure, p => { p.SampleInfo.Name.value = "Polymer A"; p.SampleInfo.Operator.value = "Ann"; p.SampleInfo.SampleSize.value = 5.5; p.TestInfo.Name.value = "Tin"; }))
             {
                 Assert.Equal("Polymer A", Named<TextBox>(info, "C_SampleInfo_Name").Text);
@@ -391,6 +405,23 @@ namespace NGDSC.Tests
                 Assert.Equal("Bob", procedure.SampleInfo.Operator.value);
                 Assert.Equal(7.25, procedure.SampleInfo.SampleSize.value);
                 Assert.Equal("Lead", procedure.TestInfo.Name.value);
+            }
+        }
+
+        [Fact]
+        public void SamplePanelLetsGoOfTheInstrumentStatusWhenDisposed()
+        {
+            NGExperimentForm form = new NGExperimentForm(null, host.Instrument.Accessor, null, typeof(SampleInfoForm));
+            form.Show();
+            Application.DoEvents();
+            Form info = form.SampleInfoForm;
+            form.Dispose();
+
+            foreach (string status in new[] { "ProcedureStatus", "AutoSamplerDeviceEnable" })
+            {
+                object set = iiAccessor.GetStatusObject(status);
+                Delegate handlers = (Delegate)set.GetType().BaseType.GetField("ValueChanged", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(set);
+                Assert.DoesNotContain(info, handlers?.GetInvocationList().Select(h => h.Target) ?? Enumerable.Empty<object>());
             }
         }
 
