@@ -98,8 +98,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 if (ok)
                 {
                     // Content is read only after a valid header, and PostRead runs only then, so a
-                    // failed read leaves the position where PreRead left it.
-                    this.FastReadContent(reader, log, thisVersion, thisByteCount, o);
+                    // failed header leaves the position where PreRead left it. A failed content
+                    // read makes the result false.
+                    ok = this.FastReadContent(reader, log, thisVersion, thisByteCount, o);
                     helper.PostRead();
                 }
 

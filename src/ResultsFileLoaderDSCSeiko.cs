@@ -37,6 +37,7 @@
 */
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.RegularExpressions;
 using CalroVex.CommonComponents.General.FastSerialization;
@@ -195,7 +196,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                                                 double referenceSize;
                                                 // The first unsigned number in the line is used, so
                                                 // "250" gives 250; a line with no digits gives 0.
-                                                sampleThermal.ReferenceSize = double.TryParse(Regex.Match(line, @"\d+(\.\d+)?").Value, out referenceSize) ? referenceSize : 0;
+                                                sampleThermal.ReferenceSize = double.TryParse(Regex.Match(line, @"\d+(\.\d+)?").Value, NumberStyles.Float, CultureInfo.InvariantCulture, out referenceSize) ? referenceSize : 0;
                                                 sampleThermal.AddQSParameter(variableName, sampleThermal.ReferenceSize.ToString());
                                             }
                                         }
@@ -206,7 +207,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                                         if ((line = reader.ReadLine()) != null)
                                         {
                                             double sampleSize;
-                                            sampleThermal.SampleSize = double.TryParse(Regex.Match(line, @"\d+(\.\d+)?").Value, out sampleSize) ? sampleSize : 0;
+                                            sampleThermal.SampleSize = double.TryParse(Regex.Match(line, @"\d+(\.\d+)?").Value, NumberStyles.Float, CultureInfo.InvariantCulture, out sampleSize) ? sampleSize : 0;
                                             sampleThermal.AddQSParameter(variableName, sampleThermal.SampleSize.ToString());
                                         }
                                         break;
@@ -261,9 +262,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
                         reader.ReadLine(); // Read No. line
                     }
 
-                    // Data ends at end of file or at a line containing "<<SEIKO"; blank lines are
-                    // dropped so the point count matches real rows.
-                    while ((line = reader.ReadLine()) != null && !line.Contains("<<SEIKO"))
+                    // Data ends at end of file, at a line containing "<<SEIKO" or at the MAS end
+                    // marker line; blank lines are dropped so the point count matches real rows.
+                    while ((line = reader.ReadLine()) != null && !line.Contains("<<SEIKO") && !line.Contains(SeikoMarker))
                     {
                         if (!string.IsNullOrWhiteSpace(line))
                         {
@@ -319,30 +320,30 @@ namespace CalroVex.ThermalInstruments.NGDSC
                                         case DSC:
                                             // The raw value is divided by 10^6, so 1341440 becomes
                                             // 1.34144.
-                                            double heatFlow = double.Parse(strData[d]) / Math.Pow(10, 6);
+                                            double heatFlow = double.Parse(strData[d], CultureInfo.InvariantCulture) / Math.Pow(10, 6);
                                             physicalZone.Matrix.SetValue(VariableConstants.HeatFlow, p, heatFlow, FromExperiment.No);
                                             break;
                                         case DTA:
-                                            // Parsing uses the current culture, so decimal points
-                                            // can be misread on systems that use a comma as the
+                                            // Parsing uses the invariant culture, so decimal points
+                                            // read the same on systems that use a comma as the
                                             // decimal separator.
-                                            double temperature = double.Parse(strData[d]);
+                                            double temperature = double.Parse(strData[d], CultureInfo.InvariantCulture);
                                             physicalZone.Matrix.SetValue(ThermalVariableConstants.SampleTemperatureV, p, temperature, FromExperiment.No);
                                             break;
                                         case TEMP:
-                                            double tempRamp = double.Parse(strData[d]);
+                                            double tempRamp = double.Parse(strData[d], CultureInfo.InvariantCulture);
                                             physicalZone.Matrix.SetValue(VariableConstants.Temperature, p, tempRamp, FromExperiment.No);
                                             break;
                                         case TIME:
                                             // The raw time is in tenths of a second, so 16.0019
                                             // becomes 1.60019 s.
-                                            double expTimeSec = double.Parse(strData[d]) / 10;
+                                            double expTimeSec = double.Parse(strData[d], CultureInfo.InvariantCulture) / 10;
                                             physicalZone.Matrix.SetValue(VariableConstants.ExperimentTimeSeconds, p, expTimeSec, FromExperiment.No);
                                             break;
                                         case TG:
                                             // The raw value is divided by 10^9, so 5830130000
                                             // becomes 5.83013.
-                                            double weight = double.Parse(strData[d]) / Math.Pow(10, 9);
+                                            double weight = double.Parse(strData[d], CultureInfo.InvariantCulture) / Math.Pow(10, 9);
                                             physicalZone.Matrix.SetValue(ThermalVariableConstants.Weight, p, weight, FromExperiment.No);
                                             break;
                                     }

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using CalroVex.CommonComponents.General.FastSerialization;
 using CalroVex.CommonComponents.ResultsHandler;
@@ -50,7 +51,18 @@ namespace NGDSC.Tests
         [Fact]
         public void SeikoExportLoadsWithHeaderFieldsAndDataColumns()
         {
-            ResultsFile rf = Load(Write("run.txt", SeikoText));
+            // The export's numbers are read the same under a comma-decimal culture.
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            ResultsFile rf;
+            try
+            {
+                rf = Load(Write("run.txt", SeikoText));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
 
             Assert.IsType<ResultsFileDSCSeiko>(rf);
             Assert.Equal(InstrumentType.DSCSeiko, rf.InstrumentType);
@@ -63,7 +75,8 @@ namespace NGDSC.Tests
             Assert.Contains(pairs, p => p[0] == "MODULE" && p[1] == "DSC6200");
             Assert.Contains(pairs, p => p[0] == "\tStep 1" && p[1] == "to 200");
             ResultsMatrix m = Assert.Single(rf.Zones).Matrix;
-            Assert.Equal(4, m.PointCount);
+            // Two rows and the short one; the end marker line is no row.
+            Assert.Equal(3, m.PointCount);
             Assert.True(double.IsNaN(m.GetValue(VariableConstants.Temperature, 2)));
             Assert.Equal(1.34144, m.GetValue(VariableConstants.HeatFlow, 0), 9);
             Assert.Equal(26.5, m.GetValue(VariableConstants.Temperature, 1));
@@ -160,7 +173,7 @@ namespace NGDSC.Tests
                 stream.Position = 0;
                 ResultsFileDSCSeiko read = new ResultsFileDSCSeiko();
                 Assert.True(read.FastRead(new BinaryReader(stream), new FastSerializationLog(), null));
-                Assert.Equal(4, Assert.Single(read.Zones).Matrix.PointCount);
+                Assert.Equal(3, Assert.Single(read.Zones).Matrix.PointCount);
             }
             using (MemoryStream stream = new MemoryStream())
             {
