@@ -291,7 +291,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					memoryStream = new MemoryStream(new UTF8Encoding().GetBytes(XmlMethodTemplateLayout));
 				}
-				catch (NullReferenceException)
+				catch (Exception ex) when (ex is NullReferenceException || ex is ArgumentNullException)
 				{
 					return null;
 				}
@@ -1101,10 +1101,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		{
 			DataGridView dataGridView = sender as DataGridView;
 			// Keeps the current row highlighted after the pointer leaves; without a current row
-			// index it falls back to row 0.
-			if (dataGridView != null && dataGridView.CurrentCell.RowIndex >= 0)
+			// it falls back to row 0, if the grid has one.
+			if (dataGridView != null && dataGridView.CurrentCell != null && dataGridView.CurrentCell.RowIndex >= 0)
 				dataGridView.Rows[dataGridView.CurrentCell.RowIndex].Selected = true;
-			else if (dataGridView != null)
+			else if (dataGridView != null && dataGridView.Rows.Count > 0)
 				dataGridView.Rows[0].Selected = true;
 		}
 		internal void OnControlMouseDown(object sender, MouseEventArgs e)
@@ -2073,13 +2073,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						{
 							if (TemplateName == "DSC.CalibrationTypes.KCell")
 							{
-								ctrlObj1.Text = double.Parse(pnlTest.Controls["C_TemperatureText"].Text).ToString(CultureInfo.InvariantCulture) + "~" +
-									double.Parse(pnlTest.Controls["C_EnthalpyText"].Text).ToString(CultureInfo.InvariantCulture);
+								ctrlObj1.Text = double.Parse(pnlTest.Controls["C_TemperatureText"].Text, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + "~" +
+									double.Parse(pnlTest.Controls["C_EnthalpyText"].Text, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
 							}
 
 							if (TemplateName == "DSC.CalibrationTypes.Temperature")
 							{
-								ctrlObj1.Text = double.Parse(pnlTest.Controls["C_TemperatureText"].Text).ToString(CultureInfo.InvariantCulture) +
+								ctrlObj1.Text = double.Parse(pnlTest.Controls["C_TemperatureText"].Text, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) +
 									"~-1";
 							}
 						}
@@ -2166,6 +2166,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             SampleInfo_ReferencePanMass.Visible = typeName != "DSC.CalibrationTypes.TZero";
             SampleInfo_ReferenceSize.Visible = typeName == "DSC.CalibrationTypes.TZero";
             label11.Visible =
+                typeName != "DSC.CalibrationTypes.TZero" &&
                 typeName != "DSC.CalibrationTypes.Temperature" &&
                 typeName != "DSC.CalibrationTypes.KCell";
             C_SampleInfo_Name.ReadOnly = typeName == "DSC.CalibrationTypes.Temperature" ||
@@ -2348,7 +2349,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					ReferenceData[] references = iiAccessor.GetReferncePanInfoArray(iiHelper1);
 
-					if (references != null && references.Length > SampleInfo_ReferencePanNumber.SelectedIndex)
+					if (references != null && SampleInfo_ReferencePanNumber.SelectedIndex >= 0 && references.Length > SampleInfo_ReferencePanNumber.SelectedIndex)
 					{
 						panType = Helpers.CloneObject(panType) as TAListSet<string>;
 						ReferenceData refData = references[SampleInfo_ReferencePanNumber.SelectedIndex];
@@ -2719,8 +2720,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
                 if (ctrlObj.Name == "L_VerificationCriteria")
                 {
-                    ctrlObj.Text = double.Parse(pnlTest.Controls["C_TemperatureText"].Text).ToString(CultureInfo.InvariantCulture) + "~" +
-                                    double.Parse(pnlTest.Controls["C_EnthalpyText"].Text).ToString(CultureInfo.InvariantCulture);
+                    ctrlObj.Text = double.Parse(pnlTest.Controls["C_TemperatureText"].Text, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture) + "~" +
+                                    double.Parse(pnlTest.Controls["C_EnthalpyText"].Text, CultureInfo.InvariantCulture).ToString(CultureInfo.InvariantCulture);
                     ctrlObj.Enabled = pnlTest.Controls["L_VerificationCriteria"].Enabled;
                     ctrlObj.Visible = pnlTest.Controls["L_VerificationCriteria"].Visible;
                 }

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -347,6 +348,34 @@ namespace NGDSC.Tests
         }
 
         [Fact]
+        public void VerificationCriteriaGoToTheProceduresInAnyCulture()
+        {
+            OpenExperimentList();
+            Box("temperatureCheckBox").Checked = true;
+            ProcedureTemplate template = Template(Temp);
+            RadioButton verify = (RadioButton)Test(template).Controls["C_VerifyRadio"];
+            reply = DialogResult.Yes;
+            verify.Checked = true;
+            Raise(verify, "OnClick", EventArgs.Empty);
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Click("scheduleButton");
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
+
+            // The criteria box shows 0.1 °C, kept as "temperature~enthalpy" with -1 for the enthalpy a temperature run has none of.
+            Procedure run = (Procedure)ScheduleForm.Scheduled.Last().Procedures.Single();
+            Assert.Equal("0.1~-1", TAMethodHelper.GetLayoutObjects(run.Test).Single(c => c.Name == "L_VerificationCriteria").Text);
+            Assert.Equal("0.1~-1", template.MethodControlObjs.Single(c => c.Name == "L_VerificationCriteria").Text);
+        }
+
+        [Fact]
         public void ReferencePanListFromTheInstrumentFillsTheReferenceFields()
         {
             OpenExperimentList();
@@ -439,6 +468,12 @@ namespace NGDSC.Tests
             // The baseline (no pans) runs first, then the sample run with the reference pan's type.
             Assert.Equal(new[] { "DSC.PanType.None", "DSC.PanType.Tzero" }, device.RunningQueue.Take(2).Cast<Procedure>()
                 .Select(p => p.SampleInfo.PanType.items[p.SampleInfo.PanType.selections[0]]));
+
+            // With no reference pan chosen (the reference pan list closed with no row selected) both runs are still made.
+            template = NewCalibration(TZero);
+            template.SetReferencePanNumber(-1);
+            Press(template, "btnSendToRunningQueue");
+            Assert.Equal(6, device.RunningQueue.Count);
         }
 
         [Fact]
