@@ -69,9 +69,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
             // panel name as a parameter. If this ran before InitializeComponent, the designer
             // value would overwrite it.
             buttonOptions.Tag = "ToolsOptions" + MenuItemWrapper.ParameterSeperator + OptionInformation.panelName;
-            // Shown only when the user level is 3 or below and TADmc.exe exists. The relative path
-            // is resolved against the current working directory, not the program folder.
-            ribbonChunkDMC.Visible = (int)MainApp.App.UserLevel <= 3 && File.Exists("TADmc.exe");
+            // Shown only when the user level is 3 or below and TADmc.exe exists in the program
+            // folder, whatever the current working directory.
+            ribbonChunkDMC.Visible = (int)MainApp.App.UserLevel <= 3 && File.Exists(Path.Combine(Application.StartupPath, "TADmc.exe"));
             // With no Guardian every user sees calibration; otherwise the current user's calibrate
             // setting decides.
             ribbonChunkCalibrate.Visible = MainApp.App.Guardian == null || MainApp.App.Guardian.CurrentUser.IsEnabled(PublicInterfaces.Guardian.SettingConstants.CalibrateInstrumentSettingGuid);
