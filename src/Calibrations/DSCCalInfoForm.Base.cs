@@ -342,6 +342,18 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             //Now update the calibration guid on the instrument
             string[] guids = GeneralCalibrationTab.GetSelectedSetGuids();
             // Applies the selection set read from all calibration tabs, not only this form's.
+            setCalibrationSetToInstrument(guids);
+            
+            ResumeLayout();
+            Cursor = Cursors.Default;
+        }
+
+        /// <summary>
+        /// Sends a calibration set to the instrument; a set the instrument does not take is reported.
+        /// </summary>
+        /// <param name="guids">the set's guids, in slot order</param>
+        private void setCalibrationSetToInstrument(string[] guids)
+        {
             try
             {
                 GeneralCalibrationTab.SetClibrationSettoInstrument(accessor, guids, parentCtrl as Panel);
@@ -351,9 +363,6 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 TAMessageBox.Show(this, ThermalResources.Properties.Resources.FailedToSetCalibrationTitle,
                     ThermalResources.Properties.Resources.CalibrationNotSetCorrectly, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
-            
-            ResumeLayout();
-            Cursor = Cursors.Default;
         }
 
         /// <summary>
@@ -369,15 +378,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             SuspendLayout();
             //Now update the calibration guid on the instrument
-           try
-           {
-               GeneralCalibrationTab.SetClibrationSettoInstrument(accessor, GeneralCalibrationTab.InstCalSetGuids, parentCtrl as Panel);
-           }
-           catch (CalroVex.XmlRpc.TAXmlRpcException)
-           {
-               TAMessageBox.Show(this, ThermalResources.Properties.Resources.FailedToSetCalibrationTitle,
-                   ThermalResources.Properties.Resources.CalibrationNotSetCorrectly, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-           }
+           setCalibrationSetToInstrument(GeneralCalibrationTab.InstCalSetGuids);
            
            ResumeLayout();
            Cursor = Cursors.Default;
