@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Drawing;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -375,16 +374,7 @@ namespace NGDSC.Tests
             verify.Checked = true;
             Raise(verify, "OnClick", EventArgs.Empty);
 
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            try
-            {
-                Click("scheduleButton");
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            InstrumentFixture.InCommaDecimalCulture(() => Click("scheduleButton"));
 
             // The criteria box shows 0.1 °C, kept as "temperature~enthalpy" with -1 for the enthalpy a temperature run has none of.
             Procedure run = (Procedure)ScheduleForm.Scheduled.Last().Procedures.Single();

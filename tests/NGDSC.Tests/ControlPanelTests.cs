@@ -1,10 +1,8 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using CalroVex.Instrument;
 using CalroVex.Misc.CustomControls;
@@ -207,19 +205,13 @@ namespace NGDSC.Tests
                 Assert.Equal(75, Value<TADoubleSet>(SimulatedInstrument.Flow2RateName).value);
 
                 // In a comma-decimal culture the flow the pane shows on loading is applied unchanged.
-                CultureInfo culture = Thread.CurrentThread.CurrentCulture;
-                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
-                try
+                Value<TADoubleSet>(SimulatedInstrument.Flow2RateName).value = 50.5;
+                InstrumentFixture.InCommaDecimalCulture(() =>
                 {
-                    Value<TADoubleSet>(SimulatedInstrument.Flow2RateName).value = 50.5;
                     typeof(UserControl).GetMethod("OnLoad", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(general, new object[] { EventArgs.Empty });
                     Click(general, "button1");
-                    Assert.Equal(50.5, Value<TADoubleSet>(SimulatedInstrument.Flow2RateName).value);
-                }
-                finally
-                {
-                    Thread.CurrentThread.CurrentCulture = culture;
-                }
+                });
+                Assert.Equal(50.5, Value<TADoubleSet>(SimulatedInstrument.Flow2RateName).value);
 
                 int other = 1 - selector.SelectedIndex;
                 try

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using CalroVex.CommonComponents.ResultsHandler.InstrumentGeneral;
 using CalroVex.Instruments;
@@ -49,6 +50,21 @@ namespace NGDSC.Tests
         public static INST_ACCESS Access(string type)
         {
             return new INST_ACCESS { type = type, connected = true, name = "DSC", dotIP = "localhost", portNo = 8080, instSerialNo = CalroVex.Instrument.SimulatedInstrument.Serial, instVersion = "1.0", userLevel = 3 };
+        }
+
+        /// <summary>Runs a step under a comma-decimal culture (de-DE), restoring the current culture after it.</summary>
+        public static void InCommaDecimalCulture(Action step)
+        {
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                step();
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         public void Dispose()

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using CalroVex.CommonComponents.General.FastSerialization;
 using CalroVex.CommonComponents.ResultsHandler;
@@ -52,17 +51,8 @@ namespace NGDSC.Tests
         public void SeikoExportLoadsWithHeaderFieldsAndDataColumns()
         {
             // The export's numbers are read the same under a comma-decimal culture.
-            CultureInfo culture = CultureInfo.CurrentCulture;
-            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
-            ResultsFile rf;
-            try
-            {
-                rf = Load(Write("run.txt", SeikoText));
-            }
-            finally
-            {
-                CultureInfo.CurrentCulture = culture;
-            }
+            ResultsFile rf = null;
+            InstrumentFixture.InCommaDecimalCulture(() => rf = Load(Write("run.txt", SeikoText)));
 
             Assert.IsType<ResultsFileDSCSeiko>(rf);
             Assert.Equal(InstrumentType.DSCSeiko, rf.InstrumentType);
