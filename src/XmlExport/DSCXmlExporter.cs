@@ -197,10 +197,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
         {
             // Stays null when there are no results; with results but a non-thermal sample, an
             // equipment object with no fields set is returned.
-            ThermalTA_DatasetEquipment TA_DatasetEquipment = null;
+            ThermalTA_DatasetEquipment taDatasetEquipment = null;
             if (Results != null)
             {
-                TA_DatasetEquipment = new ThermalTA_DatasetEquipment();
+                taDatasetEquipment = new ThermalTA_DatasetEquipment();
                 if (ThermalResults != null)
                 {
                     // Refreshes the sample before its masses and size are read below, so the
@@ -210,16 +210,16 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
                 var sampleThermal = Results.Sample as SampleThermal;
                 if (sampleThermal != null)
                 {
-                    TA_DatasetEquipment.EquipmentName = MakeEquipmentName();
+                    taDatasetEquipment.EquipmentName = MakeEquipmentName();
                     AtmosphereType atmosphere;
-                    TA_DatasetEquipment.MeasurementAtmosphere = GetAtmosphere(out atmosphere);
-                    TA_DatasetEquipment.EquipmentSerialNumber = GetInstrumentSerialNumber();
-                    TA_DatasetEquipment.EquipmentSoftwareVersion = GetInstrumentSoftwareVersion();
-                    TA_DatasetEquipment.EnvironmentalController = GetEnvironmentalController();
+                    taDatasetEquipment.MeasurementAtmosphere = GetAtmosphere(out atmosphere);
+                    taDatasetEquipment.EquipmentSerialNumber = GetInstrumentSerialNumber();
+                    taDatasetEquipment.EquipmentSoftwareVersion = GetInstrumentSoftwareVersion();
+                    taDatasetEquipment.EnvironmentalController = GetEnvironmentalController();
                     Int32 rampType;
                     // Only the procedure type is exported; the ramp type is read but not used.
                     ProcedureType procType = GetProcedureAndRampType(out rampType);
-                    TA_DatasetEquipment.ProcedureType = procType.ToString();
+                    taDatasetEquipment.ProcedureType = procType.ToString();
                     var taDatasetEquipmentDsc = new TaDatasetEquipmentDsc
                     {
                         SampleWeight = sampleThermal.SampleSize * 1E6, // Export in µg, internally in g
@@ -258,10 +258,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
                     // Pan masses follow the same g to µg conversion as the sample weight.
                     taDatasetEquipmentDsc.SamplePanMass = sampleThermal.SamplePanMass * 1E6;
                     taDatasetEquipmentDsc.RefPanMass = sampleThermal.ReferencePanMass * 1E6;
-                    TA_DatasetEquipment.Item = taDatasetEquipmentDsc;
+                    taDatasetEquipment.Item = taDatasetEquipmentDsc;
                 }
             }
-            return TA_DatasetEquipment;
+            return taDatasetEquipment;
         }
 
         /// <summary>
@@ -270,25 +270,25 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
         /// <returns> Object of IUPAC_DatasetEquipment</returns>
         protected override IUPAC_DatasetEquipment CreateIupacEquipment()
         {
-            IUPAC_DatasetEquipment IUPAC_DatasetEquipment = null;
+            IUPAC_DatasetEquipment iupacDatasetEquipment = null;
             if (Results != null)
             {
-                IUPAC_DatasetEquipment = new IUPAC_DatasetEquipment();
+                iupacDatasetEquipment = new IUPAC_DatasetEquipment();
                 var sampleThermal = Results.Sample as SampleThermal;
                 if (sampleThermal != null)
                 {
-                    IUPAC_DatasetEquipment.EquipmentName = MakeEquipmentName();
+                    iupacDatasetEquipment.EquipmentName = MakeEquipmentName();
                     AtmosphereType atmosphere;
-                    IUPAC_DatasetEquipment.MeasurementAtmosphere = GetAtmosphere(out atmosphere);
+                    iupacDatasetEquipment.MeasurementAtmosphere = GetAtmosphere(out atmosphere);
                     var iupacDatasetEquipmentDsc = new IUPAC_DatasetEquipmentDSC
                     {
                         SampleWeight = sampleThermal.SampleSize * 1E6, // Export in µg, internally in g
                         Atmosphere = atmosphere
                     };
-                    IUPAC_DatasetEquipment.Item = iupacDatasetEquipmentDsc;
+                    iupacDatasetEquipment.Item = iupacDatasetEquipmentDsc;
                 }
             }
-            return IUPAC_DatasetEquipment;
+            return iupacDatasetEquipment;
         }
 
         #endregion
@@ -307,9 +307,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
             {
                 // Related heat-flow variables get the same factor so they stay in the same units
                 // as the main heat-flow column.
-                foreach (var vIndex in heatFlow.GetRelatedVariables(Variable.HeatFlowRelationship))
+                foreach (var variableId in heatFlow.GetRelatedVariables(Variable.HeatFlowRelationship))
                 {
-                    data.AddFactor(vIndex, 1000);
+                    data.AddFactor(variableId, 1000);
                 }
             }
         }
