@@ -164,8 +164,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
         {
             // A new list is returned so callers can reorder or edit it without changing the shared
             // IUPACDSCValues collection.
-            var list = new List<VariableExportDefinition>(XmlExportDatasetDataFromResults.IUPACDSCValues);
-            return list;
+            return new List<VariableExportDefinition>(XmlExportDatasetDataFromResults.IUPACDSCValues);
         }
 
         #endregion
@@ -218,8 +217,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
                     taDatasetEquipment.EnvironmentalController = GetEnvironmentalController();
                     Int32 rampType;
                     // Only the procedure type is exported; the ramp type is read but not used.
-                    ProcedureType procType = GetProcedureAndRampType(out rampType);
-                    taDatasetEquipment.ProcedureType = procType.ToString();
+                    taDatasetEquipment.ProcedureType = GetProcedureAndRampType(out rampType).ToString();
                     var taDatasetEquipmentDsc = new TaDatasetEquipmentDsc
                     {
                         SampleWeight = sampleThermal.SampleSize * 1E6, // Export in µg, internally in g
@@ -280,12 +278,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.XmlExport
                     iupacDatasetEquipment.EquipmentName = MakeEquipmentName();
                     AtmosphereType atmosphere;
                     iupacDatasetEquipment.MeasurementAtmosphere = GetAtmosphere(out atmosphere);
-                    var iupacDatasetEquipmentDsc = new IUPAC_DatasetEquipmentDSC
+                    iupacDatasetEquipment.Item = new IUPAC_DatasetEquipmentDSC
                     {
                         SampleWeight = sampleThermal.SampleSize * 1E6, // Export in µg, internally in g
                         Atmosphere = atmosphere
                     };
-                    iupacDatasetEquipment.Item = iupacDatasetEquipmentDsc;
                 }
             }
             return iupacDatasetEquipment;
