@@ -42,11 +42,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
             // text and no handlers are attached.
             if(!this.accessor.Startup.InstOffline)
             {
-                var status = iiAccessor.StatusBlock;
                 // StatusParameters is read by reflection from the status block's runtime type.
                 // Fields are then looked up by name, so the strings must match the field names
                 // exactly.
-                var fi = status.GetType().GetField("StatusParameters");
+                var fi = iiAccessor.StatusBlock.GetType().GetField("StatusParameters");
                 var statusObj = fi.GetValue(iiAccessor.StatusBlock);
                 
                 //update sample pan
@@ -407,8 +406,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
                     // default message is kept.
                     if (panNumberRange != null && (panNumber <= panNumberRange.max && panNumber >= panNumberRange.min))
                     {
-                        object loadSamplePanStatus = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadSamplePan", typeof(TAIntSet), accessor.Startup, TACommandType.TACommandType_SetMethod, loadPanNumber);
-                        TAIntSet iLoadSample = loadSamplePanStatus as TAIntSet;
+                        TAIntSet iLoadSample = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadSamplePan", typeof(TAIntSet), accessor.Startup, TACommandType.TACommandType_SetMethod, loadPanNumber) as TAIntSet;
                         // The instrument returns the pan it actually loaded. A different value
                         // means the load did not take effect. A null reply raises no warning.
                         if (iLoadSample != null && iLoadSample.value != panNumber)
@@ -429,8 +427,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
                     // range unless the range has fewer entries than the list.
                     if (panNumberRange != null && (panNumber <= panNumberRange.max && panNumber >= panNumberRange.min))
                     {
-                        object loadRefPanStatus = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadReferencePan", typeof(TAIntSet), accessor.Startup, TACommandType.TACommandType_SetMethod, loadPanNumber);
-                        TAIntSet iLoadRef = loadRefPanStatus as TAIntSet;
+                        TAIntSet iLoadRef = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadReferencePan", typeof(TAIntSet), accessor.Startup, TACommandType.TACommandType_SetMethod, loadPanNumber) as TAIntSet;
                         // The instrument returns the pan it actually loaded. A different value
                         // means the load did not take effect.
                         if (iLoadRef != null && iLoadRef.value != panNumber)
@@ -524,8 +521,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
                                                                  TACommandType.TACommandType_Configuration,
                                                                  -1) as TAIntSet;
             // Any nonzero value from the device counts as calibration mode, and so does no answer.
-            bool calModeRes = intSet == null || Convert.ToBoolean(intSet.value);
-            return (calModeRes);
+            return intSet == null || Convert.ToBoolean(intSet.value);
         }
 
         private void calModeMessage()
