@@ -368,7 +368,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
 
 
             int panNumber = 0;
-            bool isNumber = false;
+            bool isInvalid = false;
 
             TAIntSet panNumberRange = new TAIntSet(0);
             if (sender == buttonLoadReferencePan)
@@ -387,16 +387,14 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
                 panNumberRange = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadSamplePan", typeof(TAIntSet), accessor.Startup,
                                 TACommandType.TACommandType_Configuration, -1) as TAIntSet;
 
-                // isNumber is true when the text does not parse, so here it means "show an error"
-                // rather than "is a number".
-                isNumber = !int.TryParse(editLoadSamplePanNumber.Text, out panNumber);
+                isInvalid = !int.TryParse(editLoadSamplePanNumber.Text, out panNumber);
             }
 
             // This is the default message, used when the text is unparsable or when no range could
             // be obtained.
             string errMsg = Resources.AutoSampler_ButtonApplyLoadPan_The_value_in_the_pan_number_field_is_not_a_valid_number_;
 
-            if (!isNumber)
+            if (!isInvalid)
             {
                 TAIntSet loadPanNumber = new TAIntSet(panNumber);
 
@@ -406,16 +404,16 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
                     // default message is kept.
                     if (panNumberRange != null && (panNumber <= panNumberRange.max && panNumber >= panNumberRange.min))
                     {
-                        TAIntSet iLoadSample = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadSamplePan", typeof(TAIntSet), accessor.Startup, TACommandType.TACommandType_SetMethod, loadPanNumber) as TAIntSet;
+                        TAIntSet loadedSamplePan = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadSamplePan", typeof(TAIntSet), accessor.Startup, TACommandType.TACommandType_SetMethod, loadPanNumber) as TAIntSet;
                         // The instrument returns the pan it actually loaded. A different value
                         // means the load did not take effect. A null reply raises no warning.
-                        if (iLoadSample != null && iLoadSample.value != panNumber)
+                        if (loadedSamplePan != null && loadedSamplePan.value != panNumber)
                             TAMessageBox.Show(MainApp.App.MainForm, Resources.Warning, Resources.FailedToLoadSamplePan, MessageBoxButtons.OK, MessageBoxIcon.Warning, "");
                     }
                     else
                     {
                         // This marks the input as erroneous so the error icon is set below.
-                        isNumber = true;
+                        isInvalid = true;
                         if (panNumberRange != null)
                             errMsg = string.Format(Resources.AutoSampler_ButtonApplyLoadPan_The_value_for_sample_pan_must_be_in_the_range_from__0__to__1__, panNumberRange.min, panNumberRange.max);
                     }
@@ -427,15 +425,15 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
                     // range unless the range has fewer entries than the list.
                     if (panNumberRange != null && (panNumber <= panNumberRange.max && panNumber >= panNumberRange.min))
                     {
-                        TAIntSet iLoadRef = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadReferencePan", typeof(TAIntSet), accessor.Startup, TACommandType.TACommandType_SetMethod, loadPanNumber) as TAIntSet;
+                        TAIntSet loadedRefPan = TAXmlRpcProxyBase.CallRemoteMethod("Instrument.AutoSampler.Cmd.LoadReferencePan", typeof(TAIntSet), accessor.Startup, TACommandType.TACommandType_SetMethod, loadPanNumber) as TAIntSet;
                         // The instrument returns the pan it actually loaded. A different value
                         // means the load did not take effect.
-                        if (iLoadRef != null && iLoadRef.value != panNumber)
+                        if (loadedRefPan != null && loadedRefPan.value != panNumber)
                             TAMessageBox.Show(MainApp.App.MainForm, Resources.Warning, Resources.FailedToLoadRefPan, MessageBoxButtons.OK, MessageBoxIcon.Warning, "");
                     }
                     else
                     {
-                        isNumber = true;
+                        isInvalid = true;
                         if (panNumberRange != null)
                             errMsg = string.Format(Resources.AutoSampler_ButtonApplyLoadPan_The_value_for_reference_pan_must_be_in_the_range_from__0__to__1__, panNumberRange.min, panNumberRange.max);
                     }
@@ -444,7 +442,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
 
             // Only the sample text box gets an error icon, because the reference pan comes from a
             // drop-down list. An empty string clears any earlier error after a valid entry.
-            if (sender == buttonLoadSample) errorProvider1.SetError(editLoadSamplePanNumber, isNumber ? errMsg : "");
+            if (sender == buttonLoadSample) errorProvider1.SetError(editLoadSamplePanNumber, isInvalid ? errMsg : "");
         }
 
         // called when Unload button on the Sample/ReferencePan was clicked
@@ -509,9 +507,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
         private void toolStripContainer1_VisibleChanged(object sender, EventArgs e)
         {
             // Check to see if instrument device is enabled.
-            var tabools = iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") as TABoolSet;
+            var asStatus = iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") as TABoolSet;
             // Unlike the load handler, a missing status object disables the panel here.
-            toolStripContainer1.Enabled = tabools != null && tabools.value;
+            toolStripContainer1.Enabled = asStatus != null && asStatus.value;
         }
 
         // Check to see if in Autosampler is in Calibration mode.
