@@ -850,7 +850,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
 
                     if (!pass)
                     {
-                        MainAppNotify.NotifyNoDialog(NotificationLevel.SYS_ERROR, (ushort)2509,
+                        MainAppNotify.NotifyNoDialog(NotificationLevel.SYS_ERROR, 2509,
                                             Resources.String_Failed_to_set_Standby_Temperature_);
                         // A failed Set has already raised its own notification, so pass is forced
                         // true here to keep the range error off the text box as well; the box is
@@ -897,7 +897,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.ControlPanels
 
                     if (!pass)
                     {
-                        MainAppNotify.NotifyNoDialog(NotificationLevel.SYS_ERROR, (ushort)2510,
+                        MainAppNotify.NotifyNoDialog(NotificationLevel.SYS_ERROR, 2510,
                                                     Resources.String_Failed_to_set_gas_flow_);
                         // Suppresses the second, range-style error once the failure notification
                         // has been shown.
