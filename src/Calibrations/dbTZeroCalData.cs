@@ -229,14 +229,14 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 				data = data.Replace("<YEAR>", this.datetime.Year.ToString(CultureInfo.InvariantCulture));
 
 				// Check for AM or PM
-				int iristmp = datetime.Hour;
+				int tmpHour = datetime.Hour;
 				// The hour is 0 to 23, so hour/12 is 0 before noon and 1 after. The hour itself is
 				// printed in 12-hour form, e.g. 14 gives "2" and PM.
-				string iristAmPm = (iristmp / 12) < 1 ? Resources.dbTZeroCalData_ToString_AM : Resources.dbTZeroCalData_ToString_PM;
+				string ampm = (tmpHour / 12) < 1 ? Resources.dbTZeroCalData_ToString_AM : Resources.dbTZeroCalData_ToString_PM;
 				data = data.Replace("<HOUR>", this.datetime.ToString("%h", CultureInfo.InvariantCulture));
 				data = data.Replace("<MINUTE>", this.datetime.Minute.ToString(CultureInfo.InvariantCulture));
 				data = data.Replace("<SECOND>", this.datetime.Second.ToString(CultureInfo.InvariantCulture));
-				data = data.Replace("<AMPM>", iristAmPm);
+				data = data.Replace("<AMPM>", ampm);
 
 				data = data.Replace("<NAME>", this.name);
 				data = data.Replace("<DESC>", this.description);
