@@ -62,7 +62,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 				sb = rf.ScalarPool.MainBucket;
 				// IsValid is true only when a document was given and the application's instrument
 				// is of type DISC; every Build method returns null otherwise.
-				IsValid = setDSC();
+				IsValid = isDSC();
 				// A new id is made for each factory, so all records built by one instance share
 				// the same calibration id.
 				calId = Guid.NewGuid().ToString("D");
@@ -73,13 +73,12 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 				IsValid = false;
 		}
 
-		private bool setDSC()
+		private bool isDSC()
 		{
 			// check if DSC
-			IApp x = MainApp.App;
-            IHasInstrument ihi = x as IHasInstrument;
-			if (ihi != null) {
-                if (ihi.Instrument.InstrumentType == InstrumentType.DISC) {
+            IHasInstrument hasInstrument = MainApp.App as IHasInstrument;
+			if (hasInstrument != null) {
+                if (hasInstrument.Instrument.InstrumentType == InstrumentType.DISC) {
                     return true;
                 }
 			}
@@ -431,16 +430,16 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			fullPathName = "";
 			// The file name is checked for invalid characters before any folder is created, so a
 			// bad name leaves the disk unchanged.
-			char[] errExample = Path.GetInvalidFileNameChars();
-			if (fileName.IndexOfAny(errExample) >= 0)
+			char[] invalidChars = Path.GetInvalidFileNameChars();
+			if (fileName.IndexOfAny(invalidChars) >= 0)
 				return false;
 
 			// full path to our typical write folder
 			string appData = Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData);
 			// The folder sits under the machine-wide application data folder, so it is shared by
 			// all users, and each instrument serial number gets its own subfolder.
-			string folderTypes = String.Format(calDirTemplate, dscName, dsc.SerialNumber);
-			String dirPath = Path.Combine(appData, folderTypes);
+			string calFolder = String.Format(calDirTemplate, dscName, dsc.SerialNumber);
+			String dirPath = Path.Combine(appData, calFolder);
 			// CreateDirectory has no effect when the folder already exists.
 			Directory.CreateDirectory(dirPath);
 
@@ -448,8 +447,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			fullPathName = Path.Combine(dirPath, fileName);
 
 			// check for illegal filename
-			errExample = Path.GetInvalidPathChars();
-			if (fullPathName.IndexOfAny(errExample) >= 0)
+			invalidChars = Path.GetInvalidPathChars();
+			if (fullPathName.IndexOfAny(invalidChars) >= 0)
 				return false;
 
 			return true;    // since we got this far, we'll try to save the doc
@@ -467,16 +466,16 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 				// doc.FileName is set before saving and is left at the new path whether or not the
 				// save works.
 				if (doc.Save(null)) {
-					string uim = String.Format(Properties.Resources.CalFactory_SaveOk, calTypeStr, full);
-					MainAppNotify.NotifyNoDialog(PIUE.NotificationLevel.Info, 10800, uim);      // Saved document ok
+					string message = String.Format(Properties.Resources.CalFactory_SaveOk, calTypeStr, full);
+					MainAppNotify.NotifyNoDialog(PIUE.NotificationLevel.Info, 10800, message);      // Saved document ok
 					result = true;
 				} else {
-					string uim = String.Format(Properties.Resources.CalFactory_SaveFailed, calTypeStr, full);
-					MainAppNotify.NotifyDialog(PIUE.NotificationLevel.Warning, 10801, uim);     // Failed to Save document file
+					string message = String.Format(Properties.Resources.CalFactory_SaveFailed, calTypeStr, full);
+					MainAppNotify.NotifyDialog(PIUE.NotificationLevel.Warning, 10801, message);     // Failed to Save document file
 				}
 			} else {
-				string uim = String.Format(Properties.Resources.CalFactory_SaveException, calTypeStr);
-				MainAppNotify.NotifyDialog(PIUE.NotificationLevel.Warning, 10801, uim);     // Failed to Save document file
+				string message = String.Format(Properties.Resources.CalFactory_SaveException, calTypeStr);
+				MainAppNotify.NotifyDialog(PIUE.NotificationLevel.Warning, 10801, message);     // Failed to Save document file
 			}
 			return result;
 		}
