@@ -293,7 +293,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			if (IsValid) {
 				// Direct heat capacity curves are read only from an edit-variables run with ramp
 				// type 2; any other run falls through to the one-point default.
-				if (rz.ProcedureType == ProcedureType.EditVariables && rz.RampType == 2)    // Direct Heat Capacity
+				if (rz.ProcedureType == ProcedureType.EditVariables && rz.RampType == RampType.DirectHeatCapacity.ToUShort())    // Direct Heat Capacity
 				{
 					ResultsMatrix rm = rf[0].Matrix;
 					if (rm.ContainsVariable(heatCapacityFactorsGuid)) {
@@ -337,7 +337,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			if (IsValid) {
 				// Reversing heat capacity is read only from an edit-variables run with ramp type
 				// 9.
-				if (rz.ProcedureType == ProcedureType.EditVariables && rz.RampType == 9)    // Reversing Heat Capacity
+				if (rz.ProcedureType == ProcedureType.EditVariables && rz.RampType == RampType.DSCCAL.ToUShort())    // Reversing Heat Capacity
 				{
 					ResultsMatrix rm = rf[0].Matrix;
 					if (rm.ContainsVariable(temperatureGuid) &&
