@@ -124,17 +124,17 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			// same time.
 			lock (Key)
 			{
-				FastSerializationReadHelper2 trh = new FastSerializationReadHelper2(ObjectTypeId, Version, reader, log, this);
+				FastSerializationReadHelper2 helper = new FastSerializationReadHelper2(ObjectTypeId, Version, reader, log, this);
 				byte thisVersion; int thisByteCount;
 				// The content is read only when the header check passes, and the result of
 				// FastReadContent is ignored; the return value reflects only the header.
-				bool b = trh.PreRead(out thisVersion, out thisByteCount);
-				if (b)
+				bool doRead = helper.PreRead(out thisVersion, out thisByteCount);
+				if (doRead)
 				{
 					FastReadContent(reader, log, thisVersion, thisByteCount, o);
-					trh.PostRead();
+					helper.PostRead();
 				}
-				return b;
+				return doRead;
 			}
 		}
 
@@ -149,10 +149,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			{
 				// The type id and version written here must match what FastRead passes to its
 				// helper, or saved settings will fail to read back.
-				FastSerializationWriteHelper2 trh = new FastSerializationWriteHelper2(ObjectTypeId, Version, writer);
-				trh.PreWrite();
+				FastSerializationWriteHelper2 helper = new FastSerializationWriteHelper2(ObjectTypeId, Version, writer);
+				helper.PreWrite();
 				FastWriteContent(writer, o);
-				trh.PostWrite();
+				helper.PostWrite();
 			}
 		}
 
