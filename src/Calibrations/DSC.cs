@@ -77,21 +77,21 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 					// under index 1 or 2 leaves its row out.
 					if (standardNames[0, i].Length > 0)
 					{
-						string tmp = Resources.TemperatureTableEntry.Replace("\\n", "\n").Replace("\\t", "\t");
+						string entry = Resources.TemperatureTableEntry.Replace("\\n", "\n").Replace("\\t", "\t");
 						// Only the text after the last '.' is shown, so "A.B.Indium" prints as
 						// "Indium". A name with no '.' gives LastIndexOf = -1, and the whole name
 						// is kept.
-						tmp = tmp.Replace("<NAME>", standardNames[0,i].Substring(standardNames[0, i].LastIndexOf('.') + 1));
+						entry = entry.Replace("<NAME>", standardNames[0,i].Substring(standardNames[0, i].LastIndexOf('.') + 1));
 						// Rounding to two places before the "0.00" format means 156.6049 is
 						// printed as "156.60".
-						tmp = tmp.Replace("<OVALUE>", string.Format("{0:0.00}", Math.Round(tempValues[0, i, 0],2)));
-						tmp = tmp.Replace("<CT1>", string.Format("{0:0.00}", Math.Round(tempValues[0,i,1],2)));
+						entry = entry.Replace("<OVALUE>", string.Format("{0:0.00}", Math.Round(tempValues[0, i, 0],2)));
+						entry = entry.Replace("<CT1>", string.Format("{0:0.00}", Math.Round(tempValues[0,i,1],2)));
 						// CT4 and CT4P come from calibration indexes 1 and 2, slot 1, of the same
 						// standard row.
-						tmp = tmp.Replace("<CT4>", string.Format("{0:0.00}", Math.Round(tempValues[1, i, 1],2)));
-						tmp = tmp.Replace("<CT4P>", string.Format("{0:0.00}", Math.Round(tempValues[2, i, 1],2)));
-						tmp += "\n";
-						ret += tmp;
+						entry = entry.Replace("<CT4>", string.Format("{0:0.00}", Math.Round(tempValues[1, i, 1],2)));
+						entry = entry.Replace("<CT4P>", string.Format("{0:0.00}", Math.Round(tempValues[2, i, 1],2)));
+						entry += "\n";
+						ret += entry;
 					}
 				}
 
