@@ -174,11 +174,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		private HeatCapacityItem CreateNew() {
 			string name = uniqueSampleName(CalroVex.ThermalResources.Properties.Resources.HeatCapacityStd);
 
-			List<float> tmpTable = new List<float> { 1, 1, 1, 1, 1 };
-			List<float> htcTable = new List<float> { 0, 50, 100, 150, 200 };
+			List<float> htcTable = new List<float> { 1, 1, 1, 1, 1 };
+			List<float> tmpTable = new List<float> { 0, 50, 100, 150, 200 };
 			Guid typeId = Guid.NewGuid();
 
-			HeatCapacityItem cpi = new HeatCapacityItem(name, typeId, 0, 100, tmpTable, htcTable, false);
+			HeatCapacityItem cpi = new HeatCapacityItem(name, typeId, 0, 100, htcTable, tmpTable, false);
 			SetDirty();
 			return cpi;
 		}
