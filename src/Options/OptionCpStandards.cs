@@ -130,8 +130,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		}
 
 		private void setActiveStandard(string sampleName) {
-			HeatCapacityItem hci = heatCapacityItemFromSampleName(sampleName);
-			setActiveStandard(hci);
+			setActiveStandard(heatCapacityItemFromSampleName(sampleName));
 		}
 
 		private void setActiveStandard(HeatCapacityItem cpi) {
@@ -163,8 +162,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 			dsc.HeatCapacityStandardsItems.Add(cpi.NameId, cpi);
 			// Selecting the new entry raises onStandardChange, which makes the new standard
 			// active.
-			int j = cpStdCombo.Items.Add(disp);
-			cpStdCombo.SelectedIndex = j;
+			cpStdCombo.SelectedIndex = cpStdCombo.Items.Add(disp);
 			SetDirty();
 		}
 
@@ -211,8 +209,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 
 		private void onStandardChange(object sender, EventArgs e) {
 			if (cpStdCombo.SelectedIndex != -1) {
-				string name = (string)cpStdCombo.SelectedItem;
-				setActiveStandard(name);
+				setActiveStandard((string)cpStdCombo.SelectedItem);
 			}
 		}
 
@@ -244,10 +241,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		}
 
 		private void openFileDialog1_FileOk(object sender, CancelEventArgs e) {
-			string fileName = loadFileDlg.FileName;
-			MatrixFromFile fromFile = new MatrixFromFile(fileName, 2);
-			TAMatrix m = fromFile.Matrix;
-			fromMatrix(activeCpi, m);
+			MatrixFromFile fromFile = new MatrixFromFile(loadFileDlg.FileName, 2);
+			fromMatrix(activeCpi, fromFile.Matrix);
 		}
 
 		private void pasteBtn_Click(object sender, EventArgs e) {
