@@ -106,10 +106,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		/// when no name matches.
 		/// </summary>
 		private HeatCapacityItem heatCapacityItemFromSampleName(string sampleName) {
-			string uname = sampleName.ToLower();
+			string lowerName = sampleName.ToLower();
 			foreach (HeatCapacityItem hci in dsc.HeatCapacityStandardsItems.Values) {
 				string name = iiAccessor.GetInstString(hci.NameId, null);
-				if (name.ToLower() == uname)
+				if (name.ToLower() == lowerName)
 					return hci;
 			}
 			return null;
@@ -120,10 +120,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		/// the dictionary key stays as added.
 		/// </summary>
 		private string keyFromNameId(string name) {
-			string uname = name.ToLower();
+			string lowerName = name.ToLower();
 			foreach (string key in dsc.HeatCapacityStandardsItems.Keys) {
 				HeatCapacityItem hci = dsc.HeatCapacityStandardsItems[key];
-				if (hci != null && hci.NameId.ToLower() == uname)
+				if (hci != null && hci.NameId.ToLower() == lowerName)
 					return key;
 			}
 			return null;
