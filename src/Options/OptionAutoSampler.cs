@@ -94,7 +94,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             this.InitialDataLinks();
 
             var asNode = iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") as TABoolSet;
-            var PCA_StatusNode = iiAccessor.GetStatusObject("PCAStatus") as TAIntSet;
+            var pcaStatusNode = iiAccessor.GetStatusObject("PCAStatus") as TAIntSet;
 
             // These defaults apply when a status node is absent or the accessor is not an
             // instrument. A value of -1 passes the "below 1" test, so the lid box then depends
@@ -110,10 +110,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
                     asEnabled = asNode.value;
                 }
 
-                if(PCA_StatusNode != null)
+                if(pcaStatusNode != null)
                 {
-                    PCA_StatusNode.ValueChanged += PCAStatus_ValueChanged;
-                    pcaStatus = PCA_StatusNode.value;
+                    pcaStatusNode.ValueChanged += PCAStatus_ValueChanged;
+                    pcaStatus = pcaStatusNode.value;
                 }
             }
 

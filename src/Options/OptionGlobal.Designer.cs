@@ -18,8 +18,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             {
                 components.Dispose();
             }
-            if (disposing && CalroVex.ThermalGeneral.iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") is CalroVex.XmlRpc.BaseInterface.TABoolSet AS)
-                AS.ValueChanged -= asStatus_ValueChanged;
+            if (disposing && CalroVex.ThermalGeneral.iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") is CalroVex.XmlRpc.BaseInterface.TABoolSet asNode)
+                asNode.ValueChanged -= asStatus_ValueChanged;
             base.Dispose(disposing);
         }
 

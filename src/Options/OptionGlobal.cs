@@ -118,11 +118,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
 
             if (accessor.IsInstAccessor())
             {
-                TABoolSet AS = iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") as TABoolSet;
-                if (AS != null)
+                TABoolSet asNode = iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") as TABoolSet;
+                if (asNode != null)
                 {
-                    AS.ValueChanged += new TADataSet<bool>.DataSetValueChangedHandler(asStatus_ValueChanged);
-                    AsEnabled = AS.value;
+                    asNode.ValueChanged += new TADataSet<bool>.DataSetValueChangedHandler(asStatus_ValueChanged);
+                    AsEnabled = asNode.value;
                 }
             }
             UpdateSequenceCheckBoxe();
