@@ -208,8 +208,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             // cursor.
             if (this.InvokeRequired)
             {
-                BackupSettings.dResetCursor d = new BackupSettings.dResetCursor(SetCursor);
-                this.Invoke(d);
+                this.Invoke(new BackupSettings.dResetCursor(SetCursor));
             }
             else
             {
