@@ -193,9 +193,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
                 UpdateSequenceCheckBoxe();
             }
         }
-        public void UpdateScheduleBackupTime(bool disabled, string optionBoarderBox, string disableText)
+        public void UpdateScheduleBackupTime(bool disabled, string borderBoxHeading, string disableText)
         {
-            optionsBorderBox3.LabelText = optionBoarderBox;
+            optionsBorderBox3.LabelText = borderBoxHeading;
             lblBackupPrompt.Text = disableText;
             // The prompt and the backup panel are never shown together.
             lblBackupPrompt.Visible = disabled;
