@@ -92,9 +92,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
         {
             return DoubleFormatter.Format(temp, DoubleFormatter.DoubleFormat.Engineering, 10, 2, false);
         }
-        string formatCp(float temp)
+        string formatCp(float cp)
         {
-            return DoubleFormatter.Format(temp, DoubleFormatter.DoubleFormat.Engineering, 10, 4, false);
+            return DoubleFormatter.Format(cp, DoubleFormatter.DoubleFormat.Engineering, 10, 4, false);
         }
 
         void onRowAdd(object sender, DataGridViewRowEventArgs e)
@@ -137,20 +137,20 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             string str = standardsGrid[col, row].Value as string;
             if (str != null)
             {
-                float temp;
+                float value;
                 // Text that does not parse leaves the cell text and the list unchanged, but the
                 // page is still marked modified.
-                if (float.TryParse(str, out temp))
+                if (float.TryParse(str, out value))
                 {
                     if (col == iCp)
                     {
-                        Cpi.HtcTable[row] = temp;
-                        str = formatCp(temp);
+                        Cpi.HtcTable[row] = value;
+                        str = formatCp(value);
                     }
                     else if (col == iTemp)
                     {
-                        Cpi.TmpTable[row] = temp;
-                        str = formatTemp(temp);
+                        Cpi.TmpTable[row] = value;
+                        str = formatTemp(value);
                     }
                     standardsGrid[col, row].Value = str;
                 }
