@@ -106,10 +106,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		/// when no name matches.
 		/// </summary>
 		private HeatCapacityItem heatCapacityItemFromSampleName(string sampleName) {
-			string uname = sampleName.ToLower();
+			string lowerName = sampleName.ToLower();
 			foreach (HeatCapacityItem hci in dsc.HeatCapacityStandardsItems.Values) {
 				string name = iiAccessor.GetInstString(hci.NameId, null);
-				if (name.ToLower() == uname)
+				if (name.ToLower() == lowerName)
 					return hci;
 			}
 			return null;
@@ -120,18 +120,17 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		/// the dictionary key stays as added.
 		/// </summary>
 		private string keyFromNameId(string name) {
-			string uname = name.ToLower();
+			string lowerName = name.ToLower();
 			foreach (string key in dsc.HeatCapacityStandardsItems.Keys) {
 				HeatCapacityItem hci = dsc.HeatCapacityStandardsItems[key];
-				if (hci != null && hci.NameId.ToLower() == uname)
+				if (hci != null && hci.NameId.ToLower() == lowerName)
 					return key;
 			}
 			return null;
 		}
 
 		private void setActiveStandard(string sampleName) {
-			HeatCapacityItem hci = heatCapacityItemFromSampleName(sampleName);
-			setActiveStandard(hci);
+			setActiveStandard(heatCapacityItemFromSampleName(sampleName));
 		}
 
 		private void setActiveStandard(HeatCapacityItem cpi) {
@@ -163,8 +162,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 			dsc.HeatCapacityStandardsItems.Add(cpi.NameId, cpi);
 			// Selecting the new entry raises onStandardChange, which makes the new standard
 			// active.
-			int j = cpStdCombo.Items.Add(disp);
-			cpStdCombo.SelectedIndex = j;
+			cpStdCombo.SelectedIndex = cpStdCombo.Items.Add(disp);
 			SetDirty();
 		}
 
@@ -174,11 +172,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		private HeatCapacityItem CreateNew() {
 			string name = uniqueSampleName(CalroVex.ThermalResources.Properties.Resources.HeatCapacityStd);
 
-			List<float> tmpTable = new List<float> { 1, 1, 1, 1, 1 };
-			List<float> htcTable = new List<float> { 0, 50, 100, 150, 200 };
+			List<float> htcTable = new List<float> { 1, 1, 1, 1, 1 };
+			List<float> tmpTable = new List<float> { 0, 50, 100, 150, 200 };
 			Guid typeId = Guid.NewGuid();
 
-			HeatCapacityItem cpi = new HeatCapacityItem(name, typeId, 0, 100, tmpTable, htcTable, false);
+			HeatCapacityItem cpi = new HeatCapacityItem(name, typeId, 0, 100, htcTable, tmpTable, false);
 			SetDirty();
 			return cpi;
 		}
@@ -211,8 +209,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 
 		private void onStandardChange(object sender, EventArgs e) {
 			if (cpStdCombo.SelectedIndex != -1) {
-				string name = (string)cpStdCombo.SelectedItem;
-				setActiveStandard(name);
+				setActiveStandard((string)cpStdCombo.SelectedItem);
 			}
 		}
 
@@ -244,10 +241,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options {
 		}
 
 		private void openFileDialog1_FileOk(object sender, CancelEventArgs e) {
-			string fileName = loadFileDlg.FileName;
-			MatrixFromFile fromFile = new MatrixFromFile(fileName, 2);
-			TAMatrix m = fromFile.Matrix;
-			fromMatrix(activeCpi, m);
+			MatrixFromFile fromFile = new MatrixFromFile(loadFileDlg.FileName, 2);
+			fromMatrix(activeCpi, fromFile.Matrix);
 		}
 
 		private void pasteBtn_Click(object sender, EventArgs e) {

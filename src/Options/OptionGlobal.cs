@@ -118,11 +118,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
 
             if (accessor.IsInstAccessor())
             {
-                TABoolSet AS = iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") as TABoolSet;
-                if (AS != null)
+                TABoolSet asNode = iiAccessor.GetStatusObject("AutoSamplerDeviceEnable") as TABoolSet;
+                if (asNode != null)
                 {
-                    AS.ValueChanged += new TADataSet<bool>.DataSetValueChangedHandler(asStatus_ValueChanged);
-                    AsEnabled = AS.value;
+                    asNode.ValueChanged += new TADataSet<bool>.DataSetValueChangedHandler(asStatus_ValueChanged);
+                    AsEnabled = asNode.value;
                 }
             }
             UpdateSequenceCheckBoxe();
@@ -193,9 +193,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
                 UpdateSequenceCheckBoxe();
             }
         }
-        public void UpdateScheduleBackupTime(bool disabled, string optionBoarderBox, string disableText)
+        public void UpdateScheduleBackupTime(bool disabled, string borderBoxHeading, string disableText)
         {
-            optionsBorderBox3.LabelText = optionBoarderBox;
+            optionsBorderBox3.LabelText = borderBoxHeading;
             lblBackupPrompt.Text = disableText;
             // The prompt and the backup panel are never shown together.
             lblBackupPrompt.Visible = disabled;
@@ -208,8 +208,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Options
             // cursor.
             if (this.InvokeRequired)
             {
-                BackupSettings.dResetCursor d = new BackupSettings.dResetCursor(SetCursor);
-                this.Invoke(d);
+                this.Invoke(new BackupSettings.dResetCursor(SetCursor));
             }
             else
             {
