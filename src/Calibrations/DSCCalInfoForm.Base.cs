@@ -206,7 +206,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         {
             if (calDataObj is dbTZeroCalData)
             {
-                SaveFileDialog open = new SaveFileDialog()
+                SaveFileDialog dialog = new SaveFileDialog()
                 {
                     Filter = ThermalResources.Properties.Resources.ExportFileOpenFilter,
                     DefaultExt = "txt",
@@ -215,10 +215,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                     CheckFileExists = false
                 };
 
-                if (open.ShowDialog() != DialogResult.OK)
+                if (dialog.ShowDialog() != DialogResult.OK)
                     return;
 
-                FileInfo info = new FileInfo(open.FileName);
+                FileInfo info = new FileInfo(dialog.FileName);
                 // CreateText creates or overwrites the file and writes UTF-8.
                 StreamWriter sw = info.CreateText();
 
@@ -286,12 +286,12 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             pnlNavigation.Visible = false;
 
             // The panels hidden above stay hidden until tmp_FormClosed shows them again.
-            ProcedureTemplate tmp = new ProcedureTemplate(doc,CalType,this);
+            ProcedureTemplate template = new ProcedureTemplate(doc,CalType,this);
 
-            tmp.FormClosed += new FormClosedEventHandler(tmp_FormClosed);
-            tmp.Resize += new EventHandler(template_Resize);
+            template.FormClosed += new FormClosedEventHandler(tmp_FormClosed);
+            template.Resize += new EventHandler(template_Resize);
 
-            tmp.Show();
+            template.Show();
 
             //Resume instrument host original display
             parentCtrl?.ResumeLayout();
@@ -583,7 +583,6 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         /// <param name="e"></param>
         private void OnTitleClicked(object sender, EventArgs e)
         {
-            Point pt = Cursor.Position;
             Control senderCtrl = sender as Control;
             if (senderCtrl != null)
             {
@@ -667,7 +666,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             // The delete menu passes ToolStripItemClickedEventArgs, and the clicked item's Tag
             // holds the record ID.
-            ToolStripItemClickedEventArgs ex = e as ToolStripItemClickedEventArgs;
+            ToolStripItemClickedEventArgs clickArgs = e as ToolStripItemClickedEventArgs;
 
             //1) perform the deletion operation in database
             dbBaseTCalData dbCalData = calDataObj as dbBaseTCalData;
@@ -687,16 +686,16 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 {
                     // The table comes from the calibration type. Types outside GetCalTableName
                     // throw NotSupportedException and are reported below.
-                    string sqlString = GetDeletionSQLString(ex.ClickedItem.Tag as string, dbCalData);
+                    string sqlString = GetDeletionSQLString(clickArgs.ClickedItem.Tag as string, dbCalData);
                     CalibrationAccessor.DeleteCalibrationRecord(sqlString);
 
                     TAMessageBox.Show(this, ThermalResources.Properties.Resources.DeleteCalibrationRecords,
                         ThermalResources.Properties.Resources.CalibrationRecordDeleted,
                         MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
-                catch(Exception ex1)
+                catch(Exception ex)
                 {
-                    MainAppNotify.NotifyNoDialog(PublicInterfaces.Utils.Enums.NotificationLevel.UserError , 10711, ex1.Message, ex1, false);
+                    MainAppNotify.NotifyNoDialog(PublicInterfaces.Utils.Enums.NotificationLevel.UserError , 10711, ex.Message, ex, false);
                 }
                 finally
                 {
@@ -836,8 +835,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 else if (field.Name == "temperatureTable")
                 {
                     //Temorally, write the codes herein later should move to the cal objects
-                    dbTempCalData.tempTableStruct tempXXX = field.GetValue(calObj) as dbTempCalData.tempTableStruct;
-                    if (tempXXX != null)
+                    dbTempCalData.tempTableStruct tempTable = field.GetValue(calObj) as dbTempCalData.tempTableStruct;
+                    if (tempTable != null)
                     {
                         // Negative alignment pads each column to the left, 17 characters for the
                         // name and 16 for each value, so the rows line up under this header.
@@ -847,14 +846,14 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                         // tempValues is indexed as [series, standard, column]. Series 0 column 0
                         // is the known value, and column 1 of series 0, 1 and 2 gives the three
                         // measured values. Standards with no name are skipped.
-                        for (int i = 0; i < tempXXX.tempValues.GetLength(1); i++)
+                        for (int i = 0; i < tempTable.tempValues.GetLength(1); i++)
                         {
-                            if (string.IsNullOrEmpty(tempXXX.standardNames[0, i]))
+                            if (string.IsNullOrEmpty(tempTable.standardNames[0, i]))
                                 continue;
 
                             message.AppendFormat("{0,-17}\t{1,-16:N2}\t{2,-16:N2}\t{3,-16:N2}\t{4,-16:N2}\n",
-                                accessor.GetInstString(tempXXX.standardNames[0, i]), tempXXX.tempValues[0, i, 0],
-                                tempXXX.tempValues[0, i, 1], tempXXX.tempValues[1, i, 1], tempXXX.tempValues[2, i, 1]);
+                                accessor.GetInstString(tempTable.standardNames[0, i]), tempTable.tempValues[0, i, 0],
+                                tempTable.tempValues[0, i, 1], tempTable.tempValues[1, i, 1], tempTable.tempValues[2, i, 1]);
                         }
                     }
                 }
@@ -1001,28 +1000,28 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             //Fill the context menu to select which calibration to view
             contextMenuStrip1.Items.Clear();
-            ToolStripItem tmp;
+            ToolStripItem item;
             if (!(calDataObj is dbTZeroCalData))
             {
                 // TZero gets no "None" item, so a TZero calibration cannot be deselected from the
                 // menu.
-                tmp = contextMenuStrip1.Items.Add(iiAccessor.GetInstString("Common.Strings.CalGuidNone",
+                item = contextMenuStrip1.Items.Add(iiAccessor.GetInstString("Common.Strings.CalGuidNone",
                     accessor.Startup));
-                tmp.Tag = "Common.Strings.CalGuidNone";
+                item.Tag = "Common.Strings.CalGuidNone";
                 contextMenuStrip1.Items.Add("-");
             }
 
-            tmp = contextMenuStrip1.Items.Add(iiAccessor.GetInstString("Common.Strings.CalGuidLatest",
+            item = contextMenuStrip1.Items.Add(iiAccessor.GetInstString("Common.Strings.CalGuidLatest",
                 accessor.Startup));
-            tmp.Tag = "Common.Strings.CalGuidLatest";
+            item.Tag = "Common.Strings.CalGuidLatest";
             contextMenuStrip1.Items.Add("-");
 
             for (int i = 0; i < calGuids.GetLength(0); i++)
             {
                 //The guid is shown in [], since "&" is not displayed, change the format to what it is shown
-                tmp = contextMenuStrip1.Items.Add(string.Format("{0} - [{1}]",calGuids[i,2],calGuids[i,1]));
+                item = contextMenuStrip1.Items.Add(string.Format("{0} - [{1}]",calGuids[i,2],calGuids[i,1]));
                 // The guid goes in Tag so that ItemClicked can find the row.
-                tmp.Tag = calGuids[i, 0];
+                item.Tag = calGuids[i, 0];
             }
 
             int selectedIndex = getGuidIndex(calGuids, selectedCalGuid);
@@ -1092,7 +1091,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             int pageIndex = selectedIndex / pageSize;
 
             //display the page number
-            this.lblPageNo.Text = ((int)(pageIndex + 1)).ToString(CultureInfo.InvariantCulture);
+            this.lblPageNo.Text = (pageIndex + 1).ToString(CultureInfo.InvariantCulture);
 
             //Display the navigation panel only when there is more items to display
             ShowHideNavigationControls();
@@ -1170,12 +1169,12 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 {
                     //try to find the expanded panel first
 
-                    Control ctrl2 = calObj.dataPanel.Controls[ctrlName] ??
+                    Control dataPanelCtrl = calObj.dataPanel.Controls[ctrlName] ??
                                     calObj.dataPanel.Controls[ctrlName + "_"];
 
                     //If found it, return it, or go to next inner control's loop
-                    if (ctrl2 != null)
-                        return ctrl2;
+                    if (dataPanelCtrl != null)
+                        return dataPanelCtrl;
 
                     //If control is not found in panel, go to each observers panel children
                     //for the saught control
@@ -1185,20 +1184,20 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                         {
                             Panel pn = containerCtrl as Panel;
 
-                            foreach (Control ctrl4 in pn.Controls)
+                            foreach (Control innerCtrl in pn.Controls)
                             {
-                                if (ctrl4 is FlowLayoutPanel)
+                                if (innerCtrl is FlowLayoutPanel)
                                 {
-                                    FlowLayoutPanel called = ctrl4 as FlowLayoutPanel;
-                                    if (called.Controls[ctrlName] != null)
-                                        return called.Controls[ctrlName];
+                                    FlowLayoutPanel layoutPanel = innerCtrl as FlowLayoutPanel;
+                                    if (layoutPanel.Controls[ctrlName] != null)
+                                        return layoutPanel.Controls[ctrlName];
                                 }
 
-                                if (ctrl4 is TableLayoutPanel)
+                                if (innerCtrl is TableLayoutPanel)
                                 {
-                                    TableLayoutPanel called = ctrl4 as TableLayoutPanel;
-                                    if (called.Controls[ctrlName] != null)
-                                        return called.Controls[ctrlName];
+                                    TableLayoutPanel layoutPanel = innerCtrl as TableLayoutPanel;
+                                    if (layoutPanel.Controls[ctrlName] != null)
+                                        return layoutPanel.Controls[ctrlName];
                                 }
                             }
                         }
@@ -1216,16 +1215,16 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 {
                     if (containerCtrl is FlowLayoutPanel)
                     {
-                        FlowLayoutPanel called = containerCtrl as FlowLayoutPanel;
-                        if (called.Controls[ctrlName] != null)
-                            return called.Controls[ctrlName];
+                        FlowLayoutPanel layoutPanel = containerCtrl as FlowLayoutPanel;
+                        if (layoutPanel.Controls[ctrlName] != null)
+                            return layoutPanel.Controls[ctrlName];
                     }
 
                     if (containerCtrl is TableLayoutPanel)
                     {
-                        TableLayoutPanel called = containerCtrl as TableLayoutPanel;
-                        if (called.Controls[ctrlName] != null)
-                            return called.Controls[ctrlName];
+                        TableLayoutPanel layoutPanel = containerCtrl as TableLayoutPanel;
+                        if (layoutPanel.Controls[ctrlName] != null)
+                            return layoutPanel.Controls[ctrlName];
                     }
                 }
             }
@@ -1318,9 +1317,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         {
             // Any query failure propagates to the caller.
             string selectionString = GetAdditionalFilter(calType);
-            string[,] results = CalibrationAccessor.GetCalibrationGuidsByType(iiAccessor.GetInstAccessor(null).Startup.InstSerial, 
+            return CalibrationAccessor.GetCalibrationGuidsByType(iiAccessor.GetInstAccessor(null).Startup.InstSerial, 
                 calType, tzeroGuid, selectionString);
-            return results;
         }
 
         /// <summary>
@@ -1471,12 +1469,12 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             // Strings are translated through GetInstString. Other values use ToString in the
             // current culture.
-            string staticCal = valueObj.ToString();
+            string valueText = valueObj.ToString();
 
             if (valueObj is string)
-                return accessor.GetInstString(staticCal);
+                return accessor.GetInstString(valueText);
             else
-                return staticCal;
+                return valueText;
         }
 
         /// <summary>
@@ -1542,11 +1540,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             Height = lblTitle.Height + pnlName.Height + calObj.dataPanel.Height + pnlBaseContent.Height + pnlBaseBody.Height + pnlNavigation.Height + 8;
         }
 
-        private string GetDeletionSQLString(string calibrationID, dbBaseTCalData dbBaseTCalData)
+        private string GetDeletionSQLString(string calibrationID, dbBaseTCalData calObj)
         {
-            if (dbBaseTCalData != null)
+            if (calObj != null)
             {
-                string calType = dbBaseTCalData.calibrationType;
+                string calType = calObj.calibrationType;
 
 
                 //Get the calibration type's database table name
