@@ -65,8 +65,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             if (accessor != null)
             {
                 pnlLayout.Controls.Remove(lblOfflineMessage);
-                object[,] resArray = GetCalibrationSetFromInstrument(accessor.Startup);
-                StoreInstCalibrationSet(resArray);
+                StoreInstCalibrationSet(GetCalibrationSetFromInstrument(accessor.Startup));
 
                 UpdateCalibrationSet(accessor, pnlLayout);
                 ShowOrHideSections();
@@ -193,8 +192,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         public static object[,] GetCalibrationSetFromInstrument(InstStartupInfo startup)
         {
             string[] resultSetGuids = CalibrationAccessor.GetCalibrationSetFromInstrument();            
-            object[,] res = GetCalDataObjsFromReturnedInstrumenCalSetGuids(startup, resultSetGuids);
-            return res;
+            return GetCalDataObjsFromReturnedInstrumenCalSetGuids(startup, resultSetGuids);
         }
 
         [Localizable(false)]
@@ -326,8 +324,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             // failed apply and surfaces as TAXmlRpcException.
             if (resultSetGuids != null && resultSetGuids.Length == 5)
             {
-                object[,] resArray = GetCalDataObjsFromReturnedInstrumenCalSetGuids(accessor.Startup, resultSetGuids);
-                StoreInstCalibrationSet(resArray);
+                StoreInstCalibrationSet(GetCalDataObjsFromReturnedInstrumenCalSetGuids(accessor.Startup, resultSetGuids));
                 UpdateCalibrationSet(accessor, pnlLayout);
                 return resultSetGuids;
             }
@@ -359,11 +356,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             kcellView.chkUseLatest.Checked = useLatest[4];
 
-            dbTempCalData obj = getTypedObject(instCalSet, typeof(dbTempCalData)) as dbTempCalData ?? new dbTempCalData("Common.Strings.CalGuidNone");
+            dbTempCalData temp = getTypedObject(instCalSet, typeof(dbTempCalData)) as dbTempCalData ?? new dbTempCalData("Common.Strings.CalGuidNone");
             if (tempView == null)
-                tempView = new DSCCalInfoForm(obj, accessor, pnlLayout);
+                tempView = new DSCCalInfoForm(temp, accessor, pnlLayout);
             else
-                tempView.UpdateView(obj);
+                tempView.UpdateView(temp);
 
             tempView.chkUseLatest.Checked = useLatest[1];
 
@@ -398,22 +395,22 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
            
 
             //calculate all postive entry
-            int processingCount = 0;
+            int latestCount = 0;
 
             // This assumes useLatest has already been stored, and it throws NullReferenceException
             // otherwise.
             for (int ndx = 0; ndx < useLatest.Length; ndx++)
             {
                 if (useLatest[ndx])
-                    processingCount++;
+                    latestCount++;
             }
             // The block flag stops the CheckState change below from re-entering
             // chkUseAllLatest_CheckedChanged and pushing a new set to the instrument. Example:
             // with useLatest {true,true,false,false,false}, 2 of 5 are set, so the box becomes
             // Indeterminate.
             block = true;
-            ck.CheckState = processingCount == useLatest.Length ? CheckState.Checked
-                : processingCount == 0 ? CheckState.Unchecked : CheckState.Indeterminate;
+            ck.CheckState = latestCount == useLatest.Length ? CheckState.Checked
+                : latestCount == 0 ? CheckState.Unchecked : CheckState.Indeterminate;
             block = false;
         }
 
@@ -437,13 +434,13 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         {
             get
             {
-                string trioZeroStr = "";
+                string tzeroStr = "";
                 string cellStr = "";
                 string transStr = "";
                 string stdHeat = "";
                 string mdHeat = "";
                 if (tzeroView != null && tzeroView.DataObject != null)
-                    trioZeroStr = tzeroView.DataObject?.ToString()+"\n";
+                    tzeroStr = tzeroView.DataObject?.ToString()+"\n";
                 if (tempView != null && tempView.DataObject != null)
                     transStr = tempView.DataObject?.ToString()+"\n";
                 if (stdHCView != null && stdHCView.DataObject != null)
@@ -456,10 +453,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 // newlines and tabs before the placeholders are filled in.
                 string header = CalroVex.ThermalResources.Properties.Resources.GlobalCalibrationHeader.Replace("\\n", "\n").Replace("\\t", "\t");
 
-                IHasInstrument instAccesor = CalroVex.Utils.MainApp.App as IHasInstrument;
-                if (instAccesor != null)
+                IHasInstrument host = CalroVex.Utils.MainApp.App as IHasInstrument;
+                if (host != null)
                 {
-                    DSCInstrument inst = instAccesor.Instrument as DSCInstrument;
+                    DSCInstrument inst = host.Instrument as DSCInstrument;
                     if (inst != null)
                     {
                         header = header.Replace("<INAME>", inst.NameOnly);
@@ -472,7 +469,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 // The date uses a 12-hour clock with AM/PM under the current culture, e.g.
                 // "Monday, March 04, 2024\t03:07 PM".
                 header = header.Replace("<DATE>", DateTime.Now.ToString("dddd, MMMM dd, yyyy\thh:mm tt"));
-                header = header.Replace("<T0SET>", trioZeroStr);
+                header = header.Replace("<T0SET>", tzeroStr);
                 header = header.Replace("<CELLSET>", cellStr);
                 header = header.Replace("<TEMPSET>", transStr);
                 header = header.Replace("<STDHEAT>", stdHeat);
@@ -526,8 +523,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             if (accessor != null)
             {
                 pnlLayout.Controls.Remove(lblOfflineMessage);
-                object[,] resArray = GetCalibrationSetFromInstrument(accessor.Startup);
-                StoreInstCalibrationSet(resArray);
+                StoreInstCalibrationSet(GetCalibrationSetFromInstrument(accessor.Startup));
 
                 UpdateCalibrationSet(accessor, pnlLayout);
                 ShowOrHideSections();
@@ -601,11 +597,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             {
                 //single check box is used
                 string[] setGuids = new string[5];
-                CheckBox tempCtrlSender = sender as CheckBox;
+                CheckBox checkBox = sender as CheckBox;
 
                 // Checking the box sends "latest" for all five slots. Unchecking clears each
                 // view's latest flag and sends whatever each view has selected.
-                if (tempCtrlSender != null && tempCtrlSender.Checked)
+                if (checkBox != null && checkBox.Checked)
                 {
                     setGuids[0] = "Common.Strings.CalGuidLatest";
                     setGuids[1] = "Common.Strings.CalGuidLatest";
@@ -721,8 +717,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         public override bool TweakMenuItem(MenuItemWrapper mi)
         {
             bool handled = false;
-            string mc = mi.MenuCmd;
-            switch (mc)
+            switch (mi.MenuCmd)
             {
 				case "FilePrint":
 				handled = true;
@@ -740,8 +735,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         public override bool HandleCmd(MenuItemWrapper mi)
         {
             bool handled = false;
-            string mc = mi.MenuCmd;
-            switch (mc)
+            switch (mi.MenuCmd)
             {
 				case "FilePrint":
 				handled = true;
