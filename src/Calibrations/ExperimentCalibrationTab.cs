@@ -93,9 +93,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             Title = Resources.CalExperimentListTitle;
 
-            ExperimentCalibrationViewSettings gcvSettings = settings as ExperimentCalibrationViewSettings;
-            if (gcvSettings != null)
-                gcvSettings.ConnectView(this);
+            ExperimentCalibrationViewSettings viewSettings = settings as ExperimentCalibrationViewSettings;
+            if (viewSettings != null)
+                viewSettings.ConnectView(this);
 
             InitializeComponent();
 
@@ -143,7 +143,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             #endregion
 
             InitializeCalibrationSet(iiAccs);
-            VisibleChanged += GeneralCalibrationTab_VisibleChanged;
+            VisibleChanged += ExperimentCalibrationTab_VisibleChanged;
         }
 
         TabPage conditioningProcedure;
@@ -161,7 +161,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             if (!Directory.Exists(lastUsedTemplateRoot)) Directory.CreateDirectory(lastUsedTemplateRoot);
 
             DirectoryInfo di = new DirectoryInfo(lastUsedTemplateRoot);
-            FileInfo[] files = di.GetFiles().ToArray();
+            FileInfo[] files = di.GetFiles();
             // Keys are walked in reverse insertion order, so tabs are built in this order:
             // conditioning, cyclic, Tzero, cell constant, temperature, heat capacity, modulated
             // heat capacity.
@@ -256,7 +256,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             ResolveFileName();
         }
 
-        void GeneralCalibrationTab_VisibleChanged(object sender, EventArgs e)
+        void ExperimentCalibrationTab_VisibleChanged(object sender, EventArgs e)
         {
             if (!Visible)
                 return;
@@ -265,7 +265,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             {
                 // Each time the tab becomes visible, the shared active document name is set to
                 // this tab's document file.
-                ThermalCalibrationBaseDoc.ActiveDocumentName = ((IAppDocMain)tab.Doc).FileName;
+                ThermalCalibrationBaseDoc.ActiveDocumentName = tab.Doc.FileName;
             }
         }
 
@@ -421,8 +421,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         public override bool TweakMenuItem(MenuItemWrapper mi)
         {
             bool tweaked = false;
-            string cmd = mi.MenuCmd;
-            switch (cmd)
+            switch (mi.MenuCmd)
             {
                 case "FilePrint":
                     mi.Enabled = true;
@@ -443,8 +442,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         public override bool HandleCmd(MenuItemWrapper mi)
         {
             bool handled = false;
-            string cmd = mi.MenuCmd;
-            switch (cmd)
+            switch (mi.MenuCmd)
             {
                 case "FilePrint":
                     handled = true;
@@ -578,21 +576,20 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
             // Reversed values give the same order as the tabs were built, conditioning first. Only
             // types whose tab is currently shown are included.
-            foreach (var form in templateDictionary.Values.Reverse())
+            foreach (var page in templateDictionary.Values.Reverse())
             {
                 var alreadyExists = false;
 
-                var form1 = form;
-                foreach (var item in tabControl1.TabPages.Cast<TabPage>().Where(tab => form1 != null && form1.Text == tab.Text))
+                foreach (var item in tabControl1.TabPages.Cast<TabPage>().Where(tab => page != null && page.Text == tab.Text))
                 {
                     alreadyExists = true;
                 }
 
                 if (!alreadyExists) continue;
 
-                foreach (var control in form.Controls.OfType<Form>())
+                foreach (var control in page.Controls.OfType<Form>())
                 {
-                    tabControl1.SelectedTab = form;
+                    tabControl1.SelectedTab = page;
                     var procedureForm = control as ProcedureTemplate;
                     if (procedureForm == null) continue;
                     List<object> procedures = procedureForm.CreatCalibrationProcedure();
@@ -655,12 +652,11 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         private bool CheckFormWeight()
         {
             List<string> emptyweights = new List<string>();
-            foreach (var form in templateDictionary.Values.Reverse())
+            foreach (var page in templateDictionary.Values.Reverse())
             {
                 var alreadyExists = false;
 
-                var form1 = form;
-                foreach (var item in tabControl1.TabPages.Cast<TabPage>().Where(tab => form1 != null && form1.Text == tab.Text))
+                foreach (var item in tabControl1.TabPages.Cast<TabPage>().Where(tab => page != null && page.Text == tab.Text))
                 {
                     alreadyExists = true;
                 }
@@ -668,13 +664,13 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 if (!alreadyExists) continue;
 
                 // Standard types such as conditioning and cyclic are not weight-checked.
-                foreach (ProcedureTemplate control in form.Controls.OfType<Form>().Select(control => control as ProcedureTemplate).Where(procedureForm => !procedureForm.TemplateName.Contains("DSC.StandardTypes")))
+                foreach (ProcedureTemplate control in page.Controls.OfType<Form>().Select(control => control as ProcedureTemplate).Where(procedureForm => !procedureForm.TemplateName.Contains("DSC.StandardTypes")))
                 {
                     if (control.TemplateName == TzeroType)
                     {
                         // Tzero needs both the sample and the reference size above zero.
-                        var tzeroAlreadyExists = (double)iiAccessor.GetObjectProperty("_SampleSize", control.SampleInfo) > 0 && (double)iiAccessor.GetObjectProperty("_ReferenceSize", control.SampleInfo) > 0;
-                        if (!tzeroAlreadyExists) emptyweights.Add(control.TemplateName.Substring(control.TemplateName.LastIndexOf(".", StringComparison.Ordinal) + 1));
+                        var tzeroWeightsSet = (double)iiAccessor.GetObjectProperty("_SampleSize", control.SampleInfo) > 0 && (double)iiAccessor.GetObjectProperty("_ReferenceSize", control.SampleInfo) > 0;
+                        if (!tzeroWeightsSet) emptyweights.Add(control.TemplateName.Substring(control.TemplateName.LastIndexOf(".", StringComparison.Ordinal) + 1));
                     }
                     else if (control.TemplateName == TemperatureType || control.TemplateName == CellTemperatureType)
                     {
@@ -721,8 +717,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                     }
                     else
                     {
-                        var alreadyExistss = (double)iiAccessor.GetObjectProperty("_SampleSize", control.SampleInfo) > 0;
-                        if (!alreadyExistss) emptyweights.Add(control.TemplateName.Substring(control.TemplateName.LastIndexOf(".", StringComparison.Ordinal) + 1));
+                        var weightSet = (double)iiAccessor.GetObjectProperty("_SampleSize", control.SampleInfo) > 0;
+                        if (!weightSet) emptyweights.Add(control.TemplateName.Substring(control.TemplateName.LastIndexOf(".", StringComparison.Ordinal) + 1));
                     }
                 }
             }
