@@ -136,10 +136,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 if (iTherm != null && !iTherm.Accessor.Startup.InstOffline)
                 {
                     const string cmd = "Instrument.Cell.USBSetting.CellSerialNumber";
-                    var x =
+                    var respCellSN =
                         TAXmlRpcProxyBase.CallRemoteMethod(cmd, typeof(TAStringSet), iTherm.Accessor.Startup,
                                                            new object[] { TACommandType.GetValue, null });
-                    var cellSN = x as TAStringSet;
+                    var cellSN = respCellSN as TAStringSet;
                     if (cellSN != null)
                     {
                         labelEcalSerial.Text = cellSN.value;
@@ -147,7 +147,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
                     const string cmdCellType = "Instrument.Cell.Type";
 
-                    var resp2 =
+                    var respCellType =
                         TAXmlRpcProxyBase.CallRemoteMethod(cmdCellType, typeof(TAListSet<string>), iTherm.Accessor.Startup,
                                                            new object[] { TACommandType.GetValue, null });
 
@@ -155,8 +155,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                     // items. Only the text after the last '.' is shown, so "A.B.Tzero" shows as
                     // "Tzero". An item with no '.' is shown whole, because LastIndexOf returns -1
                     // and -1 + 1 = 0.
-                    if ((resp2 is TAListSet<string>) && (resp2 as TAListSet<string>).selections != null && (resp2 as TAListSet<string>).selections.Length>0 && (resp2 as TAListSet<string>).selections[0] >= 0 && (resp2 as TAListSet<string>).items.Length > (resp2 as TAListSet<string>).selections[0])
-                        ecalCellTypeLabel.Text = (resp2 as TAListSet<string>).items[(resp2 as TAListSet<string>).selections[0]].Substring((resp2 as TAListSet<string>).items[(resp2 as TAListSet<string>).selections[0]].LastIndexOf(".", StringComparison.Ordinal) + 1);
+                    if ((respCellType is TAListSet<string>) && (respCellType as TAListSet<string>).selections != null && (respCellType as TAListSet<string>).selections.Length>0 && (respCellType as TAListSet<string>).selections[0] >= 0 && (respCellType as TAListSet<string>).items.Length > (respCellType as TAListSet<string>).selections[0])
+                        ecalCellTypeLabel.Text = (respCellType as TAListSet<string>).items[(respCellType as TAListSet<string>).selections[0]].Substring((respCellType as TAListSet<string>).items[(respCellType as TAListSet<string>).selections[0]].LastIndexOf(".", StringComparison.Ordinal) + 1);
 
                     const string cmdT0sType = "Instrument.Cell.T0Type";
                     var respT0sType =
@@ -686,18 +686,18 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 if (iTherm != null && !iTherm.Accessor.Startup.InstOffline)
                 {
                     const string cmdT0sType = "Instrument.Cell.T0Type";
-                    var getT0sType =
+                    var respT0sType =
                         TAXmlRpcProxyBase.CallRemoteMethod(cmdT0sType, typeof(TAListSet<string>), iTherm.Accessor.Startup,
                                                            new object[] { TACommandType.GetValue, null });
 
                     // The selection is written only when the instrument has none or differs from
                     // the combo's index. This keeps refreshes from causing writes.
-                    if ((getT0sType is TAListSet<string>) && ((getT0sType as TAListSet<string>).selections.Length == 0 || (getT0sType as TAListSet<string>).selections[0] != ecalThermocoupleTypeLabel.SelectedIndex))
+                    if ((respT0sType is TAListSet<string>) && ((respT0sType as TAListSet<string>).selections.Length == 0 || (respT0sType as TAListSet<string>).selections[0] != ecalThermocoupleTypeLabel.SelectedIndex))
                     {
-                        (getT0sType as TAListSet<string>).selections = new int[] { ecalThermocoupleTypeLabel.SelectedIndex };
+                        (respT0sType as TAListSet<string>).selections = new int[] { ecalThermocoupleTypeLabel.SelectedIndex };
                         TAXmlRpcProxyBase.CallRemoteMethod(cmdT0sType, typeof(TAListSet<string>),
                                                            iTherm.Accessor.Startup,
-                                                           new object[] { TACommandType.SetValue, getT0sType });
+                                                           new object[] { TACommandType.SetValue, respT0sType });
                     }
                 }
             }
