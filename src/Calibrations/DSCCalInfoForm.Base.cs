@@ -285,10 +285,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
             clpPanel.Visible = false;
             pnlNavigation.Visible = false;
 
-            // The panels hidden above stay hidden until tmp_FormClosed shows them again.
+            // The panels hidden above stay hidden until template_FormClosed shows them again.
             ProcedureTemplate template = new ProcedureTemplate(doc,CalType,this);
 
-            template.FormClosed += new FormClosedEventHandler(tmp_FormClosed);
+            template.FormClosed += new FormClosedEventHandler(template_FormClosed);
             template.Resize += new EventHandler(template_Resize);
 
             template.Show();
@@ -311,13 +311,13 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void tmp_FormClosed(object sender, FormClosedEventArgs e)
+        private void template_FormClosed(object sender, FormClosedEventArgs e)
         {
             ProcedureTemplate form = sender as ProcedureTemplate;
             if (form != null)
             {
                 // Detaching both handlers releases the closed template's references to this form.
-                form.FormClosed -= new FormClosedEventHandler(tmp_FormClosed);
+                form.FormClosed -= new FormClosedEventHandler(template_FormClosed);
                 form.Resize -= new EventHandler(template_Resize);
             }
 
