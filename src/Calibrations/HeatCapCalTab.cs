@@ -14,7 +14,6 @@ using CalroVex.ThermalGeneral;
 using CalroVex.ThermalGeneral.ExperimentHistory;
 using CalroVex.ThermalResources.Properties;
 using CalroVex.Utils;
-using HCCalData = CalroVex.ThermalInstruments.NGDSC.Calibrations;
 
 namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 {
@@ -249,12 +248,12 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 			{
 				// The reversing and standard calibrations are different types, so each is built
 				// and pushed by its own overload.
-				HCCalData.dbRevHCCalData cpCal = BuildRevCpCalibration();
+				dbRevHCCalData cpCal = BuildRevCpCalibration();
 				PushCalibration(cpCal, bApply);
 			}
 			else
 			{
-				HCCalData.dbStdHCCalData cpCal = BuildCpCalibration();
+				dbStdHCCalData cpCal = BuildCpCalibration();
 				PushCalibration(cpCal, bApply);
 			}
 		}
@@ -262,7 +261,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// Build a heat capacity calibration
 		/// </summary>
 		/// <returns></returns>
-		private HCCalData.dbStdHCCalData BuildCpCalibration()
+		private dbStdHCCalData BuildCpCalibration()
 		{
 			// The name and description are taken from the text boxes as they are now, so edits the
 			// user makes to them are what gets saved.
@@ -274,7 +273,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// Build a heat capacity calibration
 		/// </summary>
 		/// <returns></returns>
-		private HCCalData.dbRevHCCalData BuildRevCpCalibration()
+		private dbRevHCCalData BuildRevCpCalibration()
 		{
 			DbCalFactory factory = new DbCalFactory(base.Doc as IResultsDoc, calNameBox.Text, descriptionBox.Text);
 			factory.DumpScalars();
@@ -285,7 +284,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// </summary>
 		/// <param name="cpCal">heat capacity calibration to push</param>
 		/// <param name="makeActive">whether to mark as active or not.</param>
-		public bool PushCalibration(HCCalData.dbStdHCCalData cpCal, bool makeActive)
+		public bool PushCalibration(dbStdHCCalData cpCal, bool makeActive)
 		{
 			bool ret = false;
 			string msg;
@@ -329,7 +328,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		/// </summary>
 		/// <param name="cpCal">heat capacity calibration to push</param>
 		/// <param name="makeActive">whether to mark as active or not.</param>
-		public bool PushCalibration(HCCalData.dbRevHCCalData cpCal, bool makeActive)
+		public bool PushCalibration(dbRevHCCalData cpCal, bool makeActive)
 		{
 			bool ret = false;
 			string msg;
