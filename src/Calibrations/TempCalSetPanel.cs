@@ -554,7 +554,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 		 prtStr += dataGridView1.Columns[ic].HeaderText + " : ";
 		 var o = row.Cells[ic].FormattedValue;
 		 if (o != null) {
-		  prtStr += (o != null ? (object)o.ToString() : null) + "\n";
+		  prtStr += (o != null ? o.ToString() : null) + "\n";
 		 }
 		}
 		prtStr += "\n";

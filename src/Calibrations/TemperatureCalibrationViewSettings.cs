@@ -79,7 +79,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		{
 			get
 			{
-				return (short)0;
+				return 0;
 			}
 		}
 

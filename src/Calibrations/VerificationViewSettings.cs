@@ -121,7 +121,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         private byte Version
         {
             // Release version 1
-            get { return (byte)1; }
+            get { return 1; }
         }
 
         #endregion
