@@ -33,7 +33,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 	private const int iKCell	 = 8;
 	private const int iAppKCell  = 9;
 	private const int iViewBtn   = 10;
-	private const double kgToGrams = 0.001;
+	private const double perKgToPerGram = 0.001;
 
 	private readonly TempCalType[] rowTct = new TempCalType[]
 		{
@@ -120,8 +120,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 	}
 
 	private void fillStandards() {
-	 if (MainApp.App is IHasInstrument ihi) {
-		var therm = ihi.Instrument as IThermalInstrument;
+	 if (MainApp.App is IHasInstrument hasInstrument) {
+		var therm = hasInstrument.Instrument as IThermalInstrument;
 		if (therm != null) {
 		 StdCol.Items.Add(tempCalItem.manualOffsetName);
 		 theStandards = therm.StandardsItems;
@@ -179,8 +179,8 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 	  formatDbl(tci.GetTm(tct)),
 	  formatDbl(tci.GetOffset(tct)),
 	  tci.UseTemp,
-	  formatDbl(tci.EnthalpyRef * kgToGrams),
-	  formatDbl(tci.GetHf(tct) * kgToGrams),
+	  formatDbl(tci.EnthalpyRef * perKgToPerGram),
+	  formatDbl(tci.GetHf(tct) * perKgToPerGram),
 	  formatDbl(tci.GetKCell(tct), 4),
 	  tci.UseKCell,
 	  tci.IsCustom ? CalroVex.ThermalResources.Properties.Resources.TempCalSetPanel_fillRowValues_Custom : CalroVex.ThermalResources.Properties.Resources.TempCalSetPanel_fillRowValues_GoTo);
@@ -221,13 +221,13 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 		 tci.SetTm(newTm, tct);
 		}
 	else if (colInd == iHfRef) {
-		 // Enthalpies are shown multiplied by kgToGrams, and entries are divided by it. For
+		 // Enthalpies are shown multiplied by perKgToPerGram, and entries are divided by it. For
 		 // example, a stored 28450 shows as 28.45, and entering 28.45 stores 28450.
-		 tci.EnthalpyRef = val / kgToGrams;
+		 tci.EnthalpyRef = val / perKgToPerGram;
 		 bothRows = tct == TempCalType.Both;
 		}
 	else if (colInd == iHfMeas) {
-		 val /= kgToGrams;
+		 val /= perKgToPerGram;
 		 tci.SetHf(val, tct);
 		}
 	else if (colInd == iKCell) {
@@ -319,13 +319,13 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 	private void paintHidden(DataGridViewCellPaintingEventArgs e) {
 	 using (SolidBrush brush = new SolidBrush(dataGridView1.BackgroundColor))
 	  e.Graphics.FillRectangle(brush, e.CellBounds);
-	 Rectangle r2 = e.CellBounds;
+	 Rectangle border = e.CellBounds;
 	 // The width and height are shrunk by one pixel so the border is drawn inside the cell bounds.
 	 // Setting Handled skips the grid's own painting.
-	 r2.Width -= 1;
-	 r2.Height -= 1;
+	 border.Width -= 1;
+	 border.Height -= 1;
 	 using (Pen pen = new Pen(dataGridView1.GridColor))
-	  e.Graphics.DrawRectangle(pen, r2);
+	  e.Graphics.DrawRectangle(pen, border);
 	 e.Handled = true;
 	}
 
@@ -431,10 +431,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 		 ddv.AddVariable(VariableType.YAxis0, gyVar);
 		 (MainApp.App as IDocViewApp)?.AddGraphView(ttab.Doc, guids, ddv);
 		 //the new graph is the last view of the document
-		 var an_graph1 = ((IViewableDoc)ttab.Doc).PhysicalViews.Last() as IAnalyseableView;
-		 if (an_graph1 != null) {
-		  an_graph1.Title = "ViewTitle";
-		  tci.SetViewSettings(tct, an_graph1.Settings);
+		 var graph = ((IViewableDoc)ttab.Doc).PhysicalViews.Last() as IAnalyseableView;
+		 if (graph != null) {
+		  graph.Title = "ViewTitle";
+		  tci.SetViewSettings(tct, graph.Settings);
 		  //Add the enthalpy analysis
 		  AnalysisModel pia = AnalysisManager.Instance.Create(AnalysisModels.PeakIntegration);
 		  if (pia != null && pia.Step is PeakIntegrationStep pis) {
@@ -445,9 +445,9 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations {
 		   pis.LimitParameters[0].Value = tci.LeftPt(tct);
 		   pis.LimitParameters[5].Value = tci.RightPt(tct);
 		  }
-		  AnalysisModel enthalpyMdl = an_graph1.CreateAndInitializeAnalysis(pia);
-		  an_graph1.UseUIThreadForNextAnalysis = true;
-		  an_graph1.AcceptAnalysis();
+		  AnalysisModel enthalpyMdl = graph.CreateAndInitializeAnalysis(pia);
+		  graph.UseUIThreadForNextAnalysis = true;
+		  graph.AcceptAnalysis();
 		  if (enthalpyMdl != null) {
 		   enthalpyMdl.StateChanged += onEnthplyChng;
 		   tci.SetAnalysisID(tct, enthalpyMdl.Id);
