@@ -55,13 +55,13 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 		{
 			if (this.Visible)
 			{
-                var sender1 = sender as DocTabBase;
+                var tab = sender as DocTabBase;
 
-				if (sender1 != null)
+				if (tab != null)
 				{
                     // This kluges around the problem whereby I can't access Doc directly
                     // from the document!
-				    ThermalCalibrationBaseDoc.ActiveDocumentName = sender1.Doc.FileName;
+				    ThermalCalibrationBaseDoc.ActiveDocumentName = tab.Doc.FileName;
 				}
 			}
 
