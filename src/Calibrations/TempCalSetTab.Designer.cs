@@ -327,8 +327,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         public void DoAutoCal( ThermalCommon.Calibration.AutoCalAction autoMode )
         {
             bool reloadFromFile = true;
-            string s = "@@@@@@@@@@@@@@@@ DoAutoCal( " + autoMode.ToString() + ") @@@@@@@@@@@@@@@@";
-            System.Diagnostics.Trace.WriteLine( s );
+            System.Diagnostics.Trace.WriteLine( "@@@@@@@@@@@@@@@@ DoAutoCal( " + autoMode.ToString() + ") @@@@@@@@@@@@@@@@" );
             if (Settings is TempCalSetViewSettings)
             {
                  reloadFromFile = (Settings as TempCalSetViewSettings).FromFile;
@@ -347,8 +346,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
                 catch
                 {
                     string serialnumber = dsc != null ? dsc.SerialNumber : Properties.Resources.DiscoveryDSC;
-                    string tContNotify = string.Format(Properties.Resources.Tempoffset_CommitFailed, serialnumber);
-                    MainAppNotify.NotifyNoDialog(NotificationLevel.Error, (ushort)ThermalMessages.CalibrationAutoCommit, tContNotify, null, false);
+                    MainAppNotify.NotifyNoDialog(NotificationLevel.Error, (ushort)ThermalMessages.CalibrationAutoCommit, string.Format(Properties.Resources.Tempoffset_CommitFailed, serialnumber), null, false);
                 }
             }
         }

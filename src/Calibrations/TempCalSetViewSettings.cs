@@ -110,8 +110,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         {
             // Walks backwards so RemoveAt does not shift entries not yet visited. This edits
             // CalSet in place, so deleted items are also dropped from what FastWriteContent saves.
-            int i = CalSet.Count;
-            for (int j = i - 1; j >= 0; j--)
+            for (int j = CalSet.Count - 1; j >= 0; j--)
             {
                 if( CalSet[j].MarkForDelete)
                     CalSet.RemoveAt(j);

@@ -195,9 +195,7 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
 
 		private TemperatureSystemsCalibrationSection MenuCommandToSection(string command)
 		{
-			TemperatureSystemsCalibrationSection returnValue = TemperatureSystemsCalibrationSection.Unknown;
-
-			return returnValue;
+			return TemperatureSystemsCalibrationSection.Unknown;
 		}
 
 		#region IAppView Members
