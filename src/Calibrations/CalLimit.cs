@@ -159,10 +159,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         {
             // Material validation happens only when the application exposes a DSC instrument;
             // otherwise any id is accepted.
-            var instHasInst = MainApp.App as IHasInstrument;
-            if (instHasInst != null)
+            var instrumentHolder = MainApp.App as IHasInstrument;
+            if (instrumentHolder != null)
             {
-                _dscInstrument = instHasInst.Instrument as DSCInstrument;
+                _dscInstrument = instrumentHolder.Instrument as DSCInstrument;
 
                 if (_dscInstrument != null && 
                     !_dscInstrument.Standards.StandardsDic.ContainsKey(materialId))
@@ -189,10 +189,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         /// /// <param name="panMass">The mass of the pan</param>
         public CalLimit(string materialId, float rampRate, int panNumber, float sampleSize, float panMass)
         {
-            var instHasInst = MainApp.App as IHasInstrument;
-            if (instHasInst != null)
+            var instrumentHolder = MainApp.App as IHasInstrument;
+            if (instrumentHolder != null)
             {
-                _dscInstrument = instHasInst.Instrument as DSCInstrument;
+                _dscInstrument = instrumentHolder.Instrument as DSCInstrument;
 
                 if (_dscInstrument != null && !_dscInstrument.Standards.StandardsDic.ContainsKey(materialId))
                 {
@@ -220,10 +220,10 @@ namespace CalroVex.ThermalInstruments.NGDSC.Calibrations
         /// /// <param name="panMass">The mass of the pan</param>
         public CalLimit(string materialId, float rampRate, float lowerLimit, float upperLimit, int panNumber, float sampleSize, float panMass)
         {
-            var instHasInst = MainApp.App as IHasInstrument;
-            if (instHasInst != null)
+            var instrumentHolder = MainApp.App as IHasInstrument;
+            if (instrumentHolder != null)
             {
-                _dscInstrument = instHasInst.Instrument as DSCInstrument;
+                _dscInstrument = instrumentHolder.Instrument as DSCInstrument;
 
                 if (_dscInstrument != null && !_dscInstrument.Standards.StandardsDic.ContainsKey(materialId))
                 {
