@@ -228,8 +228,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				// TemplateType and TemplateName both return "" when TestInfo is missing, and null
 				// when the property holds no string.
 				if (TestInfo == null) return "";
-				string value = iiAccessor.GetObjectProperty("_InstrumentMode", TestInfo) as string;
-				return value;
+				return iiAccessor.GetObjectProperty("_InstrumentMode", TestInfo) as string;
 			}
 		}
 
@@ -242,8 +241,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
 				// TemplateName is TestInfo's _TestType value. The type-specific branches in this
 				// class compare it with keys such as "DSC.CalibrationTypes.Temperature".
-				string value = iiAccessor.GetObjectProperty("_TestType", TestInfo) as string;
-				return value;
+				return iiAccessor.GetObjectProperty("_TestType", TestInfo) as string;
 			}
 		}
 
@@ -949,7 +947,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					else
 						currentRow = _grid2RowSelectedIndex;
 
-					if (!(sender is ComboBox { } dropdownBox)) return;
+					if (!(sender is ComboBox dropdownBox)) return;
 					// Cells[0] is the ReferenceMaterial column because InitialDataGridView adds it
 					// first. The row index comes from cmbStandards_MouseClick or a row-header
 					// click, and stays -1 until one of them has run.
@@ -966,7 +964,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					if (sender is ComboBox comboBox && comboBox.SelectedIndex < keys.Length && 0 <= comboBox.SelectedIndex)
 					{
 						C_SampleInfo_Name.Text = keys[comboBox.SelectedIndex];
-						TAMethodHelper.OnValidateData(C_SampleInfo_Name, EventArgs.Empty as CancelEventArgs);
+						TAMethodHelper.OnValidateData(C_SampleInfo_Name, null);
 					}
 					
 					// Combo positions map to StandardsDic keys by enumeration order, so the combo
@@ -1719,8 +1717,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 if (!dataGrid.Controls.Contains(cmbStandards))
 				{
 					dataGrid.Controls.Add(cmbStandards);
-					Rectangle rec = dataGrid.GetCellDisplayRectangle(0, 0, true);
-					cmbStandards.Bounds = rec;
+					cmbStandards.Bounds = dataGrid.GetCellDisplayRectangle(0, 0, true);
 					cmbStandards.Visible = false;
 				}
 				
@@ -1785,8 +1782,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 if (!dataGrid.Controls.Contains(cmbStandards2))
 				{
 					dataGrid.Controls.Add(cmbStandards2);
-					Rectangle rec = dataGrid.GetCellDisplayRectangle(0, 0, true);
-					cmbStandards2.Bounds = rec;
+					cmbStandards2.Bounds = dataGrid.GetCellDisplayRectangle(0, 0, true);
 					cmbStandards2.Visible = false;
 				}
 				
@@ -1941,8 +1937,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			// While no grid name has been selected, this only stores the indices, because
 			// IndexOfKey returns -1 for a null key.
 			GridRowSelectedIndex = 0;
-			bool test = pnlTest.Controls.IndexOfKey("C_DataGrid") >= 0;
-			if (test)
+			if (pnlTest.Controls.IndexOfKey("C_DataGrid") >= 0)
 			{
 				// Edits to the ramp rate reach every grid row through Validated.
 				Control rampRate = pnlTest.Controls["C_3_0"];
@@ -2411,8 +2406,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				// verification run when V_DoVerification is checked.
 				procedures.Reverse();
 
-				string editSpacelayout;
-				TAMethodHelper.SaveControlLayout(pnlTest, Test, toolTip1, out editSpacelayout);
+				TAMethodHelper.SaveControlLayout(pnlTest, Test, toolTip1, out _);
 			}
 			else if (TemplateName == "DSC.CalibrationTypes.Temperature" || TemplateName == "DSC.CalibrationTypes.KCell")
 			{
@@ -2478,10 +2472,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			// This runs for every template type, including one that matched no branch above and so
 			// returns an empty list. The current procedure is still written to the template root;
 			// root R and calType DSC.CalibrationTypes.KCell give R\DSC.CalibrationTypes.KCell.tmp.
-			string editSampleSpacelayout;
-			TAMethodHelper.SaveControlLayout(pnlSampleInfo, SampleInfo, toolTip1, out editSampleSpacelayout);
+			TAMethodHelper.SaveControlLayout(pnlSampleInfo, SampleInfo, toolTip1, out _);
 			//save template to the template root folder.
-			iiAccessor.SaveProcedureToXmlDoc(templatePath + @calType + ".tmp", _procedure, InstType);
+			iiAccessor.SaveProcedureToXmlDoc(templatePath + calType + ".tmp", _procedure, InstType);
 			
 			return procedures;
 		}
@@ -2764,7 +2757,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             // shown with two decimals in the current culture: 250.456 becomes "250.46".
             if ((max = control.Tag as TADoubleSet) != null && max.max < upperLimit)
             {
-                upperLimit = (float)(control.Tag as TADoubleSet).max;
+                upperLimit = (float)max.max;
             }
             control.Text = upperLimit.ToString("F2");
 		}
@@ -2797,8 +2790,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			SuspendLayout();
 			// Grid height is the header plus every row plus 3 px; a 23 px header and three 22 px
 			// rows give 92 px. The grid needs at least one column.
-			int hheight = dgv.Columns[0].HeaderCell.Size.Height;
-			int height = hheight;
+			int height = dgv.Columns[0].HeaderCell.Size.Height;
 			for (int i = 0; i < dgv.Rows.Count; i++)
 			{
 				height += dgv.Rows[i].Height;
