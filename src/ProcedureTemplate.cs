@@ -295,11 +295,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				}
 				// Each read deserializes new objects. Changing the returned list or its items does
 				// not alter the layout until the list is assigned back.
-				XmlSerializer deserializer1 = new XmlSerializer(typeof(List<ControlObj>));
+				XmlSerializer deserializer = new XmlSerializer(typeof(List<ControlObj>));
 				XmlTextReader reader = new XmlTextReader(memoryStream);
 				// Documents that carry a DTD are rejected with XmlException.
 				reader.DtdProcessing = DtdProcessing.Prohibit;
-				List<ControlObj> controlObjs = deserializer1.Deserialize(reader) as List<ControlObj>;
+				List<ControlObj> controlObjs = deserializer.Deserialize(reader) as List<ControlObj>;
 				reader.Close();
 				memoryStream.Close();
 				return controlObjs;
@@ -324,13 +324,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		{
 			get
 			{
-				XmlSerializer deserializer1 = new XmlSerializer(typeof(List<ControlObj>));
-				MemoryStream ms1 = new MemoryStream(new UTF8Encoding().GetBytes(XmlSampleTemplateLayout));
-				XmlTextReader reader = new XmlTextReader(ms1);
+				XmlSerializer deserializer = new XmlSerializer(typeof(List<ControlObj>));
+				MemoryStream ms = new MemoryStream(new UTF8Encoding().GetBytes(XmlSampleTemplateLayout));
+				XmlTextReader reader = new XmlTextReader(ms);
 				reader.DtdProcessing = DtdProcessing.Prohibit;
-				List<ControlObj> controlObjs = deserializer1.Deserialize(reader) as List<ControlObj>;
+				List<ControlObj> controlObjs = deserializer.Deserialize(reader) as List<ControlObj>;
 				reader.Close();
-				ms1.Close();
+				ms.Close();
 				return controlObjs;
 			}
 			set
@@ -1671,16 +1671,16 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				};
 				pnlTest.Controls.Add(temperatureLabel);
 
-				double temperatureText = 0.1;
+				double temperatureCrit = 0.1;
 
-				TextBox temperatureCrit = new TextBox
+				TextBox temperatureText = new TextBox
 				{
 					Name = "C_TemperatureText",
-                    Text = temperatureText.ToString(CultureInfo.InvariantCulture),
+                    Text = temperatureCrit.ToString(CultureInfo.InvariantCulture),
 					Size = new Size(25, 23),
                     Visible = ((RadioButton)pnlTest.Controls["C_VerifyRadio"]).Checked || ((CheckBox)pnlTest.Controls["C_VerifyCheckBox"]).Checked
 				};
-				pnlTest.Controls.Add(temperatureCrit);
+				pnlTest.Controls.Add(temperatureText);
 
 				Label temperatureUnit = new Label
 				{
@@ -2051,7 +2051,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					// of the current procedure.
 					procedureN[i] = iiAccessor.OpenTemplateFile(iiAccessor.LocalStdTemplatePath + @"\" + "DSC.StandardTypes.VerifyTemp" + ".tmp");
 					object originalProcedure = Helpers.CloneObject(_procedure);
-					object procedureDest = iiAccessor.GetObjectField("Test", originalProcedure);
+					object originalTest = iiAccessor.GetObjectField("Test", originalProcedure);
 
 					iiAccessor.SetObjectField("Test", procedureN[i], new object[] { iiAccessor.GetObjectField("Test", originalProcedure) });
 					iiAccessor.SetObjectField("SampleInfo", procedureN[i], new object[] { iiAccessor.GetObjectField("SampleInfo", originalProcedure) });
@@ -2087,9 +2087,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					xmlSerializer.Serialize(writer, ctrlObjs1);
 					writer.Close();
 					string xmlMethodTemplateLayout = new UTF8Encoding().GetString(ms.ToArray());
-					iiAccessor.SetObjectField("Layout", procedureDest, new object[] { new TAStringSet(xmlMethodTemplateLayout) });
-					object dest1 = iiAccessor.GetObjectField("Test", procedureN[i]);
-					iiAccessor.SetObjectField("Layout", dest1, new object[] { iiAccessor.GetObjectField("Layout", procedureDest) });
+					iiAccessor.SetObjectField("Layout", originalTest, new object[] { new TAStringSet(xmlMethodTemplateLayout) });
+					object procedureTest = iiAccessor.GetObjectField("Test", procedureN[i]);
+					iiAccessor.SetObjectField("Layout", procedureTest, new object[] { iiAccessor.GetObjectField("Layout", originalTest) });
 				}
 				else
 					procedureN[i] = Helpers.CloneObject(_procedure);
@@ -2304,14 +2304,14 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					return procedures;
 				}
-				object tzeroSampleInfo1 = Activator.CreateInstance(tzeroSampleInfo.GetType());
+				object baselineSampleInfo = Activator.CreateInstance(tzeroSampleInfo.GetType());
 
-				iiAccessor.SetObjectField("Name", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Name", tzeroSampleInfo) });
-				iiAccessor.SetObjectField("Comments", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Comments", tzeroSampleInfo) });
-				iiAccessor.SetObjectField("FilePath", tzeroSampleInfo1, new object[] { new TAStringSet(filePath) });
-				iiAccessor.SetObjectField("Layout", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Layout", tzeroSampleInfo) });
-				iiAccessor.SetObjectField("Project", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Project", tzeroSampleInfo) });
-				iiAccessor.SetObjectField("Operator", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Operator", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("Name", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Name", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("Comments", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Comments", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("FilePath", baselineSampleInfo, new object[] { new TAStringSet(filePath) });
+				iiAccessor.SetObjectField("Layout", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Layout", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("Project", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Project", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("Operator", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Operator", tzeroSampleInfo) });
 
 				TAListSet<string> panType = iiAccessor.GetObjectField("PanType", tzeroSampleInfo) as TAListSet<string>;
 				if (panType == null)
@@ -2321,10 +2321,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				panType = Helpers.CloneObject(panType) as TAListSet<string>;
 				panType.selections = new[] {iiAccessor.GetIndexFromStringArray(panType.items, "DSC.PanType.None")};
 				
-				iiAccessor.SetObjectField("PanType", tzeroSampleInfo1, new object[] { panType });
-				iiAccessor.SetObjectField("ReferencePanNumber", tzeroSampleInfo1, new object[] { new TAIntSet(0) });
+				iiAccessor.SetObjectField("PanType", baselineSampleInfo, new object[] { panType });
+				iiAccessor.SetObjectField("ReferencePanNumber", baselineSampleInfo, new object[] { new TAIntSet(0) });
 
-				iiAccessor.SetObjectField("SampleInfo", tzeroProc, new object[] { tzeroSampleInfo1 });
+				iiAccessor.SetObjectField("SampleInfo", tzeroProc, new object[] { baselineSampleInfo });
 
 				// Each generated procedure gets its own new CalibrationSetIDs object.
 				Type calibrationSetIDsType = iiAccessor.GetInstObjecTypeByName("CalibrationSetIDs", _procedure);
@@ -2339,10 +2339,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					return procedures;
 				}
-				iiAccessor iiHelper1 = iiAccessor.GetInstAccessor(null);
-				if (iiHelper1 != null)
+				iiAccessor iiHelper = iiAccessor.GetInstAccessor(null);
+				if (iiHelper != null)
 				{
-					ReferenceData[] references = iiAccessor.GetReferncePanInfoArray(iiHelper1);
+					ReferenceData[] references = iiAccessor.GetReferncePanInfoArray(iiHelper);
 
 					if (references != null && SampleInfo_ReferencePanNumber.SelectedIndex >= 0 && references.Length > SampleInfo_ReferencePanNumber.SelectedIndex)
 					{
@@ -2370,13 +2370,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						object proc = iiAccessor.OpenTemplateFile(iiAccessor.LocalStdTemplatePath + @"\" + "DSC.StandardTypes.VerifyTzero" + ".tmp");
 						if (proc != null)
 						{
-							object tzeroProc1 =
+							object procedureCopy =
 								Activator.CreateInstance(_procedure.GetType(), new object[] { true, _procedure });
-							object tzeroSampleInfo2 = iiAccessor.GetObjectField("SampleInfo", tzeroProc1);
-							object tzeroTest = iiAccessor.GetObjectField("Test", tzeroProc1);
-							if (tzeroSampleInfo2 != null && tzeroTest != null)
+							object verifySampleInfo = iiAccessor.GetObjectField("SampleInfo", procedureCopy);
+							object tzeroTest = iiAccessor.GetObjectField("Test", procedureCopy);
+							if (verifySampleInfo != null && tzeroTest != null)
 							{
-								panType = iiAccessor.GetObjectField("PanType", tzeroSampleInfo2) as TAListSet<string>;
+								panType = iiAccessor.GetObjectField("PanType", verifySampleInfo) as TAListSet<string>;
 								if (panType == null)
 								{
 									return procedures;
@@ -2384,13 +2384,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 								panType.selections = new[] { iiAccessor.GetIndexFromStringArray(panType.items, "DSC.PanType.None") };// this is only applicable for Tzero
 
 								iiAccessor.SetObjectField("Segments", tzeroTest, new object[] { iiAccessor.GetObjectField("Segments", Test) });
-								iiAccessor.SetObjectField("Name", tzeroSampleInfo2, new object[] { new TAStringSet("Tzero Baseline") });
-								iiAccessor.SetObjectField("PanType", tzeroSampleInfo2, new object[] { panType });
-								iiAccessor.SetObjectField("SampleSize", tzeroSampleInfo2, new object[] { new TADoubleSet(0) });
-								iiAccessor.SetObjectField("ReferencePanNumber", tzeroSampleInfo2, new object[] { new TAIntSet(0) });
-								iiAccessor.SetObjectField("SamplePanNumber", tzeroSampleInfo2, new object[] { new TAIntSet(0) });
-								iiAccessor.SetObjectField("FilePath", tzeroSampleInfo2, new object[] { new TAStringSet(filePath) });
-								iiAccessor.SetObjectField("SampleInfo", proc, new object[] { tzeroSampleInfo2 });
+								iiAccessor.SetObjectField("Name", verifySampleInfo, new object[] { new TAStringSet("Tzero Baseline") });
+								iiAccessor.SetObjectField("PanType", verifySampleInfo, new object[] { panType });
+								iiAccessor.SetObjectField("SampleSize", verifySampleInfo, new object[] { new TADoubleSet(0) });
+								iiAccessor.SetObjectField("ReferencePanNumber", verifySampleInfo, new object[] { new TAIntSet(0) });
+								iiAccessor.SetObjectField("SamplePanNumber", verifySampleInfo, new object[] { new TAIntSet(0) });
+								iiAccessor.SetObjectField("FilePath", verifySampleInfo, new object[] { new TAStringSet(filePath) });
+								iiAccessor.SetObjectField("SampleInfo", proc, new object[] { verifySampleInfo });
 								iiAccessor.SetObjectField("Test", proc, new object[] { tzeroTest });
 							}
 							procedures.Add(proc);
@@ -2547,12 +2547,12 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			SetUpperLimit(rowIndex, dgv);
 
 			
-			string temp = cell.Value as string;
+			string material = cell.Value as string;
 
             // When the material is unknown, the sample name is left unchanged.
-            if (temp != null && _dscInstrument.Standards.MaterialNamesIDs.ContainsKey(temp))
+            if (material != null && _dscInstrument.Standards.MaterialNamesIDs.ContainsKey(material))
 			{
-			    C_SampleInfo_Name.Text = _dscInstrument.Standards.MaterialNamesIDs[temp];
+			    C_SampleInfo_Name.Text = _dscInstrument.Standards.MaterialNamesIDs[material];
             }
 			C_SampleInfo_Name.Focus();
 			dgv.Focus();
@@ -2633,13 +2633,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					int sPN = dataGridViewColumn.Index;
 					// Pan numbers are clamped to 0..50 in the cell.
-					int check = Convert.ToInt32((dgv.Rows[rowIndex].Cells[sPN].Value));
-					if (check < 0)
+					int panNumber = Convert.ToInt32((dgv.Rows[rowIndex].Cells[sPN].Value));
+					if (panNumber < 0)
 						dgv.Rows[rowIndex].Cells[sPN].Value = "0";
-					if (check > 50)
+					if (panNumber > 50)
 						dgv.Rows[rowIndex].Cells[sPN].Value = 50;
 
-					SampleInfo_SamplePanNumber.Text = Convert.ToString(check);
+					SampleInfo_SamplePanNumber.Text = Convert.ToString(panNumber);
 
 				}
 				SampleInfo_SamplePanNumber.Focus();
@@ -2669,8 +2669,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				DataGridViewColumn dataGridViewColumn = dgv.Columns["PanMass"];
 				if (dataGridViewColumn != null)
 				{
-					int sS = dataGridViewColumn.Index;
-					SampleInfo_SamplePanMass.Text = Convert.ToString((dgv.Rows[rowIndex].Cells[sS].Value));
+					int pM = dataGridViewColumn.Index;
+					SampleInfo_SamplePanMass.Text = Convert.ToString((dgv.Rows[rowIndex].Cells[pM].Value));
 				}
 				SampleInfo_SamplePanMass.Focus();
 				dgv.Focus();
@@ -2685,16 +2685,16 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		/// </summary>
 		private void SetLayoutLastUsedTemperature(string grid1RowData, string grid2RowData = "")
 		{
-			object templatelayout;
+			object template;
 
 			if (TemplateName == "DSC.CalibrationTypes.Temperature")
-				templatelayout = iiAccessor.OpenTemplateFile(iiAccessor.LocalCalTemplatePath + @"\" + "DSC.CalibrationTypes.Temperature" + ".tmp");
+				template = iiAccessor.OpenTemplateFile(iiAccessor.LocalCalTemplatePath + @"\" + "DSC.CalibrationTypes.Temperature" + ".tmp");
 			else 
-				templatelayout = iiAccessor.OpenTemplateFile(iiAccessor.LocalCalTemplatePath + @"\" + "DSC.CalibrationTypes.Temperature" + ".tmp");
+				template = iiAccessor.OpenTemplateFile(iiAccessor.LocalCalTemplatePath + @"\" + "DSC.CalibrationTypes.Temperature" + ".tmp");
 
-			object procedureDest = iiAccessor.GetObjectField("Test", templatelayout);
+			object templateTest = iiAccessor.GetObjectField("Test", template);
 
-			List<ControlObj> ctrlObjs = TAMethodHelper.GetLayoutObjects(procedureDest);
+			List<ControlObj> ctrlObjs = TAMethodHelper.GetLayoutObjects(templateTest);
 
 			foreach (ControlObj ctrlObj in ctrlObjs)
 			{
