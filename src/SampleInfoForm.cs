@@ -506,13 +506,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
         }
         public void OnRefPanNumberSelectionChangeCommitted(object sender, EventArgs e)
         {
-            int selecetedIndex;
-            if (!int.TryParse(cmbRefPanNo.Text, out selecetedIndex))
+            int refPanNo;
+            if (!int.TryParse(cmbRefPanNo.Text, out refPanNo))
             {
                 return;
             }
             // Numbers above 5 are ignored. Non-numeric text returns earlier.
-            if (selecetedIndex > 5)
+            if (refPanNo > 5)
                 return;
             if (accessor.IsDataFileAccessor())
             // Reading from the Data File only
@@ -523,11 +523,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
             {
                 SampleInfoRpcDataLink.ValidateAndSave(cmbRefPanNo, false);
                 var refPanInfoArray = iiAccessor.GetReferncePanInfoArray(accessor);
-                ReferenceData currentRefPanInfoData = refPanInfoArray[selecetedIndex];
+                ReferenceData currentRefPanInfoData = refPanInfoArray[refPanNo];
                 // The stored entry is applied only when its own number matches the selected index
                 // and sample info is loaded. Pan type, size and mass are then copied into the
                 // controls and saved one by one.
-                if ((currentRefPanInfoData.ReferencePanNumber == selecetedIndex) && (accessor.CurrentSampleInfo != null))
+                if ((currentRefPanInfoData.ReferencePanNumber == refPanNo) && (accessor.CurrentSampleInfo != null))
                     {
                         var controlInfo = SampleInfoRpcDataLink.GetControlDataObject(cbPanType) as TAListSet<string>;
                         if (controlInfo != null)
@@ -567,7 +567,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             UpdateFileNameTextBoxes();
             // The path box is disabled while its text is replaced from server data and then put
             // back to its earlier Enabled state.
-            bool tmp = textBoxDefaultPath.Enabled;
+            bool pathEnabled = textBoxDefaultPath.Enabled;
             textBoxDefaultPath.Enabled = false;
             if (!String.IsNullOrEmpty(textBoxInstrumentFilePath.Text))
             {
@@ -584,7 +584,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 textBoxDefaultTemplate.Text = "";
                 textBoxDefaultPath.Text = "";
             }
-            textBoxDefaultPath.Enabled = tmp;
+            textBoxDefaultPath.Enabled = pathEnabled;
             ResolveFileName();
         }
         public void cmbStandard_SelectionChangeCommitted(object sender, EventArgs e)
@@ -876,7 +876,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 }
             }
         }
-        private void OnFormLoad(object sender, EventArgs ex)
+        private void OnFormLoad(object sender, EventArgs e)
         {
             UpdateFileNameTextBoxes();
             // A procedure GUID seen earlier that differs from the accessor's current one is loaded
@@ -1012,9 +1012,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 // in ">x<y>" the leading '>' is handled by the else branch first.
                 if (tokEnd != -1 && tokStart != -1 && tokEnd > tokStart) // we have a token
                 {
-                    var temp = nameTemplateString.Substring(tokStart + 1, tokEnd - tokStart - 1);
+                    var token = nameTemplateString.Substring(tokStart + 1, tokEnd - tokStart - 1);
                     var replaceStr = "";
-                    switch (temp.ToLower())
+                    switch (token.ToLower())
                     {
                         case "holder":
                             replaceStr = cbPanType.Text;
@@ -1253,14 +1253,14 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 C_SampleInfo_Name.ReadOnly = nameReadOnly;            
             }
         }
-        public void SetReferencePanNumber(int RefPanNo)
+        public void SetReferencePanNumber(int refPanNo)
         {
             // A negative number clears the selection without committing it. Numbers past the item
             // count are ignored.
-            if (RefPanNo < cmbRefPanNo.Items.Count)
+            if (refPanNo < cmbRefPanNo.Items.Count)
             {
-                cmbRefPanNo.SelectedIndex = RefPanNo;
-                if (RefPanNo >= 0)
+                cmbRefPanNo.SelectedIndex = refPanNo;
+                if (refPanNo >= 0)
                     OnRefPanNumberSelectionChangeCommitted(cmbRefPanNo, EventArgs.Empty);
             }
         }
