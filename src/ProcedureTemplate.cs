@@ -858,7 +858,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
 		public void RampRateChanged(object sender, EventArgs e)
 		{
-			/// Handling grid 1
+			// Handling grid 1
 
 			int index = pnlTest.Controls.IndexOfKey("C_DataGrid");
 			// When C_DataGrid is absent, grid 2 is not updated either.
@@ -1314,7 +1314,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			pnlSampleInfo.Controls.Add(pnlPanMass);
 			pnlPanMass.Location = new Point(cmbRefPanInfo.Location.X + 10, 10);
 
-			/// MethodControls
+			// MethodControls
 			int index = pnlTest.Controls.IndexOfKey("C_0_0");
 			if (index >= 0)
 				pnlTest.Controls[index].Visible = false;
