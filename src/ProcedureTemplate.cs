@@ -2253,10 +2253,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						// non-negative.
 						if (iiHelper != null && panType?.selections != null && panType.selections[0] < panType.items.Length)
 						{
-							int val = Convert.ToInt32(iiAccessor.GetObjectProperty("_ReferencePanNumber", dataObj));
-							if (val >= 0)
+							int refPanNo = Convert.ToInt32(iiAccessor.GetObjectProperty("_ReferencePanNumber", dataObj));
+							if (refPanNo >= 0)
 							{
-								SampleInfo_ReferencePanNumber.Text = val.ToString();
+								SampleInfo_ReferencePanNumber.Text = refPanNo.ToString();
 							}
 						}
 						// This runs even when no stored pan number was applied, so the reference

@@ -139,11 +139,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
             // calls this handler again when the panel is shown.
             if (!Visible)
                 return;
-            var selected = sender as TAListSet<string>;
-            var sel = e.curIndex >= 0 && e.curIndex < selected.items.Length ? selected.items[e.curIndex] : string.Empty;
+            var selectHeatFlow = sender as TAListSet<string>;
+            var signal = e.curIndex >= 0 && e.curIndex < selectHeatFlow.items.Length ? selectHeatFlow.items[e.curIndex] : string.Empty;
             // Only this heat-flow signal shows the sample and reference pan-mass fields. The check
             // box follows the same state and is saved at once.
-            bool showTpan = sel == "Signal.DSC.HeatFlowT4P";
+            bool showTpan = signal == "Signal.DSC.HeatFlowT4P";
             lblPanMass.Visible = showTpan;
             txSamplePanWeight.Visible = lblPanMass.Visible;
             txRefPanWeight.Visible = lblPanMass.Visible;
