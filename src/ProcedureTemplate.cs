@@ -228,8 +228,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				// TemplateType and TemplateName both return "" when TestInfo is missing, and null
 				// when the property holds no string.
 				if (TestInfo == null) return "";
-				string value = iiAccessor.GetObjectProperty("_InstrumentMode", TestInfo) as string;
-				return value;
+				return iiAccessor.GetObjectProperty("_InstrumentMode", TestInfo) as string;
 			}
 		}
 
@@ -242,8 +241,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
 				// TemplateName is TestInfo's _TestType value. The type-specific branches in this
 				// class compare it with keys such as "DSC.CalibrationTypes.Temperature".
-				string value = iiAccessor.GetObjectProperty("_TestType", TestInfo) as string;
-				return value;
+				return iiAccessor.GetObjectProperty("_TestType", TestInfo) as string;
 			}
 		}
 
@@ -297,11 +295,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				}
 				// Each read deserializes new objects. Changing the returned list or its items does
 				// not alter the layout until the list is assigned back.
-				XmlSerializer deserializer1 = new XmlSerializer(typeof(List<ControlObj>));
+				XmlSerializer deserializer = new XmlSerializer(typeof(List<ControlObj>));
 				XmlTextReader reader = new XmlTextReader(memoryStream);
 				// Documents that carry a DTD are rejected with XmlException.
 				reader.DtdProcessing = DtdProcessing.Prohibit;
-				List<ControlObj> controlObjs = deserializer1.Deserialize(reader) as List<ControlObj>;
+				List<ControlObj> controlObjs = deserializer.Deserialize(reader) as List<ControlObj>;
 				reader.Close();
 				memoryStream.Close();
 				return controlObjs;
@@ -326,13 +324,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		{
 			get
 			{
-				XmlSerializer deserializer1 = new XmlSerializer(typeof(List<ControlObj>));
-				MemoryStream ms1 = new MemoryStream(new UTF8Encoding().GetBytes(XmlSampleTemplateLayout));
-				XmlTextReader reader = new XmlTextReader(ms1);
+				XmlSerializer deserializer = new XmlSerializer(typeof(List<ControlObj>));
+				MemoryStream ms = new MemoryStream(new UTF8Encoding().GetBytes(XmlSampleTemplateLayout));
+				XmlTextReader reader = new XmlTextReader(ms);
 				reader.DtdProcessing = DtdProcessing.Prohibit;
-				List<ControlObj> controlObjs = deserializer1.Deserialize(reader) as List<ControlObj>;
+				List<ControlObj> controlObjs = deserializer.Deserialize(reader) as List<ControlObj>;
 				reader.Close();
-				ms1.Close();
+				ms.Close();
 				return controlObjs;
 			}
 			set
@@ -860,7 +858,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
 		public void RampRateChanged(object sender, EventArgs e)
 		{
-			/// Handling grid 1
+			// Handling grid 1
 
 			int index = pnlTest.Controls.IndexOfKey("C_DataGrid");
 			// When C_DataGrid is absent, grid 2 is not updated either.
@@ -949,7 +947,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					else
 						currentRow = _grid2RowSelectedIndex;
 
-					if (!(sender is ComboBox { } dropdownBox)) return;
+					if (!(sender is ComboBox dropdownBox)) return;
 					// Cells[0] is the ReferenceMaterial column because InitialDataGridView adds it
 					// first. The row index comes from cmbStandards_MouseClick or a row-header
 					// click, and stays -1 until one of them has run.
@@ -966,7 +964,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					if (sender is ComboBox comboBox && comboBox.SelectedIndex < keys.Length && 0 <= comboBox.SelectedIndex)
 					{
 						C_SampleInfo_Name.Text = keys[comboBox.SelectedIndex];
-						TAMethodHelper.OnValidateData(C_SampleInfo_Name, EventArgs.Empty as CancelEventArgs);
+						TAMethodHelper.OnValidateData(C_SampleInfo_Name, null);
 					}
 					
 					// Combo positions map to StandardsDic keys by enumeration order, so the combo
@@ -1316,7 +1314,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			pnlSampleInfo.Controls.Add(pnlPanMass);
 			pnlPanMass.Location = new Point(cmbRefPanInfo.Location.X + 10, 10);
 
-			/// MethodControls
+			// MethodControls
 			int index = pnlTest.Controls.IndexOfKey("C_0_0");
 			if (index >= 0)
 				pnlTest.Controls[index].Visible = false;
@@ -1673,16 +1671,16 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				};
 				pnlTest.Controls.Add(temperatureLabel);
 
-				double temperatureText = 0.1;
+				double temperatureCrit = 0.1;
 
-				TextBox temperatureCrit = new TextBox
+				TextBox temperatureText = new TextBox
 				{
 					Name = "C_TemperatureText",
-                    Text = temperatureText.ToString(CultureInfo.InvariantCulture),
+                    Text = temperatureCrit.ToString(CultureInfo.InvariantCulture),
 					Size = new Size(25, 23),
                     Visible = ((RadioButton)pnlTest.Controls["C_VerifyRadio"]).Checked || ((CheckBox)pnlTest.Controls["C_VerifyCheckBox"]).Checked
 				};
-				pnlTest.Controls.Add(temperatureCrit);
+				pnlTest.Controls.Add(temperatureText);
 
 				Label temperatureUnit = new Label
 				{
@@ -1719,8 +1717,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 if (!dataGrid.Controls.Contains(cmbStandards))
 				{
 					dataGrid.Controls.Add(cmbStandards);
-					Rectangle rec = dataGrid.GetCellDisplayRectangle(0, 0, true);
-					cmbStandards.Bounds = rec;
+					cmbStandards.Bounds = dataGrid.GetCellDisplayRectangle(0, 0, true);
 					cmbStandards.Visible = false;
 				}
 				
@@ -1785,8 +1782,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 if (!dataGrid.Controls.Contains(cmbStandards2))
 				{
 					dataGrid.Controls.Add(cmbStandards2);
-					Rectangle rec = dataGrid.GetCellDisplayRectangle(0, 0, true);
-					cmbStandards2.Bounds = rec;
+					cmbStandards2.Bounds = dataGrid.GetCellDisplayRectangle(0, 0, true);
 					cmbStandards2.Visible = false;
 				}
 				
@@ -1941,8 +1937,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			// While no grid name has been selected, this only stores the indices, because
 			// IndexOfKey returns -1 for a null key.
 			GridRowSelectedIndex = 0;
-			bool test = pnlTest.Controls.IndexOfKey("C_DataGrid") >= 0;
-			if (test)
+			if (pnlTest.Controls.IndexOfKey("C_DataGrid") >= 0)
 			{
 				// Edits to the ramp rate reach every grid row through Validated.
 				Control rampRate = pnlTest.Controls["C_3_0"];
@@ -2056,7 +2051,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					// of the current procedure.
 					procedureN[i] = iiAccessor.OpenTemplateFile(iiAccessor.LocalStdTemplatePath + @"\" + "DSC.StandardTypes.VerifyTemp" + ".tmp");
 					object originalProcedure = Helpers.CloneObject(_procedure);
-					object procedureDest = iiAccessor.GetObjectField("Test", originalProcedure);
+					object originalTest = iiAccessor.GetObjectField("Test", originalProcedure);
 
 					iiAccessor.SetObjectField("Test", procedureN[i], new object[] { iiAccessor.GetObjectField("Test", originalProcedure) });
 					iiAccessor.SetObjectField("SampleInfo", procedureN[i], new object[] { iiAccessor.GetObjectField("SampleInfo", originalProcedure) });
@@ -2092,9 +2087,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					xmlSerializer.Serialize(writer, ctrlObjs1);
 					writer.Close();
 					string xmlMethodTemplateLayout = new UTF8Encoding().GetString(ms.ToArray());
-					iiAccessor.SetObjectField("Layout", procedureDest, new object[] { new TAStringSet(xmlMethodTemplateLayout) });
-					object dest1 = iiAccessor.GetObjectField("Test", procedureN[i]);
-					iiAccessor.SetObjectField("Layout", dest1, new object[] { iiAccessor.GetObjectField("Layout", procedureDest) });
+					iiAccessor.SetObjectField("Layout", originalTest, new object[] { new TAStringSet(xmlMethodTemplateLayout) });
+					object procedureTest = iiAccessor.GetObjectField("Test", procedureN[i]);
+					iiAccessor.SetObjectField("Layout", procedureTest, new object[] { iiAccessor.GetObjectField("Layout", originalTest) });
 				}
 				else
 					procedureN[i] = Helpers.CloneObject(_procedure);
@@ -2258,10 +2253,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						// non-negative.
 						if (iiHelper != null && panType?.selections != null && panType.selections[0] < panType.items.Length)
 						{
-							int val = Convert.ToInt32(iiAccessor.GetObjectProperty("_ReferencePanNumber", dataObj));
-							if (val >= 0)
+							int refPanNo = Convert.ToInt32(iiAccessor.GetObjectProperty("_ReferencePanNumber", dataObj));
+							if (refPanNo >= 0)
 							{
-								SampleInfo_ReferencePanNumber.Text = val.ToString();
+								SampleInfo_ReferencePanNumber.Text = refPanNo.ToString();
 							}
 						}
 						// This runs even when no stored pan number was applied, so the reference
@@ -2309,14 +2304,14 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					return procedures;
 				}
-				object tzeroSampleInfo1 = Activator.CreateInstance(tzeroSampleInfo.GetType());
+				object baselineSampleInfo = Activator.CreateInstance(tzeroSampleInfo.GetType());
 
-				iiAccessor.SetObjectField("Name", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Name", tzeroSampleInfo) });
-				iiAccessor.SetObjectField("Comments", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Comments", tzeroSampleInfo) });
-				iiAccessor.SetObjectField("FilePath", tzeroSampleInfo1, new object[] { new TAStringSet(filePath) });
-				iiAccessor.SetObjectField("Layout", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Layout", tzeroSampleInfo) });
-				iiAccessor.SetObjectField("Project", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Project", tzeroSampleInfo) });
-				iiAccessor.SetObjectField("Operator", tzeroSampleInfo1, new object[] { iiAccessor.GetObjectField("Operator", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("Name", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Name", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("Comments", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Comments", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("FilePath", baselineSampleInfo, new object[] { new TAStringSet(filePath) });
+				iiAccessor.SetObjectField("Layout", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Layout", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("Project", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Project", tzeroSampleInfo) });
+				iiAccessor.SetObjectField("Operator", baselineSampleInfo, new object[] { iiAccessor.GetObjectField("Operator", tzeroSampleInfo) });
 
 				TAListSet<string> panType = iiAccessor.GetObjectField("PanType", tzeroSampleInfo) as TAListSet<string>;
 				if (panType == null)
@@ -2326,10 +2321,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				panType = Helpers.CloneObject(panType) as TAListSet<string>;
 				panType.selections = new[] {iiAccessor.GetIndexFromStringArray(panType.items, "DSC.PanType.None")};
 				
-				iiAccessor.SetObjectField("PanType", tzeroSampleInfo1, new object[] { panType });
-				iiAccessor.SetObjectField("ReferencePanNumber", tzeroSampleInfo1, new object[] { new TAIntSet(0) });
+				iiAccessor.SetObjectField("PanType", baselineSampleInfo, new object[] { panType });
+				iiAccessor.SetObjectField("ReferencePanNumber", baselineSampleInfo, new object[] { new TAIntSet(0) });
 
-				iiAccessor.SetObjectField("SampleInfo", tzeroProc, new object[] { tzeroSampleInfo1 });
+				iiAccessor.SetObjectField("SampleInfo", tzeroProc, new object[] { baselineSampleInfo });
 
 				// Each generated procedure gets its own new CalibrationSetIDs object.
 				Type calibrationSetIDsType = iiAccessor.GetInstObjecTypeByName("CalibrationSetIDs", _procedure);
@@ -2344,10 +2339,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					return procedures;
 				}
-				iiAccessor iiHelper1 = iiAccessor.GetInstAccessor(null);
-				if (iiHelper1 != null)
+				iiAccessor iiHelper = iiAccessor.GetInstAccessor(null);
+				if (iiHelper != null)
 				{
-					ReferenceData[] references = iiAccessor.GetReferncePanInfoArray(iiHelper1);
+					ReferenceData[] references = iiAccessor.GetReferncePanInfoArray(iiHelper);
 
 					if (references != null && SampleInfo_ReferencePanNumber.SelectedIndex >= 0 && references.Length > SampleInfo_ReferencePanNumber.SelectedIndex)
 					{
@@ -2375,13 +2370,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						object proc = iiAccessor.OpenTemplateFile(iiAccessor.LocalStdTemplatePath + @"\" + "DSC.StandardTypes.VerifyTzero" + ".tmp");
 						if (proc != null)
 						{
-							object tzeroProc1 =
+							object procedureCopy =
 								Activator.CreateInstance(_procedure.GetType(), new object[] { true, _procedure });
-							object tzeroSampleInfo2 = iiAccessor.GetObjectField("SampleInfo", tzeroProc1);
-							object tzeroTest = iiAccessor.GetObjectField("Test", tzeroProc1);
-							if (tzeroSampleInfo2 != null && tzeroTest != null)
+							object verifySampleInfo = iiAccessor.GetObjectField("SampleInfo", procedureCopy);
+							object tzeroTest = iiAccessor.GetObjectField("Test", procedureCopy);
+							if (verifySampleInfo != null && tzeroTest != null)
 							{
-								panType = iiAccessor.GetObjectField("PanType", tzeroSampleInfo2) as TAListSet<string>;
+								panType = iiAccessor.GetObjectField("PanType", verifySampleInfo) as TAListSet<string>;
 								if (panType == null)
 								{
 									return procedures;
@@ -2389,13 +2384,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 								panType.selections = new[] { iiAccessor.GetIndexFromStringArray(panType.items, "DSC.PanType.None") };// this is only applicable for Tzero
 
 								iiAccessor.SetObjectField("Segments", tzeroTest, new object[] { iiAccessor.GetObjectField("Segments", Test) });
-								iiAccessor.SetObjectField("Name", tzeroSampleInfo2, new object[] { new TAStringSet("Tzero Baseline") });
-								iiAccessor.SetObjectField("PanType", tzeroSampleInfo2, new object[] { panType });
-								iiAccessor.SetObjectField("SampleSize", tzeroSampleInfo2, new object[] { new TADoubleSet(0) });
-								iiAccessor.SetObjectField("ReferencePanNumber", tzeroSampleInfo2, new object[] { new TAIntSet(0) });
-								iiAccessor.SetObjectField("SamplePanNumber", tzeroSampleInfo2, new object[] { new TAIntSet(0) });
-								iiAccessor.SetObjectField("FilePath", tzeroSampleInfo2, new object[] { new TAStringSet(filePath) });
-								iiAccessor.SetObjectField("SampleInfo", proc, new object[] { tzeroSampleInfo2 });
+								iiAccessor.SetObjectField("Name", verifySampleInfo, new object[] { new TAStringSet("Tzero Baseline") });
+								iiAccessor.SetObjectField("PanType", verifySampleInfo, new object[] { panType });
+								iiAccessor.SetObjectField("SampleSize", verifySampleInfo, new object[] { new TADoubleSet(0) });
+								iiAccessor.SetObjectField("ReferencePanNumber", verifySampleInfo, new object[] { new TAIntSet(0) });
+								iiAccessor.SetObjectField("SamplePanNumber", verifySampleInfo, new object[] { new TAIntSet(0) });
+								iiAccessor.SetObjectField("FilePath", verifySampleInfo, new object[] { new TAStringSet(filePath) });
+								iiAccessor.SetObjectField("SampleInfo", proc, new object[] { verifySampleInfo });
 								iiAccessor.SetObjectField("Test", proc, new object[] { tzeroTest });
 							}
 							procedures.Add(proc);
@@ -2411,8 +2406,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				// verification run when V_DoVerification is checked.
 				procedures.Reverse();
 
-				string editSpacelayout;
-				TAMethodHelper.SaveControlLayout(pnlTest, Test, toolTip1, out editSpacelayout);
+				TAMethodHelper.SaveControlLayout(pnlTest, Test, toolTip1, out _);
 			}
 			else if (TemplateName == "DSC.CalibrationTypes.Temperature" || TemplateName == "DSC.CalibrationTypes.KCell")
 			{
@@ -2478,10 +2472,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			// This runs for every template type, including one that matched no branch above and so
 			// returns an empty list. The current procedure is still written to the template root;
 			// root R and calType DSC.CalibrationTypes.KCell give R\DSC.CalibrationTypes.KCell.tmp.
-			string editSampleSpacelayout;
-			TAMethodHelper.SaveControlLayout(pnlSampleInfo, SampleInfo, toolTip1, out editSampleSpacelayout);
+			TAMethodHelper.SaveControlLayout(pnlSampleInfo, SampleInfo, toolTip1, out _);
 			//save template to the template root folder.
-			iiAccessor.SaveProcedureToXmlDoc(templatePath + @calType + ".tmp", _procedure, InstType);
+			iiAccessor.SaveProcedureToXmlDoc(templatePath + calType + ".tmp", _procedure, InstType);
 			
 			return procedures;
 		}
@@ -2554,12 +2547,12 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			SetUpperLimit(rowIndex, dgv);
 
 			
-			string temp = cell.Value as string;
+			string material = cell.Value as string;
 
             // When the material is unknown, the sample name is left unchanged.
-            if (temp != null && _dscInstrument.Standards.MaterialNamesIDs.ContainsKey(temp))
+            if (material != null && _dscInstrument.Standards.MaterialNamesIDs.ContainsKey(material))
 			{
-			    C_SampleInfo_Name.Text = _dscInstrument.Standards.MaterialNamesIDs[temp];
+			    C_SampleInfo_Name.Text = _dscInstrument.Standards.MaterialNamesIDs[material];
             }
 			C_SampleInfo_Name.Focus();
 			dgv.Focus();
@@ -2640,13 +2633,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				{
 					int sPN = dataGridViewColumn.Index;
 					// Pan numbers are clamped to 0..50 in the cell.
-					int check = Convert.ToInt32((dgv.Rows[rowIndex].Cells[sPN].Value));
-					if (check < 0)
+					int panNumber = Convert.ToInt32((dgv.Rows[rowIndex].Cells[sPN].Value));
+					if (panNumber < 0)
 						dgv.Rows[rowIndex].Cells[sPN].Value = "0";
-					if (check > 50)
+					if (panNumber > 50)
 						dgv.Rows[rowIndex].Cells[sPN].Value = 50;
 
-					SampleInfo_SamplePanNumber.Text = Convert.ToString(check);
+					SampleInfo_SamplePanNumber.Text = Convert.ToString(panNumber);
 
 				}
 				SampleInfo_SamplePanNumber.Focus();
@@ -2676,8 +2669,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				DataGridViewColumn dataGridViewColumn = dgv.Columns["PanMass"];
 				if (dataGridViewColumn != null)
 				{
-					int sS = dataGridViewColumn.Index;
-					SampleInfo_SamplePanMass.Text = Convert.ToString((dgv.Rows[rowIndex].Cells[sS].Value));
+					int pM = dataGridViewColumn.Index;
+					SampleInfo_SamplePanMass.Text = Convert.ToString((dgv.Rows[rowIndex].Cells[pM].Value));
 				}
 				SampleInfo_SamplePanMass.Focus();
 				dgv.Focus();
@@ -2692,16 +2685,16 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		/// </summary>
 		private void SetLayoutLastUsedTemperature(string grid1RowData, string grid2RowData = "")
 		{
-			object templatelayout;
+			object template;
 
 			if (TemplateName == "DSC.CalibrationTypes.Temperature")
-				templatelayout = iiAccessor.OpenTemplateFile(iiAccessor.LocalCalTemplatePath + @"\" + "DSC.CalibrationTypes.Temperature" + ".tmp");
+				template = iiAccessor.OpenTemplateFile(iiAccessor.LocalCalTemplatePath + @"\" + "DSC.CalibrationTypes.Temperature" + ".tmp");
 			else 
-				templatelayout = iiAccessor.OpenTemplateFile(iiAccessor.LocalCalTemplatePath + @"\" + "DSC.CalibrationTypes.Temperature" + ".tmp");
+				template = iiAccessor.OpenTemplateFile(iiAccessor.LocalCalTemplatePath + @"\" + "DSC.CalibrationTypes.Temperature" + ".tmp");
 
-			object procedureDest = iiAccessor.GetObjectField("Test", templatelayout);
+			object templateTest = iiAccessor.GetObjectField("Test", template);
 
-			List<ControlObj> ctrlObjs = TAMethodHelper.GetLayoutObjects(procedureDest);
+			List<ControlObj> ctrlObjs = TAMethodHelper.GetLayoutObjects(templateTest);
 
 			foreach (ControlObj ctrlObj in ctrlObjs)
 			{
@@ -2764,7 +2757,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             // shown with two decimals in the current culture: 250.456 becomes "250.46".
             if ((max = control.Tag as TADoubleSet) != null && max.max < upperLimit)
             {
-                upperLimit = (float)(control.Tag as TADoubleSet).max;
+                upperLimit = (float)max.max;
             }
             control.Text = upperLimit.ToString("F2");
 		}
@@ -2797,8 +2790,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			SuspendLayout();
 			// Grid height is the header plus every row plus 3 px; a 23 px header and three 22 px
 			// rows give 92 px. The grid needs at least one column.
-			int hheight = dgv.Columns[0].HeaderCell.Size.Height;
-			int height = hheight;
+			int height = dgv.Columns[0].HeaderCell.Size.Height;
 			for (int i = 0; i < dgv.Rows.Count; i++)
 			{
 				height += dgv.Rows[i].Height;
