@@ -373,31 +373,26 @@ namespace CalroVex.ThermalInstruments.NGDSC
         {
             foreach( object o in statusBarItems )
             {
-                var statusPanelBase = o as ThermalStatPanelBase;
-                if ( statusPanelBase != null && statusPanelBase.StatusItemText == itemName )
+                var statusLabelItem = o as ThermalStatPanelBase;
+                if ( statusLabelItem != null && statusLabelItem.StatusItemText == itemName )
                 {
                     try
                     {
-                        var statusLabelItem = o as ThermalStatPanelBase;
                         // The status value is rounded to an int: 0 shows green, 1 a warning, 2
                         // red. Other values leave the icon unchanged, and conversion failures are
                         // swallowed.
-                        var value2 = Convert.ToInt32( value );
-                        switch ( value2 )
+                        switch ( Convert.ToInt32( value ) )
                         {
                             case 0:
-								if (statusLabelItem != null)
-											statusLabelItem.OnUpdateLabelText( null, 
+										statusLabelItem.OnUpdateLabelText( null, 
 												new StatusLabelArgs(statusLabelItem.StatusDescText, Resources.nav_plain_green) );
 										break;
                             case 1:
-								if (statusLabelItem != null)
-											statusLabelItem.OnUpdateLabelText( null,
+										statusLabelItem.OnUpdateLabelText( null,
 												new StatusLabelArgs(statusLabelItem.StatusDescText, Resources.warning1 ) );
 										break;
                             case 2:
-										if (statusLabelItem != null)
-											statusLabelItem.OnUpdateLabelText( null,
+										statusLabelItem.OnUpdateLabelText( null,
 												new StatusLabelArgs(statusLabelItem.StatusDescText, Resources.nav_plain_red ) );
 										break;
                         }
@@ -541,12 +536,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		{
 			foreach (object o in statusBarItems)
 			{
-			    ThermalStatPanelBase signal = o as ThermalStatPanelBase;
-                if (signal != null && signal.StatusItemText == itemName)
+			    ThermalStatPanelBase statusLabelItem = o as ThermalStatPanelBase;
+                if (statusLabelItem != null && statusLabelItem.StatusItemText == itemName)
                 {
-                    var statusLabelItem = o as ThermalStatPanelBase;
-                    if (statusLabelItem != null)
-	                    statusLabelItem.OnUpdateLabelText( null, new StatusLabelArgs(statusLabelItem.GetStatusText(), null) );
+                    statusLabelItem.OnUpdateLabelText( null, new StatusLabelArgs(statusLabelItem.GetStatusText(), null) );
                     break;
                 }
 			}
