@@ -251,7 +251,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				}
 
 				StatusbarProgress =
-					((IStatusBarHost) MainApp.App).CreateNewStatusBarItem(StatusBarItem.ProgressBar) as IStatusBarProgress;
+					sbHost.CreateNewStatusBarItem(StatusBarItem.ProgressBar) as IStatusBarProgress;
 				if (StatusbarProgress != null)
 				{
 					StatusbarProgress.Add(StatusBarPosition.Right);
@@ -579,14 +579,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 // Each document is made active in turn while it is created, so its physical view
                 // exists before being inspected. The run document is made active again at the end.
                 runDoc = new ThermalRunDoc(this) { FileName = Resources.Run };
-                var appDocView3 = MainApp.App as IDocViewApp;
-                if (appDocView3 != null) 
+                var appDocView = MainApp.App as IDocViewApp;
+                if (appDocView != null) 
 				{
-					appDocView3.ActiveDoc = runDoc;
+					appDocView.ActiveDoc = runDoc;
 				}
 
                 designTableDoc = new ThermalTableDoc(this, ThermalTableDoc.TableViewType.Design) { FileName = Resources.Design, TabImage = Resources.designview1};
-                IDocViewApp appDocView = MainApp.App as IDocViewApp;
 				if (appDocView != null) 
 				{
 					appDocView.ActiveDoc = designTableDoc;
@@ -614,10 +613,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					if (!accessor.Startup.InstOffline)
 					{
 						runningTableDoc = new ThermalTableDoc(this, ThermalTableDoc.TableViewType.RunningQueue) { FileName = Resources.RunningQueue, TabImage = Resources.runningview };
-						IDocViewApp appDocView4 = MainApp.App as IDocViewApp;
-						if (appDocView4 != null) 
+						if (appDocView != null) 
 						{
-							appDocView4.ActiveDoc = runningTableDoc;
+							appDocView.ActiveDoc = runningTableDoc;
 						}
 
 						ThermalTableTab tableTab1 = runningTableDoc.ActivePhysicalView as ThermalTableTab;
@@ -641,10 +639,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					appDocView.ActiveDoc = scheduleDoc;
 				}
 
-                IDocViewApp appDocView2 = MainApp.App as IDocViewApp;
-                if (appDocView2 != null)
+                if (appDocView != null)
                 {
-					appDocView2.ActiveDoc = runDoc;
+					appDocView.ActiveDoc = runDoc;
                 }
 
                 // Row loading is enabled only after all views are wired, so rows never load into
@@ -1190,9 +1187,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
 
                 case "ThermalOpenEditor":
-                    IDocViewApp appDocView1 = MainApp.App as IDocViewApp;
-                    if (appDocView1 != null)
-                        appDocView1.ActiveDoc = runDoc;
+                    IDocViewApp appDocView = MainApp.App as IDocViewApp;
+                    if (appDocView != null)
+                        appDocView.ActiveDoc = runDoc;
 
                     if (runDoc != null && runDoc.ActivePhysicalView != null && runDoc.ActivePhysicalView is ThermalRunTab)
                     {
@@ -1778,7 +1775,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			else // other views
 				if (docViewApp != null && designTableDoc != null)
 				{
-				if (docViewApp.ActiveDoc is ThermalTableDoc) (MainApp.App as IDocViewApp).ActiveDoc = designTableDoc;
+				if (docViewApp.ActiveDoc is ThermalTableDoc) docViewApp.ActiveDoc = designTableDoc;
 				ThermalTableTab tableTab = designTableDoc.ActivePhysicalView as ThermalTableTab;
 				if (tableTab != null)
 				{
