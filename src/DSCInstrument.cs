@@ -227,8 +227,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			if (runDoc.ActivePhysicalView is ThermalRunTab && 
 			    (runDoc.ActivePhysicalView as ThermalRunTab)?.ViewObject is NGExperimentForm)
 			{
-				var nGExperimentForm = (runDoc.ActivePhysicalView as ThermalRunTab)?.ViewObject as NGExperimentForm;
-				nGExperimentForm?.RunStateChanged();
+				var experimentForm = (runDoc.ActivePhysicalView as ThermalRunTab)?.ViewObject as NGExperimentForm;
+				experimentForm?.RunStateChanged();
 			}
 		}
 
@@ -618,10 +618,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 							appDocView.ActiveDoc = runningTableDoc;
 						}
 
-						ThermalTableTab tableTab1 = runningTableDoc.ActivePhysicalView as ThermalTableTab;
-						if (tableTab1 != null)
+						ThermalTableTab runningTableTab = runningTableDoc.ActivePhysicalView as ThermalTableTab;
+						if (runningTableTab != null)
 						{
-							TATableViewForm runTableViewForm = tableTab1.ViewObject as TATableViewForm;
+							TATableViewForm runTableViewForm = runningTableTab.ViewObject as TATableViewForm;
 							if (runTableViewForm != null)
 							{
 								// Running queue, so let accessor know where it is.
@@ -718,9 +718,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		/// <returns>Experiment object</returns>
 		public override ResultsFile CreateExperiment()
 		{
-			var r = new ResultsFileThermalNG(InstrumentType.DiscoveryDSC);
-			r.CreateDefaultObjects();
-			return r;
+			var experiment = new ResultsFileThermalNG(InstrumentType.DiscoveryDSC);
+			experiment.CreateDefaultObjects();
+			return experiment;
 		}
 
 		/// <summary>
@@ -1076,23 +1076,23 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					var value = iiAccessor.GetActualStatusValue("PCAStatus");
 					if (value is int)
 					{
-						var valueintSet = (int) value;
-						var objectValue = string.Empty;
+						var pcaStatus = (int) value;
+						var shutterCommand = string.Empty;
 
                         // Only PCA status 1 opens the shutter and only 2 closes it. Any other
                         // value, or a non-int status, sends no command.
-                        if (valueintSet == 1)
+                        if (pcaStatus == 1)
                         {
-                            objectValue = "Instrument.PCA.Cmd.OpenShutter";
+                            shutterCommand = "Instrument.PCA.Cmd.OpenShutter";
                         }
-                        else if (valueintSet == 2)
+                        else if (pcaStatus == 2)
                         {
-                            objectValue = "Instrument.PCA.Cmd.CloseShutter";
+                            shutterCommand = "Instrument.PCA.Cmd.CloseShutter";
                         }
 
-                        if (!String.IsNullOrEmpty(objectValue))
+                        if (!String.IsNullOrEmpty(shutterCommand))
                         {
-                            TAXmlRpcProxyBase.CallRemoteMethod(objectValue, Startup);
+                            TAXmlRpcProxyBase.CallRemoteMethod(shutterCommand, Startup);
                         }
                     }
                     // This case leaves res false even when a command was sent, so the caller sees
@@ -1218,12 +1218,12 @@ namespace CalroVex.ThermalInstruments.NGDSC
                     {
                         if (mi.Tag != null)
                         {
-							var   strStrCmd = string.Format(
+							var selectCmd = string.Format(
 								@"Instrument.Sequences.ExperimentQueue.Procedures.{0}.Test.Segments.Select",
 								accessor.ScheduledProcGuid);
 
 							TAXmlRpcProxyBase.CallRemoteMethod(
-								strStrCmd,
+								selectCmd,
 								typeof(Guid),
 								Startup,
 								TACommandType.Read,
@@ -1286,9 +1286,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						                    return true;
 						                }
-						                object p = rf.DatafileInfo.Procedure;
-						                if (p != null)
-						                    pList.Add(p);
+						                object procedure = rf.DatafileInfo.Procedure;
+						                if (procedure != null)
+						                    pList.Add(procedure);
 						            }
 						        }
 						    }
@@ -1693,12 +1693,12 @@ namespace CalroVex.ThermalInstruments.NGDSC
 								if (arguments != null && arguments.Length > 1)
 								{
                                     //We now support to display result form
-									iiAccessor accessor1 = arguments[0] as iiAccessor;
+									iiAccessor dataFileAccessor = arguments[0] as iiAccessor;
 									ResultsFile resultsFile = arguments[1] as ResultsFile;
 
-									if (accessor1 != null && accessor1.IsDataFileAccessor())
+									if (dataFileAccessor != null && dataFileAccessor.IsDataFileAccessor())
 									{
-										experimentForm = new NGExperimentForm(parentControl, accessor1, resultsFile, typeof(SampleInfoForm));
+										experimentForm = new NGExperimentForm(parentControl, dataFileAccessor, resultsFile, typeof(SampleInfoForm));
 									}
 								}
 								else
@@ -1898,11 +1898,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			}
 			var engine = this as IOwnerDrawInstrument;
 			if (engine == null) throw new Exception(Resources.DSCInstrument_GetPanes_The_instance_is_not_a_thermal_instrument_type);
-			Panel rm = new Panel { Dock = DockStyle.Fill };
+			Panel runningMethodPanel = new Panel { Dock = DockStyle.Fill };
 			// RunningMethod is created through CreateInstrumentObject, which assigns
 			// runningmethodForm as a side effect.
-			engine.CreateInstrumentObject(rm, "RunningMethod", out _ , null);
-			paneHandle.Add(new PaneContents(rm, "RunningMethod", Resources.RunningMethod, Resources.RunningMethodSmallImage, Resources.RunningMethodLargeImage));
+			engine.CreateInstrumentObject(runningMethodPanel, "RunningMethod", out _ , null);
+			paneHandle.Add(new PaneContents(runningMethodPanel, "RunningMethod", Resources.RunningMethod, Resources.RunningMethodSmallImage, Resources.RunningMethodLargeImage));
 
 			// also update the signals available for this instrument type
 			accessor.GetStatusBlockFromInstrument(Startup);
