@@ -343,8 +343,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             var dataSet = sender as TADataSet<double>;
 	        if (dataSet != null)
 	        {
-		        var name = dataSet.Name;
-	            SetStatusValue(name);
+	            SetStatusValue(dataSet.Name);
 	        }
 	    }
 
@@ -358,9 +357,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             var dataSet = sender as TADataSet<double>;
             if (dataSet != null)
             {
-                var name = dataSet.Name;
-
-                SetStatusValue(name);
+                SetStatusValue(dataSet.Name);
             }
         }
 
@@ -463,9 +460,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			var dataSet = sender as TADataSet<double>;
 			if (dataSet != null)
 			{
-				var name = dataSet.Name;
-
-				SetStatusValue(name);
+				SetStatusValue(dataSet.Name);
 			}
 		}
 
@@ -1053,11 +1048,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				case "DSCAirCool":
 					var retval = iiAccessor.GetActualStatusValue("AirCoolState");
 
-					if (retval is bool == true)
+					if (retval is bool)
 					{
 						// The valve gets the inverse of the current air-cool state: true sends 0
 						// and false sends 1. A non-bool status sends nothing.
-						var intSet = new TAIntSet(Convert.ToInt32(Convert.ToBoolean(retval) ? 0 : 1));
+						var intSet = new TAIntSet(Convert.ToBoolean(retval) ? 0 : 1);
 						TAXmlRpcProxyBase.CallRemoteMethod(
 							"Instrument.GDM.USBSetting.AirCoolShutOffValve",
 							typeof(TAIntSet),
@@ -1502,8 +1497,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				TACommandType.Read,
 				-1) as TAIntSet;
 			// Any non-zero calibration-mode value counts as calibration mode.
-			bool isCalMode = Convert.ToBoolean(calModeSet.value);
-			return isCalMode;
+			return Convert.ToBoolean(calModeSet.value);
 		}
 
 		/// <summary>
@@ -1608,8 +1602,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				// Without an active table view no properties window is created.
 				if (accessorWithActiveTableView == null)
 					return null;
-				var pWindow = new ProcedureInfoToolWindow(accessorWithActiveTableView, key);
-				return pWindow as IDockCntrl;
+				return new ProcedureInfoToolWindow(accessorWithActiveTableView, key);
 			}
 			return null;
 		}
@@ -1707,7 +1700,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 								}
 								if (experimentForm == null) return null;
 								retType = experimentForm.GetType();
-								return experimentForm as object;
+								return experimentForm;
 							}
 				}
 
@@ -1830,8 +1823,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					iiAccessor.ShowHideProcedureToolbarButtons(tableTab.ViewObject as TATableViewForm, e.currentGuid);
 				}
 			}
-            var tmpGuid = e.currentGuid;
-			TASequenceViewForm.UpdateProcedureListRunImages(tmpGuid);
+			TASequenceViewForm.UpdateProcedureListRunImages(e.currentGuid);
 		}
 		#endregion // Window/Form handling
 
@@ -1877,9 +1869,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		public override List<NotifyRecord> QueryNotificationsToStream(DateTime timeStart, DateTime timeEnd, int limit,
 		                                                              string filter)
 		{
-			var result = accessor.QueryNotifications(ref timeStart, ref timeEnd, limit, filter);
-
-			return result;
+			return accessor.QueryNotifications(ref timeStart, ref timeEnd, limit, filter);
 		}
 		#endregion// general object meta handling
 
@@ -2047,11 +2037,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
         public override void SetProcedureAndRampTypeForImport(ResultsZone step, List<Guid> variables)
         {
-            var proceduretype = ProcedureType.MeasureQuasistatic;
-            var ramptype = (int)DscRampType.Normal;
-			
-			step.ProcedureType = proceduretype;
-			step.RampType = ramptype;
+			step.ProcedureType = ProcedureType.MeasureQuasistatic;
+			step.RampType = (int)DscRampType.Normal;
         }
 	    #endregion
 		#region ExperimentToken
