@@ -121,7 +121,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             {
                 case 12545: return TZeroCalTab.CreateDefaultViewSettings();
                 case 12546: return HeatCapCalTab.CreateDefaultViewSettings();
-                case 12547: return TempCalSetTab.CreateDefaultViewSettings();
+                case ThermalScalarIds.ThermalAutoCalibration: return TempCalSetTab.CreateDefaultViewSettings();
                 default:
                     return base.CreateViewSettings(objectTypeId);
             }

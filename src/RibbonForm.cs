@@ -71,7 +71,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             buttonOptions.Tag = "ToolsOptions" + MenuItemWrapper.ParameterSeperator + OptionInformation.panelName;
             // Shown only when the user level is 3 or below and TADmc.exe exists in the program
             // folder, whatever the current working directory.
-            ribbonChunkDMC.Visible = (int)MainApp.App.UserLevel <= 3 && File.Exists(Path.Combine(Application.StartupPath, "TADmc.exe"));
+            ribbonChunkDMC.Visible = MainApp.App.UserLevel <= UserLevel.Advanced && File.Exists(Path.Combine(Application.StartupPath, "TADmc.exe"));
             // With no Guardian every user sees calibration; otherwise the current user's calibrate
             // setting decides.
             ribbonChunkCalibrate.Visible = MainApp.App.Guardian == null || MainApp.App.Guardian.CurrentUser.IsEnabled(PublicInterfaces.Guardian.SettingConstants.CalibrateInstrumentSettingGuid);
