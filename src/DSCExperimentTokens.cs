@@ -140,16 +140,12 @@ namespace CalroVex.ThermalInstruments.NGDSC
             if (testInfo == null) return "";
             // Reads the mode by property name through reflection, so renaming _InstrumentMode on
             // the test info type silently breaks this.
-            object obj = iiAccessor.GetObjectProperty("_InstrumentMode", testInfo);
-            string mode = obj as string;
-            return mode;
+            return iiAccessor.GetObjectProperty("_InstrumentMode", testInfo) as string;
         }
         public string GetTemplateName(object testInfo)
         {
             if (testInfo == null) return "";
-            object obj = iiAccessor.GetObjectProperty("_TestType", testInfo);
-            string name = obj as string;
-            return name;
+            return iiAccessor.GetObjectProperty("_TestType", testInfo) as string;
         }
         protected void AppendParameter(List<IParameterInformation> parameters, string name, int value
                )
