@@ -193,10 +193,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
 		private void InstrumentRunStateChanged(object sender, RunStateEventArgs e)
 		{
-			// ql stays null when the selected sequence has no procedure list form, and the refresh
+			// listForm stays null when the selected sequence has no procedure list form, and the refresh
 			// below is then skipped.
-			if (TASequenceViewForm.DicSequenceForms.TryGetValue(accessor.SelectedSequenceGuid, out TAProcedureListForm ql) && ql != null)
-				sequenceViewForm.UpdateButtonStates(ql.LvProcedures);
+			if (TASequenceViewForm.DicSequenceForms.TryGetValue(accessor.SelectedSequenceGuid, out TAProcedureListForm listForm) && listForm != null)
+				sequenceViewForm.UpdateButtonStates(listForm.LvProcedures);
 
 			// The list is refreshed unless the run is entering or leaving a stopping or pausing
 			// state. A change out of Idling always refreshes.
@@ -207,9 +207,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			    e.OldRunState != RunState.Pausing) || 
 			    e.OldRunState == RunState.Idling)
 			{
-				if (ql != null)
+				if (listForm != null)
 				{
-					ql.LvProcedures.Refresh();
+					listForm.LvProcedures.Refresh();
 				}
 			}
 
@@ -1115,10 +1115,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 							TAXmlRpcProxyBase.GoBackOnline(Startup);
 
 							// exit the core application.
-							var ch = MainApp.App as ICmdConsumer;
-							if (ch != null)
+							var cmdConsumer = MainApp.App as ICmdConsumer;
+							if (cmdConsumer != null)
 							{
-								ch.HandleCmd(new MenuItemWrapper("Exit"));
+								cmdConsumer.HandleCmd(new MenuItemWrapper("Exit"));
 							}
 						}
 					}
@@ -1152,10 +1152,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
                             if (con != null && con.Proxy != null) con.Proxy.InstOffline = true;
                         }
 						// exit the core application.
-						var ch = MainApp.App as ICmdConsumer;
-						if (ch != null)
+						var cmdConsumer = MainApp.App as ICmdConsumer;
+						if (cmdConsumer != null)
 						{
-							ch.HandleCmd(new MenuItemWrapper("Exit"));
+							cmdConsumer.HandleCmd(new MenuItemWrapper("Exit"));
 						}
 					}
 					res = true;
