@@ -9,8 +9,7 @@ namespace CalroVex.Instruments
         /// </summary>
         public IInstrument CreateInstrument(CalroVex.Utils.INST_ACCESS instAccess)
         {
-            string instrumentType = InstrumentType.ThermalNG_DSC.ToString();
-            if (string.CompareOrdinal(instrumentType, instAccess.type) == 0)
+            if (string.CompareOrdinal(InstrumentType.ThermalNG_DSC.ToString(), instAccess.type) == 0)
             {
                 return new ThermalInstruments.NGDSC.DSCInstrument(instAccess);
             }
