@@ -1046,13 +1046,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
                     res = true;
                     break;
 				case "DSCAirCool":
-					var retval = iiAccessor.GetActualStatusValue("AirCoolState");
+					var airCoolState = iiAccessor.GetActualStatusValue("AirCoolState");
 
-					if (retval is bool)
+					if (airCoolState is bool)
 					{
 						// The valve gets the inverse of the current air-cool state: true sends 0
 						// and false sends 1. A non-bool status sends nothing.
-						var intSet = new TAIntSet(Convert.ToBoolean(retval) ? 0 : 1);
+						var intSet = new TAIntSet(Convert.ToBoolean(airCoolState) ? 0 : 1);
 						TAXmlRpcProxyBase.CallRemoteMethod(
 							"Instrument.GDM.USBSetting.AirCoolShutOffValve",
 							typeof(TAIntSet),
