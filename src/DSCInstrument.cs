@@ -1426,15 +1426,15 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				}
                 case "ControlStart":
 				{
-					var rAccessor = iiAccessor.GetInstAccessor(null);
+					var instAccessor = iiAccessor.GetInstAccessor(null);
 					if (MainApp.App.Guardian != null && !MainApp.App.Guardian.CurrentUser.IsEnabled(SettingConstants.ExecuteExperimentsSetting))
 						mi.Enabled = false; 
 					else
-						mi.Enabled = (rAccessor != null &&
-                                         rAccessor.procedureGUIDs.Length != 0 && 
-                                         rAccessor.SelectedSequenceGuid == "ExperimentQueue" && 
+						mi.Enabled = (instAccessor != null &&
+                                         instAccessor.procedureGUIDs.Length != 0 && 
+                                         instAccessor.SelectedSequenceGuid == "ExperimentQueue" && 
                                          ((int) iiAccessor.GetActualStatusValue("StartButton") == (int) ProcedureButtonState.Enable ||
-                                        (rAccessor.Startup.InstrumentState == ProcedureState.Paused))); // Resume support
+                                        (instAccessor.Startup.InstrumentState == ProcedureState.Paused))); // Resume support
 					retVal = true;
 					break;
 				}
