@@ -193,10 +193,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
 		private void InstrumentRunStateChanged(object sender, RunStateEventArgs e)
 		{
-			// ql stays null when the selected sequence has no procedure list form, and the refresh
+			// listForm stays null when the selected sequence has no procedure list form, and the refresh
 			// below is then skipped.
-			if (TASequenceViewForm.DicSequenceForms.TryGetValue(accessor.SelectedSequenceGuid, out TAProcedureListForm ql) && ql != null)
-				sequenceViewForm.UpdateButtonStates(ql.LvProcedures);
+			if (TASequenceViewForm.DicSequenceForms.TryGetValue(accessor.SelectedSequenceGuid, out TAProcedureListForm listForm) && listForm != null)
+				sequenceViewForm.UpdateButtonStates(listForm.LvProcedures);
 
 			// The list is refreshed unless the run is entering or leaving a stopping or pausing
 			// state. A change out of Idling always refreshes.
@@ -207,9 +207,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			    e.OldRunState != RunState.Pausing) || 
 			    e.OldRunState == RunState.Idling)
 			{
-				if (ql != null)
+				if (listForm != null)
 				{
-					ql.LvProcedures.Refresh();
+					listForm.LvProcedures.Refresh();
 				}
 			}
 
@@ -227,8 +227,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			if (runDoc.ActivePhysicalView is ThermalRunTab && 
 			    (runDoc.ActivePhysicalView as ThermalRunTab)?.ViewObject is NGExperimentForm)
 			{
-				var nGExperimentForm = (runDoc.ActivePhysicalView as ThermalRunTab)?.ViewObject as NGExperimentForm;
-				nGExperimentForm?.RunStateChanged();
+				var experimentForm = (runDoc.ActivePhysicalView as ThermalRunTab)?.ViewObject as NGExperimentForm;
+				experimentForm?.RunStateChanged();
 			}
 		}
 
@@ -251,7 +251,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				}
 
 				StatusbarProgress =
-					((IStatusBarHost) MainApp.App).CreateNewStatusBarItem(StatusBarItem.ProgressBar) as IStatusBarProgress;
+					sbHost.CreateNewStatusBarItem(StatusBarItem.ProgressBar) as IStatusBarProgress;
 				if (StatusbarProgress != null)
 				{
 					StatusbarProgress.Add(StatusBarPosition.Right);
@@ -343,8 +343,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             var dataSet = sender as TADataSet<double>;
 	        if (dataSet != null)
 	        {
-		        var name = dataSet.Name;
-	            SetStatusValue(name);
+	            SetStatusValue(dataSet.Name);
 	        }
 	    }
 
@@ -358,9 +357,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
             var dataSet = sender as TADataSet<double>;
             if (dataSet != null)
             {
-                var name = dataSet.Name;
-
-                SetStatusValue(name);
+                SetStatusValue(dataSet.Name);
             }
         }
 
@@ -373,31 +370,26 @@ namespace CalroVex.ThermalInstruments.NGDSC
         {
             foreach( object o in statusBarItems )
             {
-                var statusPanelBase = o as ThermalStatPanelBase;
-                if ( statusPanelBase != null && statusPanelBase.StatusItemText == itemName )
+                var statusLabelItem = o as ThermalStatPanelBase;
+                if ( statusLabelItem != null && statusLabelItem.StatusItemText == itemName )
                 {
                     try
                     {
-                        var statusLabelItem = o as ThermalStatPanelBase;
                         // The status value is rounded to an int: 0 shows green, 1 a warning, 2
                         // red. Other values leave the icon unchanged, and conversion failures are
                         // swallowed.
-                        var value2 = Convert.ToInt32( value );
-                        switch ( value2 )
+                        switch ( Convert.ToInt32( value ) )
                         {
                             case 0:
-								if (statusLabelItem != null)
-											statusLabelItem.OnUpdateLabelText( null, 
+										statusLabelItem.OnUpdateLabelText( null, 
 												new StatusLabelArgs(statusLabelItem.StatusDescText, Resources.nav_plain_green) );
 										break;
                             case 1:
-								if (statusLabelItem != null)
-											statusLabelItem.OnUpdateLabelText( null,
+										statusLabelItem.OnUpdateLabelText( null,
 												new StatusLabelArgs(statusLabelItem.StatusDescText, Resources.warning1 ) );
 										break;
                             case 2:
-										if (statusLabelItem != null)
-											statusLabelItem.OnUpdateLabelText( null,
+										statusLabelItem.OnUpdateLabelText( null,
 												new StatusLabelArgs(statusLabelItem.StatusDescText, Resources.nav_plain_red ) );
 										break;
                         }
@@ -468,9 +460,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			var dataSet = sender as TADataSet<double>;
 			if (dataSet != null)
 			{
-				var name = dataSet.Name;
-
-				SetStatusValue(name);
+				SetStatusValue(dataSet.Name);
 			}
 		}
 
@@ -541,12 +531,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		{
 			foreach (object o in statusBarItems)
 			{
-			    ThermalStatPanelBase signal = o as ThermalStatPanelBase;
-                if (signal != null && signal.StatusItemText == itemName)
+			    ThermalStatPanelBase statusLabelItem = o as ThermalStatPanelBase;
+                if (statusLabelItem != null && statusLabelItem.StatusItemText == itemName)
                 {
-                    var statusLabelItem = o as ThermalStatPanelBase;
-                    if (statusLabelItem != null)
-	                    statusLabelItem.OnUpdateLabelText( null, new StatusLabelArgs(statusLabelItem.GetStatusText(), null) );
+                    statusLabelItem.OnUpdateLabelText( null, new StatusLabelArgs(statusLabelItem.GetStatusText(), null) );
                     break;
                 }
 			}
@@ -586,14 +574,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
                 // Each document is made active in turn while it is created, so its physical view
                 // exists before being inspected. The run document is made active again at the end.
                 runDoc = new ThermalRunDoc(this) { FileName = Resources.Run };
-                var appDocView3 = MainApp.App as IDocViewApp;
-                if (appDocView3 != null) 
+                var appDocView = MainApp.App as IDocViewApp;
+                if (appDocView != null) 
 				{
-					appDocView3.ActiveDoc = runDoc;
+					appDocView.ActiveDoc = runDoc;
 				}
 
                 designTableDoc = new ThermalTableDoc(this, ThermalTableDoc.TableViewType.Design) { FileName = Resources.Design, TabImage = Resources.designview1};
-                IDocViewApp appDocView = MainApp.App as IDocViewApp;
 				if (appDocView != null) 
 				{
 					appDocView.ActiveDoc = designTableDoc;
@@ -621,16 +608,15 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					if (!accessor.Startup.InstOffline)
 					{
 						runningTableDoc = new ThermalTableDoc(this, ThermalTableDoc.TableViewType.RunningQueue) { FileName = Resources.RunningQueue, TabImage = Resources.runningview };
-						IDocViewApp appDocView4 = MainApp.App as IDocViewApp;
-						if (appDocView4 != null) 
+						if (appDocView != null) 
 						{
-							appDocView4.ActiveDoc = runningTableDoc;
+							appDocView.ActiveDoc = runningTableDoc;
 						}
 
-						ThermalTableTab tableTab1 = runningTableDoc.ActivePhysicalView as ThermalTableTab;
-						if (tableTab1 != null)
+						ThermalTableTab runningTableTab = runningTableDoc.ActivePhysicalView as ThermalTableTab;
+						if (runningTableTab != null)
 						{
-							TATableViewForm runTableViewForm = tableTab1.ViewObject as TATableViewForm;
+							TATableViewForm runTableViewForm = runningTableTab.ViewObject as TATableViewForm;
 							if (runTableViewForm != null)
 							{
 								// Running queue, so let accessor know where it is.
@@ -648,10 +634,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					appDocView.ActiveDoc = scheduleDoc;
 				}
 
-                IDocViewApp appDocView2 = MainApp.App as IDocViewApp;
-                if (appDocView2 != null)
+                if (appDocView != null)
                 {
-					appDocView2.ActiveDoc = runDoc;
+					appDocView.ActiveDoc = runDoc;
                 }
 
                 // Row loading is enabled only after all views are wired, so rows never load into
@@ -728,9 +713,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		/// <returns>Experiment object</returns>
 		public override ResultsFile CreateExperiment()
 		{
-			var r = new ResultsFileThermalNG(InstrumentType.DiscoveryDSC);
-			r.CreateDefaultObjects();
-			return r;
+			var experiment = new ResultsFileThermalNG(InstrumentType.DiscoveryDSC);
+			experiment.CreateDefaultObjects();
+			return experiment;
 		}
 
 		/// <summary>
@@ -1061,13 +1046,13 @@ namespace CalroVex.ThermalInstruments.NGDSC
                     res = true;
                     break;
 				case "DSCAirCool":
-					var retval = iiAccessor.GetActualStatusValue("AirCoolState");
+					var airCoolState = iiAccessor.GetActualStatusValue("AirCoolState");
 
-					if (retval is bool == true)
+					if (airCoolState is bool)
 					{
 						// The valve gets the inverse of the current air-cool state: true sends 0
 						// and false sends 1. A non-bool status sends nothing.
-						var intSet = new TAIntSet(Convert.ToInt32(Convert.ToBoolean(retval) ? 0 : 1));
+						var intSet = new TAIntSet(Convert.ToBoolean(airCoolState) ? 0 : 1);
 						TAXmlRpcProxyBase.CallRemoteMethod(
 							"Instrument.GDM.USBSetting.AirCoolShutOffValve",
 							typeof(TAIntSet),
@@ -1086,23 +1071,23 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					var value = iiAccessor.GetActualStatusValue("PCAStatus");
 					if (value is int)
 					{
-						var valueintSet = (int) value;
-						var objectValue = string.Empty;
+						var pcaStatus = (int) value;
+						var shutterCommand = string.Empty;
 
                         // Only PCA status 1 opens the shutter and only 2 closes it. Any other
                         // value, or a non-int status, sends no command.
-                        if (valueintSet == 1)
+                        if (pcaStatus == 1)
                         {
-                            objectValue = "Instrument.PCA.Cmd.OpenShutter";
+                            shutterCommand = "Instrument.PCA.Cmd.OpenShutter";
                         }
-                        else if (valueintSet == 2)
+                        else if (pcaStatus == 2)
                         {
-                            objectValue = "Instrument.PCA.Cmd.CloseShutter";
+                            shutterCommand = "Instrument.PCA.Cmd.CloseShutter";
                         }
 
-                        if (!String.IsNullOrEmpty(objectValue))
+                        if (!String.IsNullOrEmpty(shutterCommand))
                         {
-                            TAXmlRpcProxyBase.CallRemoteMethod(objectValue, Startup);
+                            TAXmlRpcProxyBase.CallRemoteMethod(shutterCommand, Startup);
                         }
                     }
                     // This case leaves res false even when a command was sent, so the caller sees
@@ -1130,10 +1115,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
 							TAXmlRpcProxyBase.GoBackOnline(Startup);
 
 							// exit the core application.
-							var ch = MainApp.App as ICmdConsumer;
-							if (ch != null)
+							var cmdConsumer = MainApp.App as ICmdConsumer;
+							if (cmdConsumer != null)
 							{
-								ch.HandleCmd(new MenuItemWrapper("Exit"));
+								cmdConsumer.HandleCmd(new MenuItemWrapper("Exit"));
 							}
 						}
 					}
@@ -1167,10 +1152,10 @@ namespace CalroVex.ThermalInstruments.NGDSC
                             if (con != null && con.Proxy != null) con.Proxy.InstOffline = true;
                         }
 						// exit the core application.
-						var ch = MainApp.App as ICmdConsumer;
-						if (ch != null)
+						var cmdConsumer = MainApp.App as ICmdConsumer;
+						if (cmdConsumer != null)
 						{
-							ch.HandleCmd(new MenuItemWrapper("Exit"));
+							cmdConsumer.HandleCmd(new MenuItemWrapper("Exit"));
 						}
 					}
 					res = true;
@@ -1197,9 +1182,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
 
                 case "ThermalOpenEditor":
-                    IDocViewApp appDocView1 = MainApp.App as IDocViewApp;
-                    if (appDocView1 != null)
-                        appDocView1.ActiveDoc = runDoc;
+                    IDocViewApp appDocView = MainApp.App as IDocViewApp;
+                    if (appDocView != null)
+                        appDocView.ActiveDoc = runDoc;
 
                     if (runDoc != null && runDoc.ActivePhysicalView != null && runDoc.ActivePhysicalView is ThermalRunTab)
                     {
@@ -1228,12 +1213,12 @@ namespace CalroVex.ThermalInstruments.NGDSC
                     {
                         if (mi.Tag != null)
                         {
-							var   strStrCmd = string.Format(
+							var selectCmd = string.Format(
 								@"Instrument.Sequences.ExperimentQueue.Procedures.{0}.Test.Segments.Select",
 								accessor.ScheduledProcGuid);
 
 							TAXmlRpcProxyBase.CallRemoteMethod(
-								strStrCmd,
+								selectCmd,
 								typeof(Guid),
 								Startup,
 								TACommandType.Read,
@@ -1296,9 +1281,9 @@ namespace CalroVex.ThermalInstruments.NGDSC
 						                        MessageBoxButtons.OK, MessageBoxIcon.Warning);
 						                    return true;
 						                }
-						                object p = rf.DatafileInfo.Procedure;
-						                if (p != null)
-						                    pList.Add(p);
+						                object procedure = rf.DatafileInfo.Procedure;
+						                if (procedure != null)
+						                    pList.Add(procedure);
 						            }
 						        }
 						    }
@@ -1441,15 +1426,15 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				}
                 case "ControlStart":
 				{
-					var rAccessor = iiAccessor.GetInstAccessor(null);
+					var instAccessor = iiAccessor.GetInstAccessor(null);
 					if (MainApp.App.Guardian != null && !MainApp.App.Guardian.CurrentUser.IsEnabled(SettingConstants.ExecuteExperimentsSetting))
 						mi.Enabled = false; 
 					else
-						mi.Enabled = (rAccessor != null &&
-                                         rAccessor.procedureGUIDs.Length != 0 && 
-                                         rAccessor.SelectedSequenceGuid == "ExperimentQueue" && 
+						mi.Enabled = (instAccessor != null &&
+                                         instAccessor.procedureGUIDs.Length != 0 && 
+                                         instAccessor.SelectedSequenceGuid == "ExperimentQueue" && 
                                          ((int) iiAccessor.GetActualStatusValue("StartButton") == (int) ProcedureButtonState.Enable ||
-                                        (rAccessor.Startup.InstrumentState == ProcedureState.Paused))); // Resume support
+                                        (instAccessor.Startup.InstrumentState == ProcedureState.Paused))); // Resume support
 					retVal = true;
 					break;
 				}
@@ -1512,8 +1497,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				TACommandType.Read,
 				-1) as TAIntSet;
 			// Any non-zero calibration-mode value counts as calibration mode.
-			bool isCalMode = Convert.ToBoolean(calModeSet.value);
-			return isCalMode;
+			return Convert.ToBoolean(calModeSet.value);
 		}
 
 		/// <summary>
@@ -1618,8 +1602,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 				// Without an active table view no properties window is created.
 				if (accessorWithActiveTableView == null)
 					return null;
-				var pWindow = new ProcedureInfoToolWindow(accessorWithActiveTableView, key);
-				return pWindow as IDockCntrl;
+				return new ProcedureInfoToolWindow(accessorWithActiveTableView, key);
 			}
 			return null;
 		}
@@ -1703,12 +1686,12 @@ namespace CalroVex.ThermalInstruments.NGDSC
 								if (arguments != null && arguments.Length > 1)
 								{
                                     //We now support to display result form
-									iiAccessor accessor1 = arguments[0] as iiAccessor;
+									iiAccessor dataFileAccessor = arguments[0] as iiAccessor;
 									ResultsFile resultsFile = arguments[1] as ResultsFile;
 
-									if (accessor1 != null && accessor1.IsDataFileAccessor())
+									if (dataFileAccessor != null && dataFileAccessor.IsDataFileAccessor())
 									{
-										experimentForm = new NGExperimentForm(parentControl, accessor1, resultsFile, typeof(SampleInfoForm));
+										experimentForm = new NGExperimentForm(parentControl, dataFileAccessor, resultsFile, typeof(SampleInfoForm));
 									}
 								}
 								else
@@ -1717,7 +1700,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 								}
 								if (experimentForm == null) return null;
 								retType = experimentForm.GetType();
-								return experimentForm as object;
+								return experimentForm;
 							}
 				}
 
@@ -1785,7 +1768,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			else // other views
 				if (docViewApp != null && designTableDoc != null)
 				{
-				if (docViewApp.ActiveDoc is ThermalTableDoc) (MainApp.App as IDocViewApp).ActiveDoc = designTableDoc;
+				if (docViewApp.ActiveDoc is ThermalTableDoc) docViewApp.ActiveDoc = designTableDoc;
 				ThermalTableTab tableTab = designTableDoc.ActivePhysicalView as ThermalTableTab;
 				if (tableTab != null)
 				{
@@ -1840,8 +1823,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 					iiAccessor.ShowHideProcedureToolbarButtons(tableTab.ViewObject as TATableViewForm, e.currentGuid);
 				}
 			}
-            var tmpGuid = e.currentGuid;
-			TASequenceViewForm.UpdateProcedureListRunImages(tmpGuid);
+			TASequenceViewForm.UpdateProcedureListRunImages(e.currentGuid);
 		}
 		#endregion // Window/Form handling
 
@@ -1887,9 +1869,7 @@ namespace CalroVex.ThermalInstruments.NGDSC
 		public override List<NotifyRecord> QueryNotificationsToStream(DateTime timeStart, DateTime timeEnd, int limit,
 		                                                              string filter)
 		{
-			var result = accessor.QueryNotifications(ref timeStart, ref timeEnd, limit, filter);
-
-			return result;
+			return accessor.QueryNotifications(ref timeStart, ref timeEnd, limit, filter);
 		}
 		#endregion// general object meta handling
 
@@ -1908,11 +1888,11 @@ namespace CalroVex.ThermalInstruments.NGDSC
 			}
 			var engine = this as IOwnerDrawInstrument;
 			if (engine == null) throw new Exception(Resources.DSCInstrument_GetPanes_The_instance_is_not_a_thermal_instrument_type);
-			Panel rm = new Panel { Dock = DockStyle.Fill };
+			Panel runningMethodPanel = new Panel { Dock = DockStyle.Fill };
 			// RunningMethod is created through CreateInstrumentObject, which assigns
 			// runningmethodForm as a side effect.
-			engine.CreateInstrumentObject(rm, "RunningMethod", out _ , null);
-			paneHandle.Add(new PaneContents(rm, "RunningMethod", Resources.RunningMethod, Resources.RunningMethodSmallImage, Resources.RunningMethodLargeImage));
+			engine.CreateInstrumentObject(runningMethodPanel, "RunningMethod", out _ , null);
+			paneHandle.Add(new PaneContents(runningMethodPanel, "RunningMethod", Resources.RunningMethod, Resources.RunningMethodSmallImage, Resources.RunningMethodLargeImage));
 
 			// also update the signals available for this instrument type
 			accessor.GetStatusBlockFromInstrument(Startup);
@@ -2057,11 +2037,8 @@ namespace CalroVex.ThermalInstruments.NGDSC
 
         public override void SetProcedureAndRampTypeForImport(ResultsZone step, List<Guid> variables)
         {
-            var proceduretype = ProcedureType.MeasureQuasistatic;
-            var ramptype = (int)DscRampType.Normal;
-			
-			step.ProcedureType = proceduretype;
-			step.RampType = ramptype;
+			step.ProcedureType = ProcedureType.MeasureQuasistatic;
+			step.RampType = (int)DscRampType.Normal;
         }
 	    #endregion
 		#region ExperimentToken
